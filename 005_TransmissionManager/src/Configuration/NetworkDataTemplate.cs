@@ -1,0 +1,117 @@
+using AdvUIControls.Drawing;
+using Renvaren.UIElements;
+using Renvaren.Drawing;
+
+namespace TransmissionManager.Configuration
+{
+  /// <summary>
+  /// One network entry row. The port label is fixed on the left and the button on the right. The
+  /// name label fills the space between them.
+  /// </summary>
+  public class NetworkDataTemplate : Renvaren.UIElements.UIUserPanel
+    {
+
+      private Renvaren.UIElements.UILabel lblPort;
+      private Renvaren.UIElements.UIButton pBtn;
+      private Renvaren.UIElements.UILabel lblStringName;
+      private System.ComponentModel.IContainer components;
+
+      /// <summary>
+      /// Disposes designer components before the base panel.
+      /// </summary>
+      protected override void Dispose(bool disposing) {
+          if (disposing && (this.components != null)) {
+              this.components.Dispose();
+          }
+          base.Dispose(disposing);
+      }
+
+      #region Component Designer generated code
+      /// <summary>
+      /// Required method for Designer support - do not modify
+      /// the contents of this method with the code editor.
+      /// </summary>
+      private void InitializeComponent() {
+          System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(NetworkDataTemplate));
+          this.lblPort = new Renvaren.UIElements.UILabel();
+          this.pBtn = new Renvaren.UIElements.UIButton();
+          this.lblStringName = new Renvaren.UIElements.UILabel();
+          this.SuspendLayout();
+          // 
+          // lblPort
+          // 
+          this.lblPort.AutoSize = false;
+          this.lblPort.DataBindings.Add(new Renvaren.UIElements.ElementBinding("Text", "param_Port", System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged, false));
+          this.lblPort.Font = new System.Drawing.Font("Tahoma", 16F, System.Drawing.FontStyle.Regular);
+          this.lblPort.Layout = new Renvaren.UIElements.ElementLayout(Renvaren.UIElements.HAlignment.Left, Renvaren.UIElements.VAlignment.Stretch, 0, 0, 0, 0, 150, 51);
+          this.lblPort.Name = "lblPort";
+          this.lblPort.Padding = new Renvaren.UIElements.Thickness(10, 0, 0, 0);
+          this.lblPort.TextAlignment = Renvaren.Drawing.Alignment.MiddleLeft;
+          // 
+          // pBtn
+          // 
+          this.pBtn.BorderThickness = 0;
+          this.pBtn.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+          this.pBtn.Image = ((System.Drawing.Image)(resources.GetObject("pBtn.Image")));
+          this.pBtn.ImageTransparentColor = System.Drawing.Color.Fuchsia;
+          this.pBtn.IsFocusable = false;
+          this.pBtn.Layout = new Renvaren.UIElements.ElementLayout(Renvaren.UIElements.HAlignment.Right, Renvaren.UIElements.VAlignment.Stretch, 0, 0, 0, 0, 80, 51);
+          this.pBtn.Name = "pBtn";
+          this.pBtn.Padding = new Renvaren.UIElements.Thickness(2, 2, 2, 2);
+          this.pBtn.PressedBackground.BackColor = System.Drawing.Color.SteelBlue;
+          this.pBtn.PressedBackground.BorderThickness = 0;
+          this.pBtn.PressedContentOffset = 0;
+          this.pBtn.RoundedCornerRadius = 10;
+          this.pBtn.TabIndex = 6;
+          this.pBtn.TextImageRelation = Renvaren.UIElements.TextImageRelation.Overlay;
+          // 
+          // lblStringName
+          // 
+          this.lblStringName.AutoSize = false;
+          this.lblStringName.DataBindings.Add(new Renvaren.UIElements.ElementBinding("Text", "param_StringName", System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged, false));
+          this.lblStringName.Font = new System.Drawing.Font("Tahoma", 16F, System.Drawing.FontStyle.Regular);
+          this.lblStringName.Layout = new Renvaren.UIElements.ElementLayout(Renvaren.UIElements.HAlignment.Stretch, Renvaren.UIElements.VAlignment.Stretch, 150, 0, 80, 0, 378, 51);
+          this.lblStringName.Name = "lblStringName";
+          this.lblStringName.Padding = new Renvaren.UIElements.Thickness(10, 0, 0, 0);
+          this.lblStringName.TextAlignment = Renvaren.Drawing.Alignment.MiddleLeft;
+          // 
+          // NetworkDataTemplate
+          // 
+          this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
+          this.BorderColor = System.Drawing.Color.Black;
+          this.BorderThickness = 1;
+          this.Children.Add(this.lblPort);
+          this.Children.Add(this.pBtn);
+          this.Children.Add(this.lblStringName);
+          this.Padding = new Renvaren.UIElements.Thickness(3, 3, 3, 3);
+          this.RoundedCornerRadius = 10;
+          this.Size = new System.Drawing.Size(616, 59);
+          this.ResumeLayout();
+    }
+    #endregion
+
+    /// <summary>
+    /// The colours are set after InitializeComponent, so they replace the designer values. One
+    /// example is the SteelBlue pressed background.
+    /// </summary>
+    public NetworkDataTemplate() {
+        this.InitializeComponent();
+        this.BackColor = ColorsSet.DataBackColor;
+        this.ForeColor = ColorsSet.DataForeColor;
+        
+        this.lblPort.BackColor = ColorsSet.DataBackColor;
+        this.lblPort.ForeColor = ColorsSet.DataForeColor;
+
+        this.lblStringName.BackColor = ColorsSet.DataBackColor;
+        this.lblStringName.ForeColor = ColorsSet.DataForeColor;
+
+        this.pBtn.BackColor = ColorsSet.DataBackColor;
+        this.pBtn.PressedText.ForeColor = ColorsSet.ButtonPressedForeColor;
+        this.pBtn.PressedBackground.BackColor = ColorsSet.ButtonPressedBack;
+        this.pBtn.PressedBackground.Gradient.StartColor = ColorsSet.ButtonPressedBackGradientStart;
+        this.pBtn.PressedBackground.Gradient.EndColor = ColorsSet.ButtonPressedBackGradientEnd;
+        this.pBtn.DisabledBackground.BorderThickness = 0;
+
+    }
+ }
+}

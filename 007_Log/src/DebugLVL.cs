@@ -1,0 +1,16 @@
+namespace Log
+{
+    /// <summary>
+    /// The numeric order matters: thresholds compare with &lt; and &gt;=, so a higher value means
+    /// more severe.
+    /// </summary>
+    public enum DebugLVL
+    {
+        TRACE = 0,
+        DEBUG = 1,
+        INFO = 2,
+        WARNING = 3,
+        ERROR = 4,
+        FATAL = 5
+    }
+}
