@@ -8,7 +8,9 @@ namespace Log
     {
         TRACE = 0,
         DEBUG = 1,
+        ONLY_DEBUG = DEBUG,
         INFO = 2,
+        MEDIUM = INFO,
         WARNING = 3,
         ERROR = 4,
         FATAL = 5

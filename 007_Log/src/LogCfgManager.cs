@@ -52,9 +52,7 @@ namespace Log
                 // and defaults are written otherwise.
                 if (!File.Exists(pConfigFile))
                 {
-                    // The concatenation has no separator, unlike the connection string below,
-                    // which inserts one; both rely on how ConfigFolder ends.
-                    if (File.Exists(Path.EnvironmentInfo.Instance.ConfigFolder + "MF_DB.sdf"))
+                    if (File.Exists(Path.EnvironmentInfo.Instance.ConfigFolder + "\\MF_DB.sdf"))
                     {
                         //Se dropea la tabla anterior de LOG no se migra.
                         SqlCeConnection cn = null;
@@ -116,7 +114,7 @@ namespace Log
                             // an open connection holds the file.
                             if (deleteDBFile)
                             {
-                                File.Delete(Path.EnvironmentInfo.Instance.ConfigFolder + "MF_DB.sdf");
+                                File.Delete(Path.EnvironmentInfo.Instance.ConfigFolder + "\\MF_DB.sdf");
                             }
                         }
                     }

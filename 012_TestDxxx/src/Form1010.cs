@@ -582,28 +582,28 @@ namespace TestDxxx
                 case i2c_slot.tipo_espansione.ESPANSIONE_6OUPUT_4INPUT:
                     labelesp.Text = "4in/6out card";
                     TestJesp.Enabled = true;
-                    drvpath = String.Format(@"\Drivers\OPTIO{0}\", pos + 1);
+                    drvpath = String.Format(@"Drivers\OPTIO{0}\", pos + 1);
                     prefix = "OIO";
                     InstJesp.Visible = true;
                     break;
                 case i2c_slot.tipo_espansione.ESPANSIONE_12OUTPUT_8INPUT:
                     labelesp.Text = "8in/12out card";
                     TestJesp.Enabled = true;
-                    drvpath = String.Format(@"\Drivers\OPTIOD{0}\", pos + 1);
+                    drvpath = String.Format(@"Drivers\OPTIOD{0}\", pos + 1);
                     prefix = "OID";
                     InstJesp.Visible = true;
                     break;
                 case i2c_slot.tipo_espansione.ESPANSIONE_SERIALE:
                     labelesp.Text = "serial card";
                     TestJesp.Enabled = true;
-                    drvpath = String.Format(@"\Drivers\Serial{0}1\", pos + 1);
+                    drvpath = String.Format(@"Drivers\Serial{0}1\", pos + 1);
                     prefix = "COM";
                     InstJesp.Visible = true;
                     break;
                 case i2c_slot.tipo_espansione.ESPANSIONE_HMS:
                     labelesp.Text = "Profibus card";
                     TestJesp.Enabled = true;
-                    drvpath = String.Format(@"\Drivers\OptProf{0}\", pos + 1);
+                    drvpath = String.Format(@"Drivers\OptProf{0}\", pos + 1);
                     prefix = "OPB";
                     InstJesp.Visible = true;
                     break;
@@ -654,7 +654,7 @@ namespace TestDxxx
                 regKey = Microsoft.Win32.Registry.LocalMachine;
                 // Presence of the template is checked first. The slot key is only read when the
                 // card's driver exists.
-                regKey = regKey.OpenSubKey(String.Format(@"\Drivers\Builtin\Slot{0}\", pos + 1));
+                regKey = regKey.OpenSubKey(String.Format(@"Drivers\Builtin\Slot{0}\", pos + 1));
                 if (regKey == null)
                 {
                     InstJesp.Enabled = true;
@@ -889,7 +889,7 @@ namespace TestDxxx
 
         private void test_esp_HMS(int n)
         {
-            string drv_path = String.Format(@"\Drivers\OptProf{0}\", n);
+            string drv_path = String.Format(@"Drivers\OptProf{0}\", n);
             test_esp_HMS(n, drv_path);
         }
 
@@ -1112,11 +1112,11 @@ namespace TestDxxx
             {
                 //slave slot
                 m_regKey = Microsoft.Win32.Registry.LocalMachine;
-                m_regKey = m_regKey.OpenSubKey(String.Format(@"\Drivers\Builtin\Slot{0}b\", slot), true);
+                m_regKey = m_regKey.OpenSubKey(String.Format(@"Drivers\Builtin\Slot{0}b\", slot), true);
                 if (m_regKey == null)
                 {
                     m_regKey = Microsoft.Win32.Registry.LocalMachine;
-                    m_regKey = m_regKey.CreateSubKey(String.Format(@"\Drivers\Builtin\Slot{0}b\", slot));
+                    m_regKey = m_regKey.CreateSubKey(String.Format(@"Drivers\Builtin\Slot{0}b\", slot));
                 }
                 foreach (var vn in regKeyslave.GetValueNames())
                 {
@@ -1140,7 +1140,7 @@ namespace TestDxxx
         {
             Microsoft.Win32.RegistryKey regKey = Microsoft.Win32.Registry.LocalMachine;
 
-            regKey = regKey.OpenSubKey(String.Format(@"\Drivers\Builtin\Slot{0}\", slot));
+            regKey = regKey.OpenSubKey(String.Format(@"Drivers\Builtin\Slot{0}\", slot));
             if (regKey == null)
                 return false;
 
@@ -1184,7 +1184,7 @@ namespace TestDxxx
                 regKey = Microsoft.Win32.Registry.LocalMachine;
                 regKey.Close();
 
-                drv_name = String.Format(@"\Drivers\Builtin\Slot{0}b\", slot);
+                drv_name = String.Format(@"Drivers\Builtin\Slot{0}b\", slot);
                 regKey = Microsoft.Win32.Registry.LocalMachine;
 
                 regKey = regKey.OpenSubKey(drv_name, true);

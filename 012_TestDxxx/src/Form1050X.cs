@@ -648,7 +648,7 @@ namespace TestDxxx
                     {
                         labelesp.Text = "4in/6out card";
                         TestJesp.Enabled = true;
-                        drv_name = string.Format("\\Drivers\\OPTIO{0}\\", pos + 1);
+                        drv_name = string.Format("Drivers\\OPTIO{0}\\", pos + 1);
                         prefix = "OIO";
                         InstJesp.Visible = true;
                         break;
@@ -657,7 +657,7 @@ namespace TestDxxx
                     {
                         labelesp.Text = "8in/12out card";
                         TestJesp.Enabled = true;
-                        drv_name = string.Format("\\Drivers\\OPTIOD{0}\\", pos + 1);
+                        drv_name = string.Format("Drivers\\OPTIOD{0}\\", pos + 1);
                         prefix = "OID";
                         InstJesp.Visible = true;
                         break;
@@ -674,7 +674,7 @@ namespace TestDxxx
                     {
                         labelesp.Text = "serial card";
                         TestJesp.Enabled = true;
-                        drv_name = string.Format("\\Drivers\\Serial{0}1\\", pos + 1);
+                        drv_name = string.Format("Drivers\\Serial{0}1\\", pos + 1);
                         prefix = "COM";
                         InstJesp.Visible = true;
 
@@ -685,7 +685,7 @@ namespace TestDxxx
                     {
                         labelesp.Text = "Profibus card";
                         TestJesp.Enabled = true;
-                        drv_name = string.Format("\\Drivers\\OptProf{0}\\", pos + 1);
+                        drv_name = string.Format("Drivers\\OptProf{0}\\", pos + 1);
                         prefix = "OPB";
                         InstJesp.Visible = true;
 
@@ -739,7 +739,7 @@ namespace TestDxxx
             }
 
             regkey_drv = Registry.LocalMachine;
-            regkey_drv = regkey_drv.OpenSubKey(string.Format("\\Drivers\\Builtin\\Slot{0}\\", pos + 1));
+            regkey_drv = regkey_drv.OpenSubKey(string.Format("Drivers\\Builtin\\Slot{0}\\", pos + 1));
             if (regkey_drv == null)
             {
                 InstJesp.Enabled = true;
@@ -989,7 +989,7 @@ namespace TestDxxx
         /// </summary>
         private void test_esp_HMS(int n)
         {
-            string drv_name = string.Format("\\Drivers\\OptProf{0}\\", n);
+            string drv_name = string.Format("Drivers\\OptProf{0}\\", n);
             test_esp_HMS(n, drv_name);
         }
         private void test_esp_ADcount(int n)
@@ -1296,11 +1296,11 @@ namespace TestDxxx
             {
 
                 regkey2 = Registry.LocalMachine;
-                regkey2 = regkey2.OpenSubKey(string.Format("\\Drivers\\Builtin\\Slot{0}b\\", slot), true);
+                regkey2 = regkey2.OpenSubKey(string.Format("Drivers\\Builtin\\Slot{0}b\\", slot), true);
                 if (regkey2 == null)
                 {
                     regkey2 = Registry.LocalMachine;
-                    regkey2 = regkey2.CreateSubKey(string.Format("\\Drivers\\Builtin\\Slot{0}b\\", slot));
+                    regkey2 = regkey2.CreateSubKey(string.Format("Drivers\\Builtin\\Slot{0}b\\", slot));
                 }
 
                 valueNames = bkregkey.GetValueNames();
@@ -1331,7 +1331,7 @@ namespace TestDxxx
         private bool ispresent_regkey(int slot)
         {
             RegistryKey regkey2 = Registry.LocalMachine;
-            regkey2 = regkey2.OpenSubKey(string.Format("\\Drivers\\Builtin\\Slot{0}\\", slot));
+            regkey2 = regkey2.OpenSubKey(string.Format("Drivers\\Builtin\\Slot{0}\\", slot));
             if (regkey2 == null)
             {
                 return false;
@@ -1374,7 +1374,7 @@ namespace TestDxxx
 
                 regkey2.Close();
 
-                key_name = string.Format("\\Drivers\\Builtin\\Slot{0}b\\", slot);
+                key_name = string.Format("Drivers\\Builtin\\Slot{0}b\\", slot);
                 regkey2 = Registry.LocalMachine;
                 regkey2 = regkey2.OpenSubKey(key_name, true);
                 if (regkey2 == null)

@@ -1074,14 +1074,11 @@ namespace TestDxxx
          if (pm != null)
          {
             pmn_slot = Registry.LocalMachine;
-            // Unlike the first copy target, this path starts with a backslash. It opens and
-            // creates the "b" key that ispresent_regkey and remove_exp also address with a leading
-            // backslash.
-            pmn_slot = pmn_slot.OpenSubKey(string.Format(@"\Drivers\Builtin\Slot{0}b\",slot),true);
+            pmn_slot = pmn_slot.OpenSubKey(string.Format(@"Drivers\Builtin\Slot{0}b\",slot),true);
             if (pmn_slot == null)
             {
                pmn_slot = Registry.LocalMachine;
-               pmn_slot = pmn_slot.CreateSubKey(string.Format(@"\Drivers\Builtin\Slot{0}b\",slot));
+               pmn_slot = pmn_slot.CreateSubKey(string.Format(@"Drivers\Builtin\Slot{0}b\",slot));
             }
             list = pm.GetValueNames();
             for (int i = 0; i < list.Length; i++)
@@ -1106,7 +1103,7 @@ namespace TestDxxx
          RegistryKey pmn;
          
          pmn = Registry.LocalMachine;
-		   pmn = pmn.OpenSubKey(string.Format(@"\Drivers\Builtin\Slot{0}\",slot));
+		   pmn = pmn.OpenSubKey(string.Format(@"Drivers\Builtin\Slot{0}\",slot));
          if (pmn == null) return false;
 		   // A slot key that exists but has no values counts as not installed.
 		   if (pmn.ValueCount == 0)
@@ -1154,7 +1151,7 @@ namespace TestDxxx
             Key.DeleteSubKeyTree(path);
             Key.Close();
 
-            path = string.Format(@"\Drivers\Builtin\Slot{0}b\",slot);
+            path = string.Format(@"Drivers\Builtin\Slot{0}b\",slot);
 
             Key = Registry.LocalMachine;
             Key = Key.OpenSubKey(path, true);

@@ -679,7 +679,7 @@ namespace TestDxxx
 					TestJesp.Enabled = true;
 					// key names the template driver entry; prefix is later compared with the
 					// Prefix value already installed in the slot.
-					key = string.Format ("\\Drivers\\OPTIO{0}\\", pos + 1);
+					key = string.Format ("Drivers\\OPTIO{0}\\", pos + 1);
 					prefix = "OIO";
                     InstJesp.Visible = true;
                     break;
@@ -687,7 +687,7 @@ namespace TestDxxx
                 case i2c_slot.tipo_espansione.ESPANSIONE_12OUTPUT_8INPUT:
                     	labelesp.Text = "8in/12out card";
                         TestJesp.Enabled = true;
-                        key = string.Format("\\Drivers\\OPTIOD{0}\\", pos + 1);
+                        key = string.Format("Drivers\\OPTIOD{0}\\", pos + 1);
                         prefix = "OID";
                         InstJesp.Visible = true;
                     break;
@@ -702,7 +702,7 @@ namespace TestDxxx
 				case i2c_slot.tipo_espansione.ESPANSIONE_SERIALE:
 					labelesp.Text = "serial card";
 					TestJesp.Enabled = true;
-					key = string.Format ("\\Drivers\\Serial{0}1\\", pos + 1);
+					key = string.Format ("Drivers\\Serial{0}1\\", pos + 1);
 					prefix = "COM";
                     InstJesp.Visible = true;
                     break;
@@ -710,7 +710,7 @@ namespace TestDxxx
 				case i2c_slot.tipo_espansione.ESPANSIONE_HMS:
 					labelesp.Text = "Profibus card";
 					TestJesp.Enabled = true;
-					key = string.Format ("\\Drivers\\OptProf{0}\\", pos + 1);
+					key = string.Format ("Drivers\\OptProf{0}\\", pos + 1);
 					prefix = "OPB";
                     InstJesp.Visible = true;
                     break;
@@ -762,7 +762,7 @@ namespace TestDxxx
 
 
 			regKey = Registry.LocalMachine;
-			regKey = regKey.OpenSubKey (string.Format ("\\Drivers\\Builtin\\Slot{0}\\", pos + 1));
+			regKey = regKey.OpenSubKey (string.Format ("Drivers\\Builtin\\Slot{0}\\", pos + 1));
 			if (regKey == null)
 			{
 				InstJesp.Enabled = true;
@@ -1075,7 +1075,7 @@ namespace TestDxxx
         //---------------------------------------------------------------------
         private void test_esp_HMS(int n)
         {
-            string dev_string = string.Format("\\Drivers\\OptProf{0}\\", n);
+            string dev_string = string.Format("Drivers\\OptProf{0}\\", n);
             test_esp_HMS(n, dev_string);
         }//test_esp_HMS
 
@@ -1389,11 +1389,11 @@ namespace TestDxxx
             if (regKey != null)
             {
                 regKey2 = Registry.LocalMachine;
-                regKey2 = regKey2.OpenSubKey(string.Format("\\Drivers\\Builtin\\Slot{0}b\\", slot), true);
+                regKey2 = regKey2.OpenSubKey(string.Format("Drivers\\Builtin\\Slot{0}b\\", slot), true);
                 if (regKey2 == null)
                 {
                     regKey2 = Registry.LocalMachine;
-                    regKey2 = regKey2.CreateSubKey(string.Format("\\Drivers\\Builtin\\Slot{0}b\\", slot));
+                    regKey2 = regKey2.CreateSubKey(string.Format("Drivers\\Builtin\\Slot{0}b\\", slot));
                 }
 
                 //copy all value from menu key
@@ -1426,7 +1426,7 @@ namespace TestDxxx
             RegistryKey regKey = null;
 
             regKey = Registry.LocalMachine;
-            regKey = regKey.OpenSubKey(string.Format("\\Drivers\\Builtin\\Slot{0}\\", slot));
+            regKey = regKey.OpenSubKey(string.Format("Drivers\\Builtin\\Slot{0}\\", slot));
 
             if (regKey == null)
             {
@@ -1475,7 +1475,7 @@ namespace TestDxxx
 
                 regKey.Close();
 
-                path = string.Format("\\Drivers\\Builtin\\Slot{0}b\\", slot);
+                path = string.Format("Drivers\\Builtin\\Slot{0}b\\", slot);
                 regKey = Registry.LocalMachine;
 
                 regKey = regKey.OpenSubKey(path, true);

@@ -97,7 +97,7 @@ namespace TestDxxx
         {
             RegistryKey subKey = null;
             subKey = Registry.LocalMachine;
-            subKey = subKey.OpenSubKey(@"\Drivers\Display\PXA27x\Config");
+            subKey = subKey.OpenSubKey(@"Drivers\Display\PXA27x\Config");
             if (subKey != null)
             {
                 string backl = (string)subKey.GetValue("Backlight");
@@ -115,7 +115,7 @@ namespace TestDxxx
         {
             RegistryKey subKey = null;
             subKey = Registry.LocalMachine;
-            subKey = subKey.OpenSubKey(@"\Drivers\Display\PXA27x\Config", true);
+            subKey = subKey.OpenSubKey(@"Drivers\Display\PXA27x\Config", true);
             if (subKey != null)
             {
                 string backl = (string)subKey.GetValue("Backlight");
@@ -236,7 +236,7 @@ namespace TestDxxx
             registri_display aux_disp = new registri_display();
             RegistryKey subKey = null;
             subKey = Registry.LocalMachine;
-            subKey = subKey.OpenSubKey(@"\Drivers\Display\PXA27x\Config");
+            subKey = subKey.OpenSubKey(@"Drivers\Display\PXA27x\Config");
             if (subKey != null)
             {
                 bool trovato = true;
@@ -274,7 +274,7 @@ namespace TestDxxx
             RegistryKey subKey = null;
             if (_display_type < 0 || _display_type >= elenco_display.Length) return false;
             subKey = Registry.LocalMachine;
-            subKey = subKey.OpenSubKey(@"\Drivers\Display\PXA27x\Config",true);
+            subKey = subKey.OpenSubKey(@"Drivers\Display\PXA27x\Config",true);
             if (subKey != null)
             {
                 for (int j = 0; j < registri_name.Length; j++)
@@ -376,28 +376,28 @@ namespace TestDxxx
                 case i2c_slot.tipo_espansione.ESPANSIONE_6OUPUT_4INPUT:
                     labelesp.Text = "4in/6out card";
                     TestJesp.Enabled = true;
-					driver_string=String.Format(@"\Drivers\OPTIO{0}\",(pos+1));
+					driver_string=String.Format(@"Drivers\OPTIO{0}\",(pos+1));
 					s="OIO";
                     InstJesp.Visible = false;
                     break;
                 case i2c_slot.tipo_espansione.ESPANSIONE_12OUTPUT_8INPUT:
                     labelesp.Text = "8in/12out card";
                     TestJesp.Enabled = true;
-					driver_string=String.Format(@"\Drivers\OPTIOD{0}\",(pos+1));
+					driver_string=String.Format(@"Drivers\OPTIOD{0}\",(pos+1));
 					s="OID";
                     InstJesp.Visible = false;
                     break;
                 case i2c_slot.tipo_espansione.ESPANSIONE_SERIALE:
                     labelesp.Text = "serial card";
                     TestJesp.Enabled = true;
-					driver_string=String.Format(@"\Drivers\Serial{0}1\",(pos+1));
+					driver_string=String.Format(@"Drivers\Serial{0}1\",(pos+1));
 					s="COM";
                     InstJesp.Visible = false;
                     break;
                 case i2c_slot.tipo_espansione.ESPANSIONE_HMS:
                     labelesp.Text = "Profibus card";
                     TestJesp.Enabled = true;
-					driver_string=String.Format(@"\Drivers\OptProf{0}\",(pos+1));
+					driver_string=String.Format(@"Drivers\OptProf{0}\",(pos+1));
 					s="OPB";
                     InstJesp.Visible = false;
                     break;
@@ -440,7 +440,7 @@ namespace TestDxxx
             {
                 subKey.Close();
                 subKey = Registry.LocalMachine;
-                subKey = subKey.OpenSubKey(String.Format(@"\Drivers\Builtin\Slot{0}\",pos+1));
+                subKey = subKey.OpenSubKey(String.Format(@"Drivers\Builtin\Slot{0}\",pos+1));
                 if (subKey == null)
                 {
                     InstJesp.Enabled = true;
@@ -793,7 +793,7 @@ namespace TestDxxx
         }
         protected void test_esp_HMS(int n)
         {
-            string dev_string = String.Format("\\Drivers\\OptProf{0}\\", n);
+            string dev_string = String.Format("Drivers\\OptProf{0}\\", n);
             test_esp_HMS(n, dev_string);
         }
         protected void test_esp_ADcount(int n)
@@ -985,11 +985,11 @@ namespace TestDxxx
             if (driverKey2 != null)
             {
                 subKey = Registry.LocalMachine;
-                subKey = subKey.OpenSubKey(String.Format(@"\Drivers\Builtin\Slot{0}b\", slot), true);
+                subKey = subKey.OpenSubKey(String.Format(@"Drivers\Builtin\Slot{0}b\", slot), true);
                 if (subKey == null)
                 {
                     subKey = Registry.LocalMachine;
-                    subKey = subKey.CreateSubKey(String.Format(@"\Drivers\Builtin\Slot{0}b\", slot));
+                    subKey = subKey.CreateSubKey(String.Format(@"Drivers\Builtin\Slot{0}b\", slot));
                 }
 
 
@@ -1012,7 +1012,7 @@ namespace TestDxxx
         bool ispresent_regkey(int slot)
         {
             RegistryKey subKey = Registry.LocalMachine;
-            subKey = subKey.OpenSubKey(String.Format(@"\Drivers\Builtin\Slot{0}\", slot));
+            subKey = subKey.OpenSubKey(String.Format(@"Drivers\Builtin\Slot{0}\", slot));
             if (subKey == null) return false;
             if (subKey.ValueCount == 0)
             {
@@ -1044,7 +1044,7 @@ namespace TestDxxx
                 subKey = Registry.LocalMachine;
                 subKey.DeleteSubKeyTree(key_name);
                 subKey.Close();
-                key_name = String.Format(@"\Drivers\Builtin\Slot{0}b\", slot);
+                key_name = String.Format(@"Drivers\Builtin\Slot{0}b\", slot);
                 subKey = Registry.LocalMachine;
                 subKey = subKey.OpenSubKey(key_name,true);
                 if (subKey == null) return false;

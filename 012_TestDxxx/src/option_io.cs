@@ -246,6 +246,8 @@ namespace TestDxxx {
             IN1 = 22,
             IN2 = 23,
             SEAL_SWITCH = 21,
+            CPLD_IN1 = 31,
+            CPLD_IN2 = 32,
         };
 
         /// <summary>
@@ -265,6 +267,8 @@ namespace TestDxxx {
             SEAL_SWITCH = 30,
             OPT_IN1 = 31,
             OPT_IN2 = 32,
+            GEN_IN1 = OPT_IN1,
+            GEN_IN2 = OPT_IN2,
         };
 
         /// <summary>
@@ -364,6 +368,48 @@ namespace TestDxxx {
             UART3_RS232_EN = 24,
             UART3_RS485_EN = 25,
             PCA_EN = 26,
+            GEN_OUT1 = PVT_OUT1,
+            GEN_OUT2 = PVT_OUT2,
+            LCD_EN_3V3 = 7,
+            RS485_DE = 33,
+            RS485_nRE = 34,
+            RS232_M0 = 35,
+            RS232_M1 = 36,
+            RS232_M0FRC = 37,
+        };
+
+        /// <summary>
+        /// cpld_out: the DD2050X names of the cpld output pins.
+        /// </summary>
+        public enum cpld_out : uint
+        {
+            CPLD_SER1_DTR = 9,
+            CPLD_SER1_RTS = 10,
+            CPLD_BUZZER = 12,
+            CPLD_OUT1 = 17,
+            CPLD_OUT2 = 18,
+            CPLD_SER2_RS422 = 23,
+            CPLD_SER2_DTR = 24,
+            CPLD_SER2_RTS = 25,
+        };
+
+        /// <summary>
+        /// cpld_regs_1050x: registers of the DD1050X cpld (register 0 reads the model, 3 is the
+        /// backlight PWM).
+        /// </summary>
+        public enum cpld_regs_1050x : uint
+        {
+            OUTPUT_MSB = 0,
+            PWM = 3,
+        };
+
+        /// <summary>
+        /// cpld_reg: the DD2050X names of the cpld registers.
+        /// </summary>
+        public enum cpld_reg : uint
+        {
+            CPLD_CONFIG = 0,
+            CPLD_DAC_BACKLIGHT = 3,
         };
 
         /// <summary>
@@ -805,7 +851,7 @@ namespace TestDxxx {
         {
             int bres = 0;
             int nlineout = nlin;// output register
-            CPLD_VALUE cv = CPLD_VALUE.CPLD_LOW;
+            int cv = (int)CPLD_VALUE.CPLD_LOW; // int: Marshal.SizeOf of a boxed enum throws on desktop/Mono
 
             IntPtr pp0 = Marshal.AllocCoTaskMem(Marshal.SizeOf(cv));
             IntPtr pp1 = Marshal.AllocCoTaskMem(Marshal.SizeOf(nlineout));
@@ -855,7 +901,7 @@ namespace TestDxxx {
         {
             int bres = 0;
             int nlineout = nlin;// output register
-            CPLD_VALUE cv = CPLD_VALUE.CPLD_LOW;
+            int cv = (int)CPLD_VALUE.CPLD_LOW; // int: Marshal.SizeOf of a boxed enum throws on desktop/Mono
 
             IntPtr pp0 = Marshal.AllocCoTaskMem(Marshal.SizeOf(cv));
             IntPtr pp1 = Marshal.AllocCoTaskMem(Marshal.SizeOf(nlineout));
@@ -950,7 +996,7 @@ namespace TestDxxx {
         {
             int bres = 0;
             int nlineout = (int)line;
-            GPIO_VALUE Gv = GPIO_VALUE.GPIO_LOW;
+            int Gv = (int)GPIO_VALUE.GPIO_LOW; // int: Marshal.SizeOf of a boxed enum throws on desktop/Mono
 
             IntPtr pp0 = Marshal.AllocCoTaskMem(Marshal.SizeOf(Gv));
             IntPtr pp1 = Marshal.AllocCoTaskMem(Marshal.SizeOf(nlineout));

@@ -7,6 +7,8 @@ using System.Windows.Forms;
 using Renvaren.Controls.CommonControls;
 using DesignPatterns;
 using Renvaren.Controls.OutlookControls;
+// Both Renvaren namespaces above have a FillDirection; the touch panels take the CommonControls one.
+using FillDirection = Renvaren.Controls.CommonControls.FillDirection;
 using AdvUIControls.Drawing;
 using System.Runtime.InteropServices;
 using System.Globalization;

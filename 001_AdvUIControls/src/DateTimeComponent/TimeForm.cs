@@ -1,6 +1,8 @@
 using System;
 using Renvaren.Controls.CommonControls;
 using Renvaren.Controls.OutlookControls;
+// Both Renvaren namespaces above have a FillDirection; the touch panels take the CommonControls one.
+using FillDirection = Renvaren.Controls.CommonControls.FillDirection;
 using System.Globalization;
 
 namespace AdvUIControls.DateTimeComponent

@@ -9,9 +9,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using AdvUIControls;
 using Renvaren.UIElements;
-using TransmissionManager.DBStore.PluginTransmissionManager;
-using TransmissionManager.Localization;
-using DataTransmission = TransmissionManager.DBStore.PluginTransmissionManager.DataTransmission;
+using global::TransmissionManager.DBStore.PluginTransmissionManager;
+using global::TransmissionManager.Localization;
+using DataTransmission = global::TransmissionManager.DBStore.PluginTransmissionManager.DataTransmission;
 
 #endregion
 

@@ -203,7 +203,7 @@ namespace MPP
                 else return false;
 
                 File.Delete(Info.FileName);
-                MetroLog.ConfigurationLogger.WriteLog(string.Format("MPP - delete file (Name:{0}.mpp From:{1} To:{2})", Info.FileName, Info.From, Info.To), true);
+                MetroLog.ConfigurationLogger.WriteLog(string.Format("MPP - delete file (Name:{0}.mpp From:{1} To:{2})", Info.Date, Info.From, Info.To), true);
                 return true;
             }
             catch (Exception ex)

@@ -87,7 +87,7 @@ namespace SyneRia.Configuration
             pLblIP.Text = Resource.Resource.pLblIP;
             pLblPort.Text = Resource.Resource.pLblPort;
             pLblPrintDriver.Text = Resource.Resource.pLblPrintDriver;
-            pLblTitle.Text = Resource.Resource.pLblPrintDriver;
+            pLblTitle.Text = Resource.Resource.pLblTitleCfgPrinterPanel;
         }
 
         /// <summary>

@@ -119,11 +119,11 @@ namespace Start
             if (KeySerial != null)
             {
                 Key = Microsoft.Win32.Registry.LocalMachine;
-                Key = Key.OpenSubKey(string.Format(@"\Drivers\Builtin\Slot{0}b\", slot), true);
+                Key = Key.OpenSubKey(string.Format(@"Drivers\Builtin\Slot{0}b\", slot), true);
                 if (Key == null)
                 {
                     Key = Microsoft.Win32.Registry.LocalMachine;
-                    Key = Key.CreateSubKey(string.Format(@"\Drivers\Builtin\Slot{0}b\", slot));
+                    Key = Key.CreateSubKey(string.Format(@"Drivers\Builtin\Slot{0}b\", slot));
                 }
                 foreach (string valueName in KeySerial.GetValueNames())
                 {
@@ -177,7 +177,7 @@ namespace Start
 
             Key = Microsoft.Win32.Registry.LocalMachine;
 
-            Key = Key.OpenSubKey(string.Format(@"\Drivers\Builtin\Slot{0}b\", slot), true);
+            Key = Key.OpenSubKey(string.Format(@"Drivers\Builtin\Slot{0}b\", slot), true);
             if (Key != null)
             {
                 foreach (string valueName in Key.GetValueNames())

@@ -115,7 +115,7 @@ namespace Start
                     // Starts with a space, so this text reads as a suffix to whatever is put
                     // before it.
                     pResources.Add("Update_zipError", " non contiene la cartella Public!");
-                    pResources.Add("Update_zipMissingVersion", "Attenzione. L'aggiornamento non contiene le informazioni sulla versione");
+                    pResources.Add("Update_zipVersionMissing", "Attenzione. L'aggiornamento non contiene le informazioni sulla versione");
                     pResources.Add("Update_zipDifferentVersion", "Attenzione. Versioni programma diverse");
                     pResources.Add("Update_zipDifferentCode", "Attenzione. Codici programma diversi");
                     pResources.Add("Update_SWcode", "Nuovo codice SW");

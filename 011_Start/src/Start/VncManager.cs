@@ -9,7 +9,7 @@ namespace Start
     /// </summary>
     class VncManager
     {
-        static readonly string pVncAuthReg = "\\Software\\RealVNC\\WinVNC4\\";
+        static readonly string pVncAuthReg = "Software\\RealVNC\\WinVNC4\\";
 		static readonly string pVncPwdKey = "Password";
         static readonly string pVncPwdPath = "\\nand_flash\\extern\\vncpwd.bin";
 

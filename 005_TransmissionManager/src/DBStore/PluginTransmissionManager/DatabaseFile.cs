@@ -70,8 +70,8 @@ namespace TransmissionManager.DBStore.PluginTransmissionManager
 		/// </summary>
 		static void CheckTables(SqlCeCommand command) {
 			
-			InfoSchema.AddColumn(command, "Serial", "param_CheckStableWeight", "BIT");
 			InfoSchema.AddColumn(command, "Serial", "param_TimeoutBrametro", "NVARCHAR(6)");
+			InfoSchema.AddColumn(command, "Serial", "param_CheckStableWeight", "BIT");
 			InfoSchema.AddColumn(command, "Serial", "param_InputTelecontr", "NVARCHAR(10)");
 			InfoSchema.AddColumn(command, "Serial", "param_XI10_response", "NVARCHAR(50)");
 			

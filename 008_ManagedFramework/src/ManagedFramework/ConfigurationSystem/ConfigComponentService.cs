@@ -13,6 +13,7 @@ namespace ManagedFramework.ConfigurationSystem
         public ConfigComponentService()
             : base()
         {
+            RowChanged += new DataRowChangeEventHandler(ConfigComponentService_RowChanged);
         }
 
         /// <summary>
@@ -23,6 +24,7 @@ namespace ManagedFramework.ConfigurationSystem
         public ConfigComponentService(string subsystem, string name)
             : base(subsystem, name)
         {
+            RowChanged += new DataRowChangeEventHandler(ConfigComponentService_RowChanged);
         }
 
         /// <summary>

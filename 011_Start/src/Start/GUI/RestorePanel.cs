@@ -253,7 +253,8 @@ namespace Start.GUI
                 {
                     // Only the part after the device path is shown. GetFileName joins the device
                     // text and this remainder back into the full path.
-                    pComboFile.Items.Add(s.Replace(pComboStorageDevice.Text, string.Empty));
+                    // Mono lists the files with a "/" separator; the restore cuts the name at the last "\".
+                    pComboFile.Items.Add(s.Replace(pComboStorageDevice.Text, string.Empty).Replace('/', '\\'));
                 }
                 if (pComboFile.Items.Count > 0)
                 {

@@ -1,0 +1,8 @@
+// Namespaces the code imports without using any of their types.
+namespace AssemblyInfo
+{
+}
+
+namespace TelviLio.Data
+{
+}

@@ -1,0 +1,88 @@
+using System.IO;
+using System.Net;
+using System.Xml;
+using Path;
+
+namespace FtpClient
+{
+    public delegate void FTPConnectedHandler(FTP source);
+
+    /// <summary>
+    /// FTP client on the server of the settings file ConfigFolder\FtpCfg.xml
+    /// (&lt;Ftp Server="" Port="" User="" Password=""/&gt;; no user logs in anonymously).
+    /// </summary>
+    public class FTP
+    {
+        private string pServer;
+        private string pPort;
+        private NetworkCredential pCredential;
+        private string pDirectory = string.Empty;
+
+        public event FTPConnectedHandler Connected;
+
+        public FTP()
+        {
+            XmlDocument cfg = new XmlDocument();
+            cfg.Load(EnvironmentInfo.Instance.ConfigFolder + "\\FtpCfg.xml");
+            XmlElement ftp = cfg.DocumentElement;
+            pServer = ftp.GetAttribute("Server");
+            pPort = ftp.GetAttribute("Port");
+            string user = ftp.GetAttribute("User");
+            pCredential = new NetworkCredential(user.Length > 0 ? user : "anonymous", ftp.GetAttribute("Password"));
+        }
+
+        /// <summary>
+        /// Logs in (the server's current directory is asked for) and raises Connected.
+        /// </summary>
+        public void Connect()
+        {
+            using (WebResponse response = Request(string.Empty, WebRequestMethods.Ftp.PrintWorkingDirectory).GetResponse())
+            {
+            }
+            if (Connected != null)
+            {
+                Connected(this);
+            }
+        }
+
+        /// <summary>
+        /// The directory the next files go to, relative to the login directory.
+        /// </summary>
+        public void ChangeDirectory(string directory)
+        {
+            pDirectory = directory.Trim('/', '\\');
+        }
+
+        /// <summary>
+        /// Stores the stream in the current directory, under the last element of the name (a
+        /// local path gives its file name).
+        /// </summary>
+        public void SendFile(Stream stream, string remoteName)
+        {
+            string name = remoteName.Substring(remoteName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
+            FtpWebRequest request = Request(pDirectory.Length > 0 ? pDirectory + "/" + name : name, WebRequestMethods.Ftp.UploadFile);
+            using (Stream upload = request.GetRequestStream())
+            {
+                stream.CopyTo(upload);
+            }
+            using (WebResponse response = request.GetResponse())
+            {
+            }
+        }
+
+        public void Disconnect()
+        {
+            pDirectory = string.Empty;
+        }
+
+        private FtpWebRequest Request(string path, string method)
+        {
+            FtpWebRequest request = (FtpWebRequest)WebRequest.Create("ftp://" + pServer + (pPort.Length > 0 ? ":" + pPort : "") + "/" + path);
+            request.Method = method;
+            request.Credentials = pCredential;
+            request.UsePassive = true;
+            request.KeepAlive = false;
+            return request;
+        }
+    }
+}

@@ -1,0 +1,33 @@
+#!/bin/bash
+# Builds, lays the device stand-in and starts the terminal's program as the device does:
+#   ./start.sh                    Start.exe (splash, then the application per launch.txt)
+#   ./start.sh managedframework   the application directly (-utility -umf)
+#   ./start.sh testdxxx           the hardware test program directly
+# Windows open on $DISPLAY, or on an Xvfb screen of 640x480 (the terminal's) when none is set.
+set -e
+cd "$(dirname "$0")"
+. stubs/prepare.sh
+dotnet build WeighingTerminal.slnx -c Debug -v q -nologo
+stubs/device/setup.sh
+
+case "${1:-start}" in
+  start) dir=/nand_flash/Start; exe=Start.exe; args="" ;;
+  managedframework) dir=/nand_flash/Public/ManagedFramework; exe=managedframework.exe; args="-utility -umf" ;;
+  testdxxx) dir=/nand_flash/Public/Utility; exe=TestDxxx.exe; args="" ;;
+  *) echo "usage: $0 [managedframework|testdxxx]" >&2; exit 2 ;;
+esac
+[ -e "$dir/$exe" ] || { echo "$dir/$exe is not built yet" >&2; exit 1; }
+
+if [ -z "$DISPLAY" ]; then
+  export DISPLAY=:${XVFB_DISPLAY:-99}
+  # The DD2050 models have an 800x600 screen (DEVICE_MODEL: the device stand-in's model, stubs/coredll/devices.c).
+  case "$DEVICE_MODEL" in DD2050*) size=800x600 ;; *) size=640x480 ;; esac
+  Xvfb "$DISPLAY" -screen 0 ${size}x24 >/dev/null 2>&1 &
+  XVFB_PID=$!
+  trap 'kill $XVFB_PID 2>/dev/null' EXIT
+  sleep 1
+  echo "Xvfb on $DISPLAY (screenshot: import -window root -display $DISPLAY shot.png)"
+fi
+# The code's relative paths (NAND_Flash\...) are relative to the root of the device.
+cd /
+mono "$dir/$exe" $args

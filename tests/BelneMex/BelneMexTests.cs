@@ -1,0 +1,160 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AdvUIControls;
+using global::BelneMex.Form.Scale;
+using global::BelneMex.Panel;
+using global::BelneMex.Panel.SerialScale;
+using global::BelneMex.Panel.SumScale;
+using global::BelneMex.Template;
+using Renvaren.UIElements;
+using Xunit;
+
+namespace Tests.BelneMex
+{
+    /// <summary>
+    /// The scale screens on the scale stand-in, opened in the host form that the configuration
+    /// menu opens (component ScaleSettings).
+    /// </summary>
+    public class BelneMexTests
+    {
+        private static void WithHost(string scale, System.Action<ScaleSettingForm> action)
+        {
+            using (ScaleSettingForm form = new ScaleSettingForm(scale))
+            {
+                form.Show();
+                try { action(form); }
+                finally { form.Close(); }
+            }
+        }
+
+        private static void SumDialog(string legal, System.Func<SumSettingForm, bool> onDialog)
+        {
+            Stand.WithScales(legal, () => WithHost("4", host => Stand.Run(
+                () => host.GetType().GetMethod("pBtnSum_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(host, new object[] { null, null }),
+                top => top is SumSettingForm && onDialog((SumSettingForm)top))));
+        }
+
+        [Fact]
+        public void B1_SumSetting_ConfirmWritesTheCheckedScalesInListOrder()
+        {
+            string setting = null;
+            SumDialog("0.LEGAL=0\n", dialog =>
+            {
+                List<UICheckBox> checks = new List<UICheckBox>();
+                foreach (Control row in Stand.Find<UIListView>(dialog).Controls)
+                    checks.Add(Stand.Find<UICheckBox>(row));
+                Assert.Equal(new[] { "1", "2", "3" }, checks.Select(c => c.Text));
+                Assert.Equal(new[] { false, true, false }, checks.Select(c => c.Checked));
+                checks[0].Checked = true;
+                Stand.Click(Stand.Field<UIButton>(dialog, "pBtnConfirm"));
+                setting = Stand.Get("4").SumSetting;
+                return true;
+            });
+            Assert.Equal("1+2", setting);
+        }
+
+        [Fact]
+        public void B1_SumSetting_IsReadOnlyOnALegalInstrument()
+        {
+            bool? enabled = null;
+            SumDialog("0.LEGAL=1\n", dialog =>
+            {
+                enabled = Stand.Find<UIListView>(dialog).Enabled;
+                return false;
+            });
+            Assert.False(enabled);
+        }
+
+        [Fact]
+        public void B2_SerialParameters_EditReachesTheScale_LegalLocksStay()
+        {
+            Stand.WithScales("0.LEGAL=1\n", () => WithHost("3", form =>
+            {
+                SerialScaleParamPanel panel = Stand.Find<SerialScaleParamPanel>(form);
+                UIComboBox port = Stand.Field<UIComboBox>(panel, "pComboPort");
+                Assert.Equal("COM2", port.SelectedItem);
+                Stand.Field<UIComboBox>(panel, "pComboUM").SelectedItem = " g";
+                Assert.Equal(" g", Stand.Get("3").PARAM_UNITM);
+                Assert.False(port.Enabled);
+                Assert.False(Stand.Field<UIComboBox>(panel, "pComboDD").Enabled);
+                Assert.False(Stand.Field<AdvUITextBox>(panel, "pTxtCapacity").Enabled);
+            }));
+        }
+
+        [Fact]
+        public void B3_Stability_FilterChangeReachesTheScaleAndHidesTheAdvancedFields_NtepLocksStay()
+        {
+            Stand.WithScales("0.LEGAL=1\n0.NTEP=1\n1.PARAM_FILTRD=ADVANCED\n", () => WithHost("1", form =>
+            {
+                StabilityPanel panel = Stand.Find<StabilityPanel>(form);
+                AdvUITextBox sum = Stand.Field<AdvUITextBox>(panel, "pTxtFilt_Som");
+                Assert.True(sum.Visible);
+                Stand.Field<UIComboBox>(panel, "pComboFiltrd").SelectedValue = "16";
+                Assert.Equal("16", Stand.Get("1").PARAM_FILTRD);
+                Assert.False(sum.Visible);
+                Assert.False(Stand.Field<UIComboBox>(panel, "pComboFilt_FIR").Enabled);
+                Assert.False(Stand.Field<UIComboBox>(panel, "pComboNCSTAB").Enabled);
+                Assert.False(Stand.Field<UIComboBox>(panel, "pComboDDStab").Enabled);
+            }));
+        }
+
+        [Fact]
+        public void B4_SumStability_EditReachesTheScale_DivisionLockedOnALegalInstrument()
+        {
+            Stand.WithScales("0.LEGAL=1\n0.NTEP=0\n", () => WithHost("4", form =>
+            {
+                SumStabilityPanel panel = Stand.Find<SumStabilityPanel>(form);
+                UIComboBox time = Stand.Field<UIComboBox>(panel, "pComboNCSTAB");
+                Assert.Equal("Quick", time.Text);
+                time.SelectedValue = "40";
+                Assert.Equal("40", Stand.Get("4").PARAM_NCSTAB);
+                Assert.False(Stand.Field<UIComboBox>(panel, "pComboDDStab").Enabled);
+            }));
+        }
+
+        [Fact]
+        public void B5_Tare_KeepTareReachesTheScale_TareCombosLockedOnALegalInstrument()
+        {
+            Stand.WithScales("0.LEGAL=1\n", () => WithHost("1", form =>
+            {
+                TarePanel panel = Stand.Find<TarePanel>(form);
+                Stand.Field<UISwitchButton>(panel, "pSwitchKeepTare").Checked = true;
+                Assert.True(Stand.Get("1").PARAM_TBLOC_BOOL);
+                Assert.Equal("No", Stand.Field<UIComboBox>(panel, "pComboMultipleTare").Text);
+                Assert.False(Stand.Field<UIComboBox>(panel, "pComboMultipleTare").Enabled);
+                Assert.False(Stand.Field<UIComboBox>(panel, "pComboDistara").Enabled);
+            }));
+        }
+
+        [Fact]
+        public void B6_ScaleRow_ShowsTheScalesName()
+        {
+            ScaleTemplate row = new ScaleTemplate();
+            row.DataContext = Stand.Get("2");
+            Assert.Equal("2", Stand.Field<UILabel>(row, "pLblName").Text);
+        }
+
+        [Fact]
+        public void B7_ScaleSelectionReturnsThePickedScale_AndDiagnosticShowsTheCells()
+        {
+            string picked = null;
+            Stand.Run(() => picked = global::BelneMex.GraphicCommand.ShowScaleSelection("1"), top =>
+            {
+                if (!(top is ScaleSelectionForm)) return false;
+                foreach (Control control in Stand.Find<UIGridPanel>(top).Controls)
+                {
+                    ScaleTemplate row = control as ScaleTemplate;
+                    if (row != null && Stand.Field<UILabel>(row, "pLblName").Text == "2")
+                        Stand.Click(row.pBtn);
+                }
+                return true;
+            });
+            Assert.Equal("2", picked);
+            string texts = Stand.Run(() => global::BelneMex.GraphicCommand.ShowDiagnostic("2"));
+            Assert.Contains("Diagnostic - scale 2", texts);
+            Assert.Contains("Cell 2: 62.7   count 125400   status 00", texts);
+        }
+    }
+}

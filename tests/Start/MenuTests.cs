@@ -1,0 +1,595 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Renvaren.Controls.OutlookControls;
+using Start;
+using Start.GUI;
+using Xunit;
+
+namespace Tests.Start
+{
+    /// <summary>
+    /// Jobs of Start's maintenance menu (S4-S13), behind the password form: each opens MainForm or the
+    /// job's form directly and plays the user on its buttons, on the device tree laid by stubs/device/setup.sh.
+    /// </summary>
+    public class MenuTests
+    {
+        private const string ToolsLog = "/Windows/tools.log";
+        private const string Card = @"\Storage Card";
+        private const string CardDir = "/Storage Card";
+        private const string Public = "/nand_flash/Public";
+        private const string ToolExe = "../../../out/device/Tool.exe";
+
+        private static object Field(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+                if (f != null)
+                    return f.GetValue(o);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        private static void Call(object o, string name, params object[] args)
+        {
+            o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        private static void Next(Form form)
+        {
+            Call(form, "pBtnNext_Click", null, EventArgs.Empty);
+        }
+
+        private static void Yes(object form, string panel)
+        {
+            ((RadioButton)Field(Field(form, panel), "pRadioYes")).Checked = true;
+        }
+
+        private static string Message(Form form)
+        {
+            return ((Label)Field(Field(form, "pPnlMsg"), "pLblText")).Text;
+        }
+
+        private static void Device(object form, string panel, string device)
+        {
+            ((ComboBox)Field(Field(form, panel), "pComboStorageDevice")).SelectedItem = device;
+        }
+
+        private static void Menu(MainForm menu, int group, int shortcut)
+        {
+            Call(menu, "scbMenu_SelectedShortcutIndexChanged", null, new SelectedIndexChangedEventArgs(group, shortcut));
+        }
+
+        // Plays the user on each modal box the job opens in turn: presses the button with the given text.
+        private static void Answers(Action show, params string[] buttons)
+        {
+            int next = 0;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                if (box != null && next < buttons.Length)
+                    box.Controls.OfType<Button>().First(b => b.Text == buttons[next++]).PerformClick();
+            };
+            timer.Start();
+            try
+            {
+                show();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            Assert.Equal(buttons.Length, next);
+        }
+
+        private static string ToolCalls()
+        {
+            return File.Exists(ToolsLog) ? File.ReadAllText(ToolsLog) : "";
+        }
+
+        private static void Clean(string pattern)
+        {
+            foreach (string f in Directory.GetFiles(CardDir, pattern))
+                File.Delete(f);
+            foreach (string d in Directory.GetDirectories(CardDir, pattern))
+                Directory.Delete(d, true);
+        }
+
+        // Runs a job on a small Public folder of its own, and puts the device's back afterwards.
+        private static void WithOwnPublic(Action job)
+        {
+            Directory.Move(Public, Public + ".saved");
+            try
+            {
+                Directory.CreateDirectory(Public + "/ManagedFramework/Config");
+                Directory.CreateDirectory(Public + "/NativeFramework/Config");
+                File.WriteAllText(Public + "/ManagedFramework/Config/app.xml", "old");
+                job();
+            }
+            finally
+            {
+                if (Directory.Exists(Public))
+                    Directory.Delete(Public, true);
+                Directory.Move(Public + ".saved", Public);
+            }
+        }
+
+        private static void Zip(string zip, params string[] nameAndText)
+        {
+            using (ZipArchive archive = ZipFile.Open(zip, ZipArchiveMode.Create))
+            {
+                for (int i = 0; i < nameAndText.Length; i += 2)
+                {
+                    if (nameAndText[i + 1].StartsWith("@"))
+                        archive.CreateEntryFromFile(nameAndText[i + 1].Substring(1), nameAndText[i]);
+                    else
+                        using (StreamWriter w = new StreamWriter(archive.CreateEntry(nameAndText[i]).Open()))
+                            w.Write(nameAndText[i + 1]);
+                }
+            }
+        }
+
+        private static string Md5(string file)
+        {
+            return Cryptography.Encrypt(File.ReadAllBytes(file));
+        }
+
+        // S4: network (input panel, then the applet), calibration, capacitive calibration and rotation run
+        // their OS tools, and the menu comes back.
+        [Fact]
+        public void SettingsRunTheirToolsAndTheMenuComesBack()
+        {
+            using (MainForm menu = new MainForm())
+            {
+                menu.Show();
+                int before = ToolCalls().Length;
+                Menu(menu, 0, 0);
+                Menu(menu, 0, 1);
+                Menu(menu, 0, 4);
+                Menu(menu, 0, 5);
+                string calls = ToolCalls().Substring(before);
+                Assert.Contains("ctlpnl.exe cplmain.cpl,2", calls);
+                Assert.Contains("ctlpnl.exe cplmain.cpl,9", calls);
+                Assert.Contains("capcalib.exe", calls);
+                Assert.Contains("ctlpnl.exe cplmain.cpl,7", calls);
+                Assert.True(menu.Visible);
+                menu.Close();
+            }
+        }
+
+        // S4: the application settings write the mode to launch.txt and, for an online mode, the timeout to
+        // timeout.txt; the boot then launches with the chosen mode.
+        [Fact]
+        public void ApplicationSettingsChooseTheLaunchedMode()
+        {
+            string mode = File.ReadAllText("/nand_flash/System/launch.txt");
+            try
+            {
+                using (ApplicationCfgForm form = new ApplicationCfgForm())
+                {
+                    form.Show();
+                    ((ComboBox)Field(form, "pComboMode")).SelectedItem = LaunchManager.ONLINE_UMF;
+                    ((NumericUpDown)Field(form, "pNumTimeout")).Value = 30;
+                    Next(form);
+                }
+                Assert.Equal(LaunchManager.ONLINE_UMF, File.ReadAllText("/nand_flash/System/launch.txt").Trim());
+                Assert.Equal("30", File.ReadAllText("/nand_flash/System/timeout.txt").Trim());
+
+                using (ApplicationCfgForm form = new ApplicationCfgForm())
+                {
+                    form.Show();
+                    ((ComboBox)Field(form, "pComboMode")).SelectedItem = LaunchManager.STANDALONE_UMF;
+                    Next(form);
+                }
+                int before = ToolCalls().Length;
+                LaunchManager.Launch();
+                for (int i = 0; i < 50 && !ToolCalls().Substring(before).Contains("Framework.exe"); i++)
+                    Thread.Sleep(100);
+                Assert.Contains("NativeFramework/Framework.exe", ToolCalls().Substring(before));
+            }
+            finally
+            {
+                File.WriteAllText("/nand_flash/System/launch.txt", mode);
+            }
+        }
+
+        // S5: the log export writes <MAC>_<ts>_Log with Start's log and the network configuration.
+        [Fact]
+        public void ExportLogWritesTheLogFolder()
+        {
+            Clean("*_Log");
+            using (GhostForm form = new GhostForm(Actions.EXP_LOG))
+            {
+                form.Show();
+                Device(form, "pPnlDevice", Card);
+                Next(form);
+                Assert.Equal(StartResourceManager.Instance.GetString("Export_ok"), Message(form));
+            }
+            string folder = Directory.GetDirectories(CardDir, NetworkInfo.GetMACString() + "_*_Log").Single();
+            Assert.Contains("OPERATION", File.ReadAllText(folder + "/startlog.txt"));
+            Assert.Contains("lo", File.ReadAllText(folder + "/ipconfig.txt"));
+            Clean("*_Log");
+        }
+
+        // S5: the MPP export zips the alibi memory files under Mpp\.
+        [Fact]
+        public void ExportMppZipsTheMppFiles()
+        {
+            Clean("*_mpp.zip");
+            File.WriteAllText("/nand_flash/MPP/1.mpp", "record");
+            try
+            {
+                using (GhostForm form = new GhostForm(Actions.EXP_MPP))
+                {
+                    form.Show();
+                    Device(form, "pPnlDevice", Card);
+                    Next(form);
+                }
+                string zip = Directory.GetFiles(CardDir, "*_mpp.zip").Single();
+                using (ZipArchive archive = ZipFile.OpenRead(zip))
+                    Assert.Contains(archive.Entries, e => e.FullName == "Mpp/1.mpp");
+            }
+            finally
+            {
+                File.Delete("/nand_flash/MPP/1.mpp");
+                Clean("*_mpp.zip");
+            }
+        }
+
+        // S6: the BSP patch of a zip whose checksum matches its DeviceStartUp.exe is started through the
+        // process manager.
+        [Fact]
+        public void BspPatchStartsItsProgram()
+        {
+            Clean("*.zip");
+            Zip(CardDir + "/patch.zip", "DeviceStartUp.exe", "@" + ToolExe, "checksum.txt", Md5(ToolExe));
+            try
+            {
+                int before = ToolCalls().Length;
+                using (DeviceStartUpForm form = new DeviceStartUpForm())
+                {
+                    form.Show();
+                    Device(form, "pPnlUpdate", Card);
+                    Next(form);
+                    Assert.Equal(StartResourceManager.Instance.GetString("Startup_complete"), Message(form));
+                }
+                Assert.Contains("DeviceStartUp.exe", ToolCalls().Substring(before));
+            }
+            finally
+            {
+                Clean("*.zip");
+            }
+        }
+
+        // S6: a start update whose Start.exe does not match its checksum is refused and starts nothing.
+        [Fact]
+        public void TamperedStartUpdateIsRefused()
+        {
+            Clean("*.zip");
+            Zip(CardDir + "/491051.zip", "Start.exe", "@" + ToolExe, "checksum.txt", Md5(ToolExe).Replace('0', '1') + "x",
+                "startupdater.exe", "@" + ToolExe, "checksumup.txt", Md5(ToolExe));
+            try
+            {
+                int before = ToolCalls().Length;
+                using (StartUpdateForm form = new StartUpdateForm(null))
+                {
+                    form.Show();
+                    Device(form, "pPnlUpdate", Card);
+                    Next(form);
+                    Assert.Contains(StartResourceManager.Instance.GetString("Checksum_err"), Message(form));
+                }
+                Assert.DoesNotContain("startupdater.exe", ToolCalls().Substring(before));
+                Assert.False(Directory.Exists("/nand_flash/bkp"));
+            }
+            finally
+            {
+                Clean("*.zip");
+            }
+        }
+
+        // S7: software update: backup, clear a customized folder, update Public from the zip, restore the
+        // configuration kept before the update.
+        [Fact]
+        public void SoftwareUpdateKeepsTheConfiguration()
+        {
+            Clean("*.zip");
+            Directory.CreateDirectory("/nand_flash/Extern/customized/images");
+            Zip(CardDir + "/update.zip", "Public/ManagedFramework/new.dll", "new", "Public/ManagedFramework/Config/app.xml", "new");
+            try
+            {
+                WithOwnPublic(delegate
+                {
+                    using (UpdateForm form = new UpdateForm())
+                    {
+                        form.Show();
+                        Yes(form, "pPnlYesNo");
+                        Next(form);
+                        Device(form, "pPnlBkp", Card);
+                        Next(form);
+                        Assert.Single(Directory.GetFiles(CardDir, "*_bkp.zip"));
+                        ((ListView)Field(Field(form, "pClearCustomizedPanel"), "pListView")).Items[0].Checked = true;
+                        Next(form);
+                        Assert.False(Directory.Exists("/nand_flash/Extern/customized/images"));
+                        Device(form, "pPnlUpdate", Card);
+                        ((ComboBox)Field(Field(form, "pPnlUpdate"), "pComboFile")).SelectedItem = "/update.zip";
+                        Next(form);
+                        Assert.Equal(StartResourceManager.Instance.GetString("Update_ok"), Message(form));
+                        Assert.Equal("new", File.ReadAllText(Public + "/ManagedFramework/Config/app.xml"));
+                        Next(form);
+                        Yes(form, "pPnlYesNo");
+                        Next(form);
+                        Next(form);
+                        Assert.Equal(StartResourceManager.Instance.GetString("Restore_ok"), Message(form));
+                        Next(form);
+                    }
+                    Assert.True(File.Exists(Public + "/ManagedFramework/new.dll"));
+                    Assert.Equal("old", File.ReadAllText(Public + "/ManagedFramework/Config/app.xml"));
+                });
+            }
+            finally
+            {
+                Clean("*.zip");
+            }
+        }
+
+        private static string Backup()
+        {
+            using (BkpForm form = new BkpForm())
+            {
+                form.Show();
+                Device(form, "pPnlBkp", Card);
+                Next(form);
+            }
+            return Directory.GetFiles(CardDir, NetworkInfo.GetMACString() + "_*_bkp.zip").Single();
+        }
+
+        private static void Restore(string expected)
+        {
+            using (RestoreForm form = new RestoreForm())
+            {
+                form.Show();
+                Next(form);
+                Device(form, "pPnlRestore", Card);
+                Next(form);
+                Assert.StartsWith(StartResourceManager.Instance.GetString(expected), Message(form));
+            }
+        }
+
+        // S8, S9: a backup holds the checked folders with checksum.txt, and restoring it brings the
+        // configuration back.
+        [Fact]
+        public void BackupAndRestore()
+        {
+            Clean("*.zip");
+            try
+            {
+                WithOwnPublic(delegate
+                {
+                    string zip = Backup();
+                    using (ZipArchive archive = ZipFile.OpenRead(zip))
+                        Assert.Contains(archive.Entries, e => e.FullName.EndsWith("/checksum.txt"));
+                    File.WriteAllText(Public + "/ManagedFramework/Config/app.xml", "changed");
+                    Restore("Restore_ok");
+                    Assert.Equal("old", File.ReadAllText(Public + "/ManagedFramework/Config/app.xml"));
+                });
+            }
+            finally
+            {
+                Clean("*.zip");
+            }
+        }
+
+        // S9: on a sealed device a backup that is not in the device's list of backups is refused.
+        [Fact]
+        public void SealedDeviceRefusesAForeignBackup()
+        {
+            Clean("*.zip");
+            FieldInfo init = typeof(UpdateManager).GetField("pIsInit", BindingFlags.NonPublic | BindingFlags.Static);
+            try
+            {
+                WithOwnPublic(delegate
+                {
+                    Backup();
+                    File.WriteAllText(Public + "/ManagedFramework/Config/app.xml", "changed");
+                    File.WriteAllBytes("/nand_flash/System/cnttr.cbc", new byte[] { 1, 0 });
+                    init.SetValue(null, false);
+                    UpdateManager.Init();
+                    Assert.True(UpdateManager.IsSealed);
+                    Restore("Restore_err");
+                    Assert.Equal("changed", File.ReadAllText(Public + "/ManagedFramework/Config/app.xml"));
+                });
+            }
+            finally
+            {
+                File.Delete("/nand_flash/System/cnttr.cbc");
+                init.SetValue(null, false);
+                UpdateManager.Init();
+                Clean("*.zip");
+            }
+        }
+
+        // S8, S9: a ghost image of the terminal, restored, brings the customized resources back.
+        [Fact]
+        public void GhostImageAndRestore()
+        {
+            Clean("*.zip");
+            Directory.CreateDirectory("/nand_flash/Extern/customized/logo");
+            File.WriteAllText("/nand_flash/Extern/customized/logo/a.txt", "logo");
+            try
+            {
+                WithOwnPublic(delegate
+                {
+                    using (GhostForm form = new GhostForm(Actions.GHOST_BKP))
+                    {
+                        form.Show();
+                        Device(form, "pPnlDevice", Card);
+                        Next(form);
+                        Assert.Equal(StartResourceManager.Instance.GetString("Clone_ok"), Message(form));
+                    }
+                    Assert.Single(Directory.GetFiles(CardDir, "*_img.zip"));
+                    Directory.Delete("/nand_flash/Extern/customized/logo", true);
+                    using (GhostRestoreForm form = new GhostRestoreForm())
+                    {
+                        form.Show();
+                        Yes(form, "pPnlYesNo");
+                        Next(form);
+                        Device(form, "pPnlRestore", Card);
+                        Next(form);
+                    }
+                    Assert.Equal("logo", File.ReadAllText("/nand_flash/Extern/customized/logo/a.txt"));
+                });
+            }
+            finally
+            {
+                Directory.Delete("/nand_flash/Extern/customized/logo", true);
+                Clean("*.zip");
+            }
+        }
+
+        // S9: the factory reset deletes the configuration and database folders after its two questions.
+        [Fact]
+        public void FactoryResetDeletesTheConfiguration()
+        {
+            WithOwnPublic(delegate
+            {
+                Directory.CreateDirectory(Public + "/ManagedFramework/DBStore");
+                using (FactoryForm form = new FactoryForm())
+                {
+                    form.Show();
+                    Next(form);
+                    Yes(form, "pPnlYesNo");
+                    Next(form);
+                    Assert.Equal(StartResourceManager.Instance.GetString("Factory_ok"), Message(form));
+                }
+                Assert.False(Directory.Exists(Public + "/ManagedFramework/Config"));
+                Assert.False(Directory.Exists(Public + "/ManagedFramework/DBStore"));
+                Assert.False(Directory.Exists(Public + "/NativeFramework/Config"));
+            });
+        }
+
+        // S10: an I/O card in slot 1 is detected, not registered, and the registry update installs its driver.
+        [Fact]
+        public void OptionCardIsInstalled()
+        {
+            Environment.SetEnvironmentVariable("DEVICE_SLOT1", "io");
+            try
+            {
+                OptManager.Init();
+                using (OptManagerForm form = new OptManagerForm())
+                {
+                    form.Show();
+                    object panel = Field(form, "pPnlOpt");
+                    Assert.Equal(StartResourceManager.Instance.GetString("Opt_4In6Out"), ((Label)Field(panel, "pLblJesp1")).Text);
+                    Assert.True(OptManager.Instance.RebootRequierd());
+                    Assert.True(OptManager.Instance.UpdateRegistry());
+                }
+                using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"Drivers\Builtin\Slot1"))
+                    Assert.Equal("OIO", key.GetValue("Prefix"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("DEVICE_SLOT1", null);
+                OptManager.Init();
+                OptManager.Instance.UpdateRegistry();
+            }
+        }
+
+        // S11: lock asks for confirmation and locks; unlock refuses a wrong key and leaves the device locked.
+        [Fact]
+        public void LockAndRefusedUnlock()
+        {
+            ProcessManager.startAccessManager(true);
+            using (CloseForm form = new CloseForm())
+            {
+                form.Show();
+                Yes(form, "pPnlYesNo");
+                Next(form);
+                Assert.Equal(StartResourceManager.Instance.GetString("Close_ok"), Message(form));
+            }
+            Assert.False(ProcessManager.IsDeviceUnlock());
+
+            using (KeyForm form = new KeyForm("Unlock Device", 51))
+            {
+                form.Show();
+                ((Control)Field(form, "KeyTXT")).Text = "123456";
+                Call(form, "OkBTN_Click", null, EventArgs.Empty);
+                Assert.Equal(StartResourceManager.Instance.GetString("msg_KeyNoValid"), ((Control)Field(form, "MsgTXT")).Text);
+                Assert.False((bool)Field(form, "pKeyStatus"));
+            }
+            Assert.False(ProcessManager.IsDeviceUnlock());
+        }
+
+        // S12: the database and access levels are deleted after their confirmation, the application after two.
+        [Fact]
+        public void DeletesAfterConfirmation()
+        {
+            WithOwnPublic(delegate
+            {
+                Directory.CreateDirectory(Public + "/ManagedFramework/DBStore");
+                File.WriteAllText(Public + "/ManagedFramework/Config/AccessLevel.sdf", "");
+                using (MainForm menu = new MainForm())
+                {
+                    menu.Show();
+                    Answers(() => Menu(menu, 5, 5), "No");
+                    Assert.True(Directory.Exists(Public + "/ManagedFramework/DBStore"));
+                    Answers(() => Menu(menu, 5, 5), "Yes", "OK");
+                    Assert.False(Directory.Exists(Public + "/ManagedFramework/DBStore"));
+                    Answers(() => Menu(menu, 5, 6), "Yes", "OK");
+                    Assert.False(File.Exists(Public + "/ManagedFramework/Config/AccessLevel.sdf"));
+                    Answers(() => Menu(menu, 5, 3), "Yes", "Yes");
+                    Assert.False(Directory.Exists(Public));
+                    menu.Close();
+                }
+            });
+        }
+
+        // S13: Test HW starts TestDxxx.exe from the device's Utility folder.
+        [Fact]
+        public void TestHwLaunchesTestDxxx()
+        {
+            string cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = "/";
+            try
+            {
+                using (MainForm menu = new MainForm())
+                {
+                    menu.Show();
+                    Menu(menu, 5, 4);
+                    menu.Close();
+                }
+            }
+            finally
+            {
+                Environment.CurrentDirectory = cwd;
+            }
+            Process test = null;
+            for (int i = 0; i < 50 && test == null; i++)
+            {
+                Thread.Sleep(100);
+                test = Process.GetProcesses().FirstOrDefault(p => Cmdline(p).Contains("Utility/TestDxxx.exe"));
+            }
+            Assert.NotNull(test);
+            test.Kill();
+        }
+
+        private static string Cmdline(Process p)
+        {
+            try
+            {
+                return File.ReadAllText("/proc/" + p.Id + "/cmdline").Replace('\0', ' ').Replace('\\', '/');
+            }
+            catch (Exception)
+            {
+                return "";
+            }
+        }
+    }
+}
