@@ -24,8 +24,11 @@ if [ -z "$DISPLAY" ]; then
   case "$DEVICE_MODEL" in DD2050*) size=800x600 ;; *) size=640x480 ;; esac
   Xvfb "$DISPLAY" -screen 0 ${size}x24 >/dev/null 2>&1 &
   XVFB_PID=$!
-  trap 'kill $XVFB_PID 2>/dev/null' EXIT
   sleep 1
+  # A kiosk window manager: each form fills the screen, as on the terminal (bare X leaves Mono's forms at 22,22).
+  matchbox-window-manager -use_titlebar no >/dev/null 2>&1 &
+  WM_PID=$!
+  trap 'kill $WM_PID $XVFB_PID 2>/dev/null' EXIT
   echo "Xvfb on $DISPLAY (screenshot: import -window root -display $DISPLAY shot.png)"
 fi
 # The code's relative paths (NAND_Flash\...) are relative to the root of the device.

@@ -29,6 +29,11 @@ link Config $F/Public/ManagedFramework/config
 link Config $F/Public/NativeFramework/config
 link Event $F/Public/NativeFramework/event
 
+# The logs under the names that the log export reads.
+link StartLog.txt $F/Extern/startlog.txt
+link MF_ErrorLOG.txt $F/Extern/mf_errorlog.txt
+link ConfigurationLog.txt $F/System/configurationlog.txt
+
 # Storage devices: the SD card and a USB disk.
 mkdir -p "/Storage Card" "/Hard Disk"
 link "Storage Card" "/Storage card"

@@ -42,9 +42,7 @@ namespace Tests.BelneMex
             string setting = null;
             SumDialog("0.LEGAL=0\n", dialog =>
             {
-                List<UICheckBox> checks = new List<UICheckBox>();
-                foreach (Control row in Stand.Find<UIListView>(dialog).Controls)
-                    checks.Add(Stand.Find<UICheckBox>(row));
+                List<UICheckBox> checks = Stand.All<UICheckBox>(dialog);
                 Assert.Equal(new[] { "1", "2", "3" }, checks.Select(c => c.Text));
                 Assert.Equal(new[] { false, true, false }, checks.Select(c => c.Checked));
                 checks[0].Checked = true;
@@ -143,12 +141,8 @@ namespace Tests.BelneMex
             Stand.Run(() => picked = global::BelneMex.GraphicCommand.ShowScaleSelection("1"), top =>
             {
                 if (!(top is ScaleSelectionForm)) return false;
-                foreach (Control control in Stand.Find<UIGridPanel>(top).Controls)
-                {
-                    ScaleTemplate row = control as ScaleTemplate;
-                    if (row != null && Stand.Field<UILabel>(row, "pLblName").Text == "2")
-                        Stand.Click(row.pBtn);
-                }
+                ScaleTemplate row = Stand.All<ScaleTemplate>(top).First(r => Stand.Field<UILabel>(r, "pLblName").Text == "2");
+                Stand.Click(row.pBtn);
                 return true;
             });
             Assert.Equal("2", picked);

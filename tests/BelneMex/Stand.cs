@@ -15,12 +15,15 @@ namespace Tests.BelneMex
     /// </summary>
     internal static class Stand
     {
-        private const string EXTRA =
+        private static readonly string EXTRA =
             "0.SCALES=1234\n3.NAME=3\n3.TYPE=Single\n3.DIGITAL=0\n3.INTERNAL=0\n3.MAX=30\n3.DD=0.01\n3.UNITM=kg\n3.PARAM_DISTARA=AUTOP\n" +
             "3.PARAM_TBLOC=1\n3.PARAM_PORT=COM2\n3.PARAM_DDSTAB=2\n3.PARAM_NCSTAB=20\n3.PARAM_FILTRD=ADVANCED\n3.PARAM_FILT_SOM=8\n" +
             "3.PARAM_FILT_MON=16\n3.PARAM_FILT_FIR=5Hz/60db\n3.PARAM_F_HIMON=1\n3.PARAM_TARAIMP=1\n3.SUMSETTING=\n" +
             "4.NAME=4\n4.TYPE=SUMMABLE\n4.DIGITAL=0\n4.INTERNAL=1\n4.SUMSETTING=2\n4.PARAM_DISTARA=SI\n4.PARAM_TBLOC=0\n4.PARAM_DDSTAB=1\n" +
-            "4.PARAM_NCSTAB=10\n4.PARAM_FILTRD=8\n4.PARAM_TARAIMP=NO\n";
+            "4.PARAM_NCSTAB=10\n4.PARAM_FILTRD=8\n4.PARAM_TARAIMP=NO\n4.MAX=630\n4.DD=0.1\n4.UNITM=kg\n" +
+            WEIGHT.Replace("#", "3") + WEIGHT.Replace("#", "4");
+
+        private const string WEIGHT = "#.WEIGHT=1.5\n#.ZERO=0\n#.TARE=0\n#.TARETYPE=NoTare\n#.STABLE=1\n#.DEC=2\n#.UNITSEL=1\n#.UNIT2=\n#.FACTOR2=1\n#.CELLS=0\n";
 
         public static void WithScales(string lines, Action action)
         {
@@ -80,12 +83,19 @@ namespace Tests.BelneMex
 
         public static T Find<T>(Control parent) where T : Control
         {
+            List<T> all = All<T>(parent);
+            return all.Count == 0 ? null : all[0];
+        }
+
+        public static List<T> All<T>(Control parent) where T : Control
+        {
+            List<T> all = new List<T>();
             foreach (Control child in parent.Controls)
             {
-                T found = child as T ?? Find<T>(child);
-                if (found != null) return found;
+                if (child is T) all.Add((T)child);
+                all.AddRange(All<T>(child));
             }
-            return null;
+            return all;
         }
 
         public static void Click(Renvaren.UIElements.UIElement element)

@@ -71,12 +71,19 @@ namespace Tests.Start
         private static void Answers(Action show, params string[] buttons)
         {
             int next = 0;
+            Form last = null;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += delegate
             {
                 Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-                if (box != null && next < buttons.Length)
-                    box.Controls.OfType<Button>().First(b => b.Text == buttons[next++]).PerformClick();
+                if (box == null || box == last || next >= buttons.Length)
+                    return;
+                Button button = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == buttons[next]);
+                if (button == null)
+                    throw new InvalidOperationException(buttons[next] + " not in " + string.Join(",", box.Controls.OfType<Control>().Select(c => c.Text)));
+                last = box;
+                next++;
+                button.PerformClick();
             };
             timer.Start();
             try

@@ -80,7 +80,7 @@ namespace BelneMex.Form
             UIButton button = new UIButton();
             button.BackgroundGradient = new GradientColor(color, Color.Transparent, Color.Transparent, Color.Snow, 50, 50, FillDirection.LeftRight);
             button.BorderColor = color;
-            button.Font = new Font("Tahoma", 14F, FontStyle.Bold);
+            button.Font = new Font("Tahoma", 12F, FontStyle.Bold);
             button.ForeColor = Color.Black;
             button.Layout = new ElementLayout(HAlignment.Stretch, VAlignment.Stretch, 5, 5, 5, 5, 0, 0);
             button.RoundedCornerRadius = 10;

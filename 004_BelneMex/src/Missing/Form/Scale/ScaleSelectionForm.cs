@@ -32,6 +32,7 @@ namespace BelneMex.Form.Scale
                 row.pBtn.Visible = true;
                 row.pBtn.BringToFront();
                 row.pBtn.Text = Resource.Resource.Select;
+                row.pBtn.Font = new Font("Tahoma", 14F, FontStyle.Bold);
                 row.pBtn.Click += delegate
                 {
                     pSelected = name;
