@@ -33,4 +33,9 @@ if [ -z "$DISPLAY" ]; then
 fi
 # The code's relative paths (NAND_Flash\...) are relative to the root of the device.
 cd /
+# Start launches managedframework by its CE path (\nand_flash\...), from which Mono cannot tell the
+# application's folder: point it there for the assemblies the application references.
+export MONO_PATH=/nand_flash/Public/ManagedFramework
 mono "$dir/$exe" $args
+# Start ends once it has launched the application (or the test program): the screen stays while they run.
+while pgrep -f "([Mm]anagedframework|TestDxxx)\.exe" >/dev/null; do sleep 1; done
