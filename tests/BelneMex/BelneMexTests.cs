@@ -31,7 +31,7 @@ namespace Tests.BelneMex
 
         private static void SumDialog(string legal, System.Func<SumSettingForm, bool> onDialog)
         {
-            Stand.WithScales(legal, () => WithHost("4", host => Stand.Run(
+            Stand.WithScales(legal, () => WithHost("4", host => Dialogs.Run(
                 () => host.GetType().GetMethod("pBtnSum_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(host, new object[] { null, null }),
                 top => top is SumSettingForm && onDialog((SumSettingForm)top))));
         }
@@ -138,7 +138,7 @@ namespace Tests.BelneMex
         public void B7_ScaleSelectionReturnsThePickedScale_AndDiagnosticShowsTheCells()
         {
             string picked = null;
-            Stand.Run(() => picked = global::BelneMex.GraphicCommand.ShowScaleSelection("1"), top =>
+            Dialogs.Run(() => picked = global::BelneMex.GraphicCommand.ShowScaleSelection("1"), top =>
             {
                 if (!(top is ScaleSelectionForm)) return false;
                 ScaleTemplate row = Stand.All<ScaleTemplate>(top).First(r => Stand.Field<UILabel>(r, "pLblName").Text == "2");
@@ -146,7 +146,7 @@ namespace Tests.BelneMex
                 return true;
             });
             Assert.Equal("2", picked);
-            string texts = Stand.Run(() => global::BelneMex.GraphicCommand.ShowDiagnostic("2"));
+            string texts = Dialogs.Run(() => global::BelneMex.GraphicCommand.ShowDiagnostic("2"));
             Assert.Contains("Diagnostic - scale 2", texts);
             Assert.Contains("Cell 2: 62.7   count 125400   status 00", texts);
         }

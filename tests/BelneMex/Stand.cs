@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Text;
 using System.Windows.Forms;
 using CbScaleCommunication;
 using global::PluginCbMpp;
@@ -46,34 +45,6 @@ namespace Tests.BelneMex
         public static Scale Get(string name)
         {
             return ScaleManager.Instance.ScaleListByName[name];
-        }
-
-        /// <summary>
-        /// Runs show; on each tick the top form goes to onTop, and is closed (its texts kept)
-        /// when onTop does not take it.
-        /// </summary>
-        public static string Run(Action show, Func<Form, bool> onTop = null)
-        {
-            StringBuilder texts = new StringBuilder();
-            Timer timer = new Timer { Interval = 300 };
-            timer.Tick += delegate
-            {
-                if (Application.OpenForms.Count == 0) return;
-                Form top = Application.OpenForms[Application.OpenForms.Count - 1];
-                if (onTop != null && onTop(top)) return;
-                Collect(top, texts);
-                top.Close();
-            };
-            timer.Start();
-            try { show(); }
-            finally { timer.Dispose(); }
-            return texts.ToString();
-        }
-
-        public static void Collect(Control control, StringBuilder texts)
-        {
-            texts.AppendLine(control.Text);
-            foreach (Control child in control.Controls) Collect(child, texts);
         }
 
         public static T Field<T>(object owner, string name)

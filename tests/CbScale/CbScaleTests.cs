@@ -80,7 +80,7 @@ namespace Tests.CbScale
         {
             bool picked = false;
             // The Scale button opens the selection; choosing scale 1 shows its diagnostic.
-            string texts = Stand.Run(() => GraphicCommand.ShowDiagnostic("2", true), top =>
+            string texts = Dialogs.Run(() => GraphicCommand.ShowDiagnostic("2", true), top =>
             {
                 if (top.Text == "Diagnostic - scale 2" && !picked)
                 {
@@ -93,8 +93,8 @@ namespace Tests.CbScale
                 return true;
             });
             Assert.Contains("Not a digital scale", texts);
-            Assert.Contains("Event log", Stand.Run(GraphicCommand.ShowEvents));
-            Assert.Contains("MPP records", Stand.Run(GraphicCommand.ShowMetroMenu));
+            Assert.Contains("Event log", Dialogs.Run(GraphicCommand.ShowEvents));
+            Assert.Contains("MPP records", Dialogs.Run(GraphicCommand.ShowMetroMenu));
         }
 
         [Fact]
@@ -114,7 +114,7 @@ namespace Tests.CbScale
         public void C6_Mpp_ShowAllShowsTheRecords_DeleteKeepsTodaysFile()
         {
             Stand.WithScales("0.LEGAL=1\n", () => Print.GetWeightData("1"));
-            Assert.Contains("MPP records", Stand.Run(Mpp.ShowAll));
+            Assert.Contains("MPP records", Dialogs.Run(Mpp.ShowAll));
             Mpp.Delete();
             Assert.True(File.Exists(TodayFile));
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text;
 using System.Windows.Forms;
 
 namespace Tests
@@ -52,6 +53,34 @@ namespace Tests
                 box.Controls.OfType<Button>().First(b => b.Text == buttonText).PerformClick();
             });
             return seen;
+        }
+
+        /// <summary>
+        /// Runs a modal screen under a timer: on each tick the top form is handed to onTop, and is closed (its texts
+        /// kept) when onTop does not take it, so no dialog is left waiting. Returns the texts of the closed screens.
+        /// </summary>
+        public static string Run(Action show, Func<Form, bool> onTop = null)
+        {
+            StringBuilder texts = new StringBuilder();
+            Timer timer = new Timer { Interval = 300 };
+            timer.Tick += delegate
+            {
+                if (Application.OpenForms.Count == 0) return;
+                Form top = Application.OpenForms[Application.OpenForms.Count - 1];
+                if (onTop != null && onTop(top)) return;
+                Collect(top, texts);
+                top.Close();
+            };
+            timer.Start();
+            try { show(); }
+            finally { timer.Dispose(); }
+            return texts.ToString();
+        }
+
+        public static void Collect(Control control, StringBuilder texts)
+        {
+            texts.AppendLine(control.Text);
+            foreach (Control child in control.Controls) Collect(child, texts);
         }
     }
 }

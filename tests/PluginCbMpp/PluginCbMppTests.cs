@@ -29,7 +29,7 @@ namespace Tests.PluginCbMpp
         {
             string user = "previous";
             bool confirmed = false, passed = true;
-            string texts = Screens.Run(() => passed = MPP.GraphicCommand.ShowYearPwdForm(ref user), top =>
+            string texts = Dialogs.Run(() => passed = MPP.GraphicCommand.ShowYearPwdForm(ref user), top =>
             {
                 if (top.GetType().Name != "YearPwdForm") return false;
                 if (!confirmed)
@@ -53,10 +53,10 @@ namespace Tests.PluginCbMpp
         public void P2_MetrologyScreens_ShowTheScalesData()
         {
             global::PluginCbMpp.MetroLog.ConfigurationLogger.WriteLog("P2 metrology event", true);
-            string info = Screens.Run(MPP.GraphicCommand.ShowMetroInfo);
-            string seal = Screens.Run(MPP.GraphicCommand.ShowSeal);
-            string events = Screens.Run(MPP.GraphicCommand.ShowEventLogger);
-            string menu = Screens.Run(MPP.GraphicCommand.ShowMetroMenu);
+            string info = Dialogs.Run(MPP.GraphicCommand.ShowMetroInfo);
+            string seal = Dialogs.Run(MPP.GraphicCommand.ShowSeal);
+            string events = Dialogs.Run(MPP.GraphicCommand.ShowEventLogger);
+            string menu = Dialogs.Run(MPP.GraphicCommand.ShowMetroMenu);
             Assert.Contains("AD1.04", info);
             Assert.Contains("DG2.10", info);
             Assert.Contains("Serial number: 00012345", seal);
@@ -93,7 +93,7 @@ namespace Tests.PluginCbMpp
             Assert.Equal(weight.ID.ToString(), fields[0]);
             Assert.Equal(Cryptography.GetCRC16(string.Join(";", fields.Take(15))).ToString(), fields[15]);
             Assert.Contains("<To>" + weight.ID + "</To>", File.ReadAllText(System.IO.Path.Combine(MppFolder, "mpp.info")));
-            Assert.Contains(weight.ID + "  " + weight.Time.ToString("yyyy/MM/dd HH:mm:ss") + "  1: N   12.345 kg", Screens.Run(MPP.MPP.ShowAll));
+            Assert.Contains(weight.ID + "  " + weight.Time.ToString("yyyy/MM/dd HH:mm:ss") + "  1: N   12.345 kg", Dialogs.Run(MPP.MPP.ShowAll));
         }
 
         [Fact]
@@ -104,7 +104,7 @@ namespace Tests.PluginCbMpp
             File.WriteAllText(TodayFile, original.Replace(weight.ID + ";   12.345 kg", weight.ID + ";   13.345 kg"));
             try
             {
-                Assert.Contains(weight.ID + " ChecksumError", Screens.Run(MPP.MPP.ShowAll));
+                Assert.Contains(weight.ID + " ChecksumError", Dialogs.Run(MPP.MPP.ShowAll));
                 Assert.Throws(typeof(MPP.MPP).Assembly.GetType("MPP.MPPException"), () => MPP.MPP.NewMPP("1"));
             }
             finally
