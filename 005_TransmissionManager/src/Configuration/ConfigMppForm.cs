@@ -435,12 +435,26 @@ using DataTransmission = global::TransmissionManager.DBStore.PluginTransmissionM
             pTxtTerminal.SetVirtualKeyboard(kbd);
         }
         /// <summary>
-        /// Closing without saving leaves the store unchanged, but the bound object may already hold
-        /// the edits made on screen.
+        /// Closing without saving leaves the store, and so the settings in use, unchanged.
         /// </summary>
         private void uiButton1_Click(object sender, UIMouseEventArgs e)
         {
             Close();
+        }
+
+        /// <summary>
+        /// The channels accept no clients while this screen is open.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            global::TransmissionManager.TransmissionManager.Instance.ConfigWindowOpen = true;
+            base.OnLoad(e);
+        }
+
+        protected override void OnClosed(EventArgs e)
+        {
+            global::TransmissionManager.TransmissionManager.Instance.ConfigWindowOpen = false;
+            base.OnClosed(e);
         }
 
         private void pBtnSave_Click(object sender, UIMouseEventArgs e)

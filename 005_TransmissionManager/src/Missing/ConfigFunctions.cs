@@ -39,7 +39,6 @@ namespace TransmissionManager
         private static readonly object syncLock = new object();
 
         private ConfigRepository pConfigRepository = new ConfigRepository();
-        private ConfigMpp pConfigMpp;
         private TerminalNumber pTerminalNumber;
 
         private ConfigFunctions()
@@ -53,18 +52,18 @@ namespace TransmissionManager
                 DatabaseFile.CreateDatabase();
             }
 
-            pConfigMpp = pConfigRepository.ConfigMpp.SelectByInstance(INSTANCE);
-            if (pConfigMpp == null)
+            ConfigMpp row = pConfigRepository.ConfigMpp.SelectByInstance(INSTANCE);
+            if (row == null)
             {
-                pConfigMpp = new ConfigMpp();
-                pConfigMpp.Instance = INSTANCE;
-                pConfigMpp.param_TipoRisposta = ConfigMppResponse.Default;
-                pConfigMpp.param_NumeroTerminale = 0;
-                pConfigMpp.param_MemorizzaTara = false;
-                pConfigMpp.param_RichiestaPesatura = WeighingRequest.Default;
-                pConfigMpp.param_TrasmissioneDati = DataTransmission.Default;
-                pConfigMpp.Transmission = string.Empty;
-                pConfigRepository.ConfigMpp.Create(pConfigMpp);
+                row = new ConfigMpp();
+                row.Instance = INSTANCE;
+                row.param_TipoRisposta = ConfigMppResponse.Default;
+                row.param_NumeroTerminale = 0;
+                row.param_MemorizzaTara = false;
+                row.param_RichiestaPesatura = WeighingRequest.Default;
+                row.param_TrasmissioneDati = DataTransmission.Default;
+                row.Transmission = string.Empty;
+                pConfigRepository.ConfigMpp.Create(row);
             }
 
             List<TerminalNumber> terminals = pConfigRepository.TerminalNumber.ToList();
@@ -103,11 +102,12 @@ namespace TransmissionManager
         }
 
         /// <summary>
-        /// The MPP settings row; the settings screen edits this object.
+        /// The MPP settings row as stored, a copy of its own for the settings screen to edit: only
+        /// its Save reaches the settings in use.
         /// </summary>
         public ConfigMpp ConfigConfigMpp
         {
-            get { return pConfigMpp; }
+            get { return pConfigRepository.ConfigMpp.SelectByInstance(INSTANCE); }
         }
 
         public TerminalNumber ConfigTerminalNumber
@@ -120,7 +120,7 @@ namespace TransmissionManager
         /// </summary>
         public RichiestaPesaturaType RichiestaPesatura
         {
-            get { return pConfigMpp.param_RichiestaPesatura == WeighingRequest.Serial ? RichiestaPesaturaType.val_Auto : RichiestaPesaturaType.val_Key; }
+            get { return ConfigConfigMpp.param_RichiestaPesatura == WeighingRequest.Serial ? RichiestaPesaturaType.val_Auto : RichiestaPesaturaType.val_Key; }
         }
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace TransmissionManager
         /// </summary>
         public TrasmissioneDatiType TrasmissioneDati
         {
-            get { return pConfigMpp.param_TrasmissioneDati == DataTransmission.Serial ? TrasmissioneDatiType.val_Automatic : TrasmissioneDatiType.val_EndOperation; }
+            get { return ConfigConfigMpp.param_TrasmissioneDati == DataTransmission.Serial ? TrasmissioneDatiType.val_Automatic : TrasmissioneDatiType.val_EndOperation; }
         }
 
         /// <summary>
@@ -138,17 +138,18 @@ namespace TransmissionManager
         {
             get
             {
-                if (string.IsNullOrEmpty(pConfigMpp.param_TipoRisposta))
+                string response = ConfigConfigMpp.param_TipoRisposta;
+                if (string.IsNullOrEmpty(response))
                 {
                     return TipoRispostaType.val_Standard;
                 }
-                return (TipoRispostaType)Enum.Parse(typeof(TipoRispostaType), pConfigMpp.param_TipoRisposta, true);
+                return (TipoRispostaType)Enum.Parse(typeof(TipoRispostaType), response, true);
             }
         }
 
         public bool MemorizzaTara
         {
-            get { return pConfigMpp.param_MemorizzaTara == true; }
+            get { return ConfigConfigMpp.param_MemorizzaTara == true; }
         }
 
         /// <summary>
@@ -156,7 +157,7 @@ namespace TransmissionManager
         /// </summary>
         public string NumeroTerminaleMpp
         {
-            get { return (pConfigMpp.param_NumeroTerminale ?? 0).ToString("000"); }
+            get { return (ConfigConfigMpp.param_NumeroTerminale ?? 0).ToString("000"); }
         }
     }
 }
