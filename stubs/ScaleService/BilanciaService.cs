@@ -3,7 +3,8 @@
 // State: one register set per scale instance ('0' = the board): the defaults below, overridden by the
 // lines "<instance>.<NAME>=<value>" of the file named by the environment variable SCALE_SERVICE_STATE
 // (reloaded when the file changes). WEIGHT is the load on the platform (main unit); GROSS, NET and
-// TARE are computed from it, ZERO, TARE and STABLE; "<instance>.CRC=BAD" sends wrong reply CRCs.
+// TARE are computed from it, ZERO, TARE and STABLE; a sum scale's (SUMSETTING "1+2") are the sums of its
+// scales'; "<instance>.CRC=BAD" sends wrong reply CRCs.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -54,6 +55,16 @@ namespace Bilancia
 
         private static string get(Dictionary<string, string> regs, string name)
         {
+            string sum;
+            if ((name == "GROSS" || name == "NET" || name == "TARE") && regs.TryGetValue("SUMSETTING", out sum) && sum.Length > 0)
+            {
+                double total = 0;
+                foreach (string scale in sum.Split('+'))
+                    foreach (Dictionary<string, string> other in pState.Values)
+                        if (other != regs && other.ContainsKey("NAME") && other["NAME"] == scale)
+                            total += double.Parse(get(other, name), CultureInfo.InvariantCulture);
+                return total.ToString(CultureInfo.InvariantCulture);
+            }
             if (name == "GROSS" || name == "NET" || name == "TARE")
             {
                 double factor = regs["UNITSEL"] == "2" ? num(regs, "FACTOR2") : 1;

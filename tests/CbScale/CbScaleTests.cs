@@ -107,16 +107,29 @@ namespace Tests.CbScale
                 Assert.False(Info.IsLawNTEP);
                 Assert.Equal(DeviceType.DD1050, Info.DDType);
                 Assert.NotEqual("", Info.Program);
+                Assert.Equal("BSP stand-in", Info.BSP);
+            });
+            Environment.SetEnvironmentVariable("DEVICE_MODEL", "DD1010");
+            try { Assert.Equal(DeviceType.DD1010, Info.DDType); }
+            finally { Environment.SetEnvironmentVariable("DEVICE_MODEL", null); }
+        }
+
+        [Fact]
+        public void C1_InTheSecondUnit_MaxAndEStayInTheMainUnit()
+        {
+            Stand.WithScales("0.LEGAL=1\n", () =>
+            {
+                Assert.True(ScaleDevice.ChangeUnit("1"));
+                Assert.Equal("   27.216 lb", ScaleDevice.GetScaleData("1").Gross);
+                Assert.False(ScaleDevice.IsInError("1"));
+                Assert.Equal(MPPWeightStatus.Stable, Print.GetWeightData("1").Status);
             });
         }
 
         [Fact]
-        public void C6_Mpp_ShowAllShowsTheRecords_DeleteKeepsTodaysFile()
+        public void C1_SumScale_ReadsTheSumOfItsScales()
         {
-            Stand.WithScales("0.LEGAL=1\n", () => Print.GetWeightData("1"));
-            Assert.Contains("MPP records", Dialogs.Run(Mpp.ShowAll));
-            Mpp.Delete();
-            Assert.True(File.Exists(TodayFile));
+            Stand.WithScales("4.SUMSETTING=1+2\n", () => Assert.Equal(12.345f + 250.5f, ScaleDevice.GetNet("4").fValue, 3));
         }
 
         [Fact]

@@ -293,7 +293,8 @@ namespace MPP
 
         /// <summary>
         /// One reading of the scale with its state (OIML limits: overload above Max + 9 e,
-        /// underload below -20 e, centre of zero within e/4).
+        /// underload below -20 e, centre of zero within e/4). Max and e are in the main unit: a gross
+        /// in the second unit is brought back to it for them.
         /// </summary>
         private static ScaleReading read(string ScaleName)
         {
@@ -301,6 +302,7 @@ namespace MPP
             string unit = GetMeasureUnit(ScaleName);
             int dec = decimals(ScaleName);
             double gross = number(ScaleName, "GROSS");
+            double main = scale.GetValue("UNITSEL") == "2" ? gross / number(ScaleName, "FACTOR2") : gross;
             double division = parse(scale.PARAM_DD);
             ScaleReading r = new ScaleReading();
             r.Net = format(number(ScaleName, "NET"), dec, unit);
@@ -309,9 +311,9 @@ namespace MPP
             r.Weight = r.Net;
             r.Unit = unit;
             r.StableWeight = scale.GetValue("STABLE") == "1";
-            r.CenterZero = Math.Abs(gross) <= division / 4;
-            r.OverWeight = gross > parse(scale.PARAM_MAX) + 9 * division;
-            r.InvalidWeight = gross < -20 * division;
+            r.CenterZero = Math.Abs(main) <= division / 4;
+            r.OverWeight = main > parse(scale.PARAM_MAX) + 9 * division;
+            r.InvalidWeight = main < -20 * division;
             r.ConverterFailure = scale.GetValue("ADCERR") == "1";
             r.ValidValue = r.StableWeight && !r.OverWeight && !r.InvalidWeight && !r.ConverterFailure;
             return r;
