@@ -98,7 +98,8 @@ namespace Renvaren.Controls.MessageBox
                 box.BackColor = SystemColors.Window;
                 box.Text = caption ?? String.Empty;
 
-                for (int i = items.Length - 1; i >= 0; i--)
+                // Docking places the last added button lowest, so the items read top-down in their order.
+                for (int i = 0; i < items.Length; i++)
                 {
                     Button button = new Button();
                     button.Text = items[i].Text;

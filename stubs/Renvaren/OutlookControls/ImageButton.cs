@@ -131,6 +131,15 @@ namespace Renvaren.Controls.OutlookControls
             Invalidate();
         }
 
+        /// <summary>
+        /// Every tap is a click: a tap soon after the last one comes as a double click.
+        /// </summary>
+        protected override void OnDoubleClick(EventArgs e)
+        {
+            base.OnDoubleClick(e);
+            OnClick(e);
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             Graphics g = e.Graphics;

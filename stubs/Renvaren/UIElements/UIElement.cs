@@ -258,16 +258,28 @@ namespace Renvaren.UIElements
 
         #region Mouse
 
+        /// <summary>
+        /// Elements that take no input of their own (images, labels) pass the taps on to their parent.
+        /// </summary>
+        protected virtual bool PassesTaps
+        {
+            get { return false; }
+        }
+
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
             if (e.Button == MouseButtons.Left) OnMouseDown(new UIMouseEventArgs(e.X, e.Y));
+            UIElement parent = Parent as UIElement;
+            if (PassesTaps && parent != null) parent.OnMouseDown(new MouseEventArgs(e.Button, e.Clicks, e.X + Left, e.Y + Top, e.Delta));
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);
             if (e.Button == MouseButtons.Left) OnMouseUp(new UIMouseEventArgs(e.X, e.Y));
+            UIElement parent = Parent as UIElement;
+            if (PassesTaps && parent != null) parent.OnMouseUp(new MouseEventArgs(e.Button, e.Clicks, e.X + Left, e.Y + Top, e.Delta));
         }
 
         protected virtual void OnMouseDown(UIMouseEventArgs e)

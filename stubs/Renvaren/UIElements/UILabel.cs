@@ -61,6 +61,11 @@ namespace Renvaren.UIElements
             set { pTextImageSpacing = value; Invalidate(); }
         }
 
+        protected override bool PassesTaps
+        {
+            get { return true; }
+        }
+
         protected virtual Image PaintImage
         {
             get { return pImage; }
@@ -170,6 +175,11 @@ namespace Renvaren.UIElements
         {
             get { return pPressedContentOffset; }
             set { pPressedContentOffset = value; }
+        }
+
+        protected override bool PassesTaps
+        {
+            get { return false; }
         }
 
         protected override bool ShowPressed

@@ -85,6 +85,11 @@ namespace Renvaren.UIElements
 
         public ImageSizeMode ImageSizeMode { get; set; }
 
+        protected override bool PassesTaps
+        {
+            get { return true; }
+        }
+
         public Image Image
         {
             get { return pImage; }
