@@ -168,6 +168,30 @@ namespace Tests.PtPrint
         }
 
         [Fact]
+        public void Y1_FtpServerDownKeepsThePdfForTheNextJob()
+        {
+            FtpServer down = new FtpServer();
+            down.Dispose();
+            File.WriteAllText(ConfigFolder + "/FtpCfg.xml", "<Ftp Server=\"127.0.0.1\" Port=\"" + down.Port + "\" User=\"\" Password=\"\"/>");
+            ConfigPdf pdf = Pdf("Y1c", Folder);
+            pdf.param_EnableFtp = true;
+            new ConfigPdfRepository().Create(pdf);
+            PdfPrinterDriver driver = new PdfPrinterDriver("PtPrint", "Y1c");
+            driver.Initialize();
+            Assert.Equal(PrinterCheckType.OK, driver.Execute("", null));
+            Assert.Equal(PrinterCheckType.OK, driver.ToEndPrint());
+            string queued = new ConfigTxPdfFileRepository().SelectBySentFtp(false).Single().PdfFileName;
+            using (FtpServer ftp = new FtpServer())
+            {
+                File.WriteAllText(ConfigFolder + "/FtpCfg.xml", "<Ftp Server=\"127.0.0.1\" Port=\"" + ftp.Port + "\" User=\"\" Password=\"\"/>");
+                driver.Execute("", null);
+                driver.ToEndPrint();
+                Assert.True(ftp.Files.ContainsKey(System.IO.Path.GetFileName(queued.Replace('\\', '/'))));
+                Assert.Null(new ConfigTxPdfFileRepository().SelectBySentFtp(false));
+            }
+        }
+
+        [Fact]
         public void Y1_MissingFolderAsksAndNoAborts()
         {
             new ConfigPdfRepository().Create(Pdf("Y1b", Folder + "/missing"));
@@ -206,6 +230,30 @@ namespace Tests.PtPrint
             return menu.OpenComponent(ConfigurationManager.Instance.GetConfigComponent(component));
         }
 
+        /// <summary>
+        /// A tap: press and release in the middle of the control (WinForms raises a plain
+        /// control's Click from the release message, so that is raised too).
+        /// </summary>
+        private static void Tap(Control control)
+        {
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, control.Width / 2, control.Height / 2, 0);
+            foreach (string handler in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
+            if (!(control is Renvaren.UIElements.UIElement))
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Taps the box, then the given keys of the on-screen keyboard that opens over the form.
+        /// </summary>
+        private static void Enter(Form form, string box, params string[] keys)
+        {
+            Tap(Find(form, box));
+            foreach (string key in keys)
+                Tap(form.Controls[0].Controls.Cast<Control>().Last(c => c.Text == key));
+        }
+
         private static Control Find(Control parent, string name)
         {
             return parent.Controls.Find(name, true).First(c => c.Visible || !c.IsHandleCreated);
@@ -220,10 +268,9 @@ namespace Tests.PtPrint
                 Find(form, "pTxtInstance").Text = "Printer1";
                 ((Button)Find(form, "pBtnAdd")).PerformClick();
                 Application.DoEvents();
-                Control ip = Find(form, "pTxtIP");
-                Assert.Equal("127.0.0.1", ip.Text);
-                ip.Text = "127.0.0.2";
-                Find(form, "pTxtPort").Text = "9101";
+                Assert.Equal("127.0.0.1", Find(form, "pTxtIP").Text);
+                Enter(form, "pTxtIP", "C", "1", "2", "7", ".", "0", ".", "0", ".", "2", "OK");
+                Enter(form, "pTxtPort", "C", "9", "1", "0", "1", "OK");
                 ((Button)Find(form, "pBtnSave")).PerformClick();
                 ConfigNetPrinter saved = new ConfigNetPrinterRepository().SelectByInstance("Printer1").Single();
                 Assert.Equal("127.0.0.2", saved.param_IP);

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
+using AdvUIControls;
 using PluginPtPrint.DBStore.PluginPtPrint;
 
 namespace SyneRia.Configuration
@@ -46,6 +47,7 @@ namespace SyneRia.Configuration
         protected override Control OpenInstance(string instance)
         {
             pPanel = new ConfigNetPrinterPanel();
+            pPanel.Keyboard = new AdvKeyboard(this);
             pPanel.Init(instance);
             return pPanel;
         }

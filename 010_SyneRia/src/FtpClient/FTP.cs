@@ -1,6 +1,7 @@
 using System.IO;
 using System.Net;
 using System.Xml;
+using Log;
 using Path;
 
 namespace FtpClient
@@ -20,29 +21,35 @@ namespace FtpClient
 
         public event FTPConnectedHandler Connected;
 
-        public FTP()
-        {
-            XmlDocument cfg = new XmlDocument();
-            cfg.Load(EnvironmentInfo.Instance.ConfigFolder + "\\FtpCfg.xml");
-            XmlElement ftp = cfg.DocumentElement;
-            pServer = ftp.GetAttribute("Server");
-            pPort = ftp.GetAttribute("Port");
-            string user = ftp.GetAttribute("User");
-            pCredential = new NetworkCredential(user.Length > 0 ? user : "anonymous", ftp.GetAttribute("Password"));
-        }
-
         /// <summary>
-        /// Logs in (the server's current directory is asked for) and raises Connected.
+        /// Reads the settings file, logs in (the server's current directory is asked for) and
+        /// raises Connected; false when that fails (the error is logged, nothing is sent).
         /// </summary>
-        public void Connect()
+        public bool Connect()
         {
-            using (WebResponse response = Request(string.Empty, WebRequestMethods.Ftp.PrintWorkingDirectory).GetResponse())
+            try
             {
+                XmlDocument cfg = new XmlDocument();
+                cfg.Load(EnvironmentInfo.Instance.ConfigFolder + "\\FtpCfg.xml");
+                XmlElement ftp = cfg.DocumentElement;
+                pServer = ftp.GetAttribute("Server");
+                pPort = ftp.GetAttribute("Port");
+                string user = ftp.GetAttribute("User");
+                pCredential = new NetworkCredential(user.Length > 0 ? user : "anonymous", ftp.GetAttribute("Password"));
+                using (WebResponse response = Request(string.Empty, WebRequestMethods.Ftp.PrintWorkingDirectory).GetResponse())
+                {
+                }
+            }
+            catch (System.Exception e)
+            {
+                LogFile.StoreError(e);
+                return false;
             }
             if (Connected != null)
             {
                 Connected(this);
             }
+            return true;
         }
 
         /// <summary>
