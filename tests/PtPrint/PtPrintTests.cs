@@ -285,6 +285,40 @@ namespace Tests.PtPrint
         }
 
         [Fact]
+        public void Y1_PdfPanelTypesAndKeepsTheSettingsAndTheFtpServer()
+        {
+            Form form = OpenFromMenu("PdfPrinter");
+            try
+            {
+                Find(form, "pTxtInstance").Text = "Pdf1";
+                ((Button)Find(form, "pBtnAdd")).PerformClick();
+                Application.DoEvents();
+                Enter(form, "pTxtPath", "C", "/", "t", "m", "p", "OK");
+                Enter(form, "pTxtSubject", "Aa", "t", "Aa", "i", "c", "k", "e", "t", "OK");
+                Tap(Find(form, "pChkFtp"));
+                using (FtpServer ftp = new FtpServer())
+                {
+                    Dialogs.Answer(() => Tap(Find(form, "uiButtonFtpConfig")), box =>
+                    {
+                        Enter(box, "pTxtFtpServer", "1", "2", "7", ".", "0", ".", "0", ".", "1", "OK");
+                        Enter(box, "pTxtFtpPort", ftp.Port.ToString().Select(c => c.ToString()).Concat(new[] { "OK" }).ToArray());
+                        ((Button)Find(box, "pBtnSave")).PerformClick();
+                    });
+                    Assert.True(new FtpClient.FTP().Connect());
+                }
+                ((Button)Find(form, "pBtnSave")).PerformClick();
+                ConfigPdf saved = new ConfigPdfRepository().SelectByInstance("Pdf1").Single();
+                Assert.Equal("/tmp", saved.MemoryDevice);
+                Assert.Equal("Ticket", saved.param_Subject);
+                Assert.True(saved.param_EnableFtp);
+            }
+            finally
+            {
+                form.Owner.Close();
+            }
+        }
+
+        [Fact]
         public void Y4_DeletePdfListsAndDeletes()
         {
             Directory.CreateDirectory(Folder + "/pdf");

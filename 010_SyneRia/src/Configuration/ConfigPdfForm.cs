@@ -1,11 +1,12 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
+using AdvUIControls;
 using PluginPtPrint.DBStore.PluginPtPrint;
 
 namespace SyneRia.Configuration
 {
     /// <summary>
-    /// PDF printers: the instances, each edited field by field.
+    /// PDF printers: the instances, each edited on a ConfigPdfPanel.
     /// </summary>
     public class ConfigPdfForm : ConfigInstanceForm
     {
@@ -56,21 +57,10 @@ namespace SyneRia.Configuration
         protected override Control OpenInstance(string instance)
         {
             pPdf = pRepository.SelectByInstance(instance)[0];
-            Panel page = new Panel();
-            Label title = new Label();
-            title.Text = Resource.Resource.pLblTitleCfgPdfPanel + instance;
-            title.Font = new System.Drawing.Font("Tahoma", 16F, System.Drawing.FontStyle.Bold);
-            title.Dock = DockStyle.Top;
-            title.Height = 35;
-            PropertyGrid grid = new PropertyGrid();
-            grid.Name = "pGridPdf";
-            grid.ToolbarVisible = false;
-            grid.PropertySort = PropertySort.NoSort;
-            grid.SelectedObject = pPdf;
-            grid.Dock = DockStyle.Fill;
-            page.Controls.Add(grid);
-            page.Controls.Add(title);
-            return page;
+            ConfigPdfPanel panel = new ConfigPdfPanel();
+            panel.Keyboard = new AdvKeyboard(this);
+            panel.Init(pPdf);
+            return panel;
         }
 
         protected override void SaveInstance()

@@ -566,11 +566,65 @@ namespace SyneRia.Resource {
         }
         
         /// <summary>
-        ///   Cerca una stringa localizzata simile a Invia Mail:.
+        ///   Cerca una stringa localizzata simile a Password:.
+        /// </summary>
+        internal static string uiLabelFtpPassword {
+            get {
+                return ResourceManager.GetString("uiLabelFtpPassword", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una stringa localizzata simile a Utente:.
+        /// </summary>
+        internal static string uiLabelFtpUser {
+            get {
+                return ResourceManager.GetString("uiLabelFtpUser", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una stringa localizzata simile a Ccn:.
+        /// </summary>
+        internal static string uiLabelMailBcc {
+            get {
+                return ResourceManager.GetString("uiLabelMailBcc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una stringa localizzata simile a Cc:.
+        /// </summary>
+        internal static string uiLabelMailCc {
+            get {
+                return ResourceManager.GetString("uiLabelMailCc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una stringa localizzata simile a A:.
+        /// </summary>
+        internal static string uiLabelMailTo {
+            get {
+                return ResourceManager.GetString("uiLabelMailTo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una stringa localizzata simile a Invia Ftp:.
         /// </summary>
         internal static string uiLabelSendFtp {
             get {
                 return ResourceManager.GetString("uiLabelSendFtp", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Cerca una stringa localizzata simile a Invia Mail:.
+        /// </summary>
+        internal static string uiLabelSendMail {
+            get {
+                return ResourceManager.GetString("uiLabelSendMail", resourceCulture);
             }
         }
         
