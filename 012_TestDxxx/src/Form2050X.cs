@@ -935,6 +935,23 @@ namespace TestDxxx
 			return SER_OK;
 		}//test_seriale
 
+		/// <summary>
+		/// The same test on the port of a serial card (form_test_serial opens it).
+		/// </summary>
+		public uint test_seriale (System.IO.Ports.SerialPort sp)
+		{
+			System.IO.Ports.SerialPort own = serialPort1;
+			serialPort1 = sp;
+			try
+			{
+				return (uint)test_seriale ();
+			}
+			finally
+			{
+				serialPort1 = own;
+			}
+		}
+
 
 		/// <summary>
 		/// Opens the shared serialPort1; it is closed on every result path of the switch below, so

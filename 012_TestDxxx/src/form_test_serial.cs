@@ -188,7 +188,7 @@ namespace TestDxxx
                 }
             if (DeviceType.Type == DeviceType.DeviceTypeEnum.DD1050X ||
                 DeviceType.Type == DeviceType.DeviceTypeEnum.DD2050X)
-                switch (((Form1050X)p).test_seriale(serialPort))
+                switch (p is Form2050X ? ((Form2050X)p).test_seriale(serialPort) : ((Form1050X)p).test_seriale(serialPort))
                 {
                     // errore
                     case SER_ERRORE_TIMEOUT:

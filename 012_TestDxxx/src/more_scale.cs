@@ -368,16 +368,16 @@ namespace TestDxxx
                 switch (option_scale.Instance.selected_scale)
                 {
 	                case 1:
-                        param += " \"\\Hard Disk\\\" 1 NOEN";
+                        param += " \"\\Hard Disk\\\\\" 1 NOEN";
 		                break;
 	                case 2:
-                        param += " \"\\Hard Disk\\\" 2 NOEN";
+                        param += " \"\\Hard Disk\\\\\" 2 NOEN";
 		                break;
 	                case 3:
-                        param += " \"\\Hard Disk\\\" 3 NOEN";
+                        param += " \"\\Hard Disk\\\\\" 3 NOEN";
                         break;
 	                case 4:
-                        param += " \"\\Hard Disk\\\" 4 NOEN";
+                        param += " \"\\Hard Disk\\\\\" 4 NOEN";
 		                break;
 	                default:
 		                return;

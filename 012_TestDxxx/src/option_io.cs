@@ -615,9 +615,7 @@ namespace TestDxxx {
 
                 case DeviceType.DeviceTypeEnum.DD1050X:
                 case DeviceType.DeviceTypeEnum.DD2050X:
-                    // Uses the same dac_enable_1010 property as DD1010. This value must hold a
-                    // valid 1050X pin number when these models are active.
-                    set_output_cpld((uint)dac_enable_1010, 1);
+                    set_output_cpld((uint)dac_enable_1050X, 1);
                     display_on();
                     break;
            }
@@ -645,7 +643,7 @@ namespace TestDxxx {
 
                 case DeviceType.DeviceTypeEnum.DD1050X:
                 case DeviceType.DeviceTypeEnum.DD2050X:
-                    set_output_cpld((uint)dac_enable_1010, 0);
+                    set_output_cpld((uint)dac_enable_1050X, 0);
                     display_off();
                     break;
             }
@@ -669,7 +667,7 @@ namespace TestDxxx {
 
                 case DeviceType.DeviceTypeEnum.DD1050X:
                 case DeviceType.DeviceTypeEnum.DD2050X:
-                    return test_output_cpld((int)dac_enable_1010);
+                    return test_output_cpld((int)dac_enable_1050X);
                 default:
                 return false;
             }

@@ -55,6 +55,8 @@ for tool in /Windows/ctlpnl.exe /Windows/winvnc.exe /Windows/capcalib.exe $F/Pub
   printf '#!/bin/sh\n# Stand-in for a Windows CE tool: records the call.\necho "$(date "+%%F %%T") $0 $*" >> /Windows/tools.log\n' > "$tool"
   chmod +x "$tool"
 done
+# The same for the tools that the test program starts through cmd (scale firmware loader, explorer switch, restart).
+for tool in $F/Public/Utility/bil_loader.exe "/Storage Card/killexplorer.exe" /Windows/SetPowerState.exe; do cp /Windows/ctlpnl.exe "$tool"; done
 
 # The command processor (cmd.exe, on the device's path), and the programs that update packages bring
 # (startupdater.exe, DeviceStartUp.exe: tests and tries put Tool.exe into their packages under those names).

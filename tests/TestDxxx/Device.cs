@@ -18,9 +18,10 @@ namespace Tests.TestDxxx
             Environment.SetEnvironmentVariable("DEVICE_SLOT1", slot1);
             Environment.SetEnvironmentVariable("DEVICE_SLOT2", slot2);
             Environment.SetEnvironmentVariable("DEVICE_SLOT3", slot3);
-            // The model is detected once per program run; each test is a new "run".
+            // The model is detected once per program run; each test is a new "run". The 2050 models differ
+            // from the 1050 ones only by their 800x600 screen, which the test host's is not: they are set as found.
             typeof(DeviceType).GetField("pType", BindingFlags.NonPublic | BindingFlags.Static)
-                .SetValue(null, DeviceType.DeviceTypeEnum.NOT_INIT);
+                .SetValue(null, model.StartsWith("DD2050") ? Enum.Parse(typeof(DeviceType.DeviceTypeEnum), model) : DeviceType.DeviceTypeEnum.NOT_INIT);
         }
 
         public static void Click(Form form, string handler)

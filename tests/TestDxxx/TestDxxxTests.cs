@@ -1,5 +1,8 @@
+using System;
 using System.Drawing;
-using System.IO.Ports;
+using System.IO;
+using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using TestDxxx;
@@ -22,6 +25,28 @@ namespace Tests.TestDxxx
             Device.Model("DD1050");
             using (Form form = MainForm.CreateTestForm())
                 Assert.IsType<FormXX50>(form);
+            Device.Model("DD2050X");
+            using (Form form = MainForm.CreateTestForm())
+                Assert.IsType<Form2050X>(form);
+            Device.Model("DD2050");
+            using (Form form = MainForm.CreateTestForm())
+                Assert.IsType<Form2050>(form);
+        }
+
+        // T7: the serial card's port of the DD2050X form loops back through the test plug.
+        [Fact]
+        public void SerialCardTestOfTheDD2050XPasses()
+        {
+            Device.Model("DD2050X", "serial");
+            Color result = Color.Empty;
+            using (Form2050X form = new Form2050X())
+                Dialogs.Run(() => Device.Click(form, "TestJesp1_Click"), top =>
+                {
+                    Press(top, "optional com 1");
+                    result = Device.Panel(top, "panel_serx1");
+                    return false;
+                });
+            Assert.Equal(Color.Green, result);
         }
 
         // T2: COM1 of the main board echoes the test pattern through the loopback plug.
@@ -85,16 +110,44 @@ namespace Tests.TestDxxx
             }
         }
 
+        // T3/T6: the DD1050X backlight test selects the PWM dimming pin, which the backlight switch then drives.
+        [Fact]
+        public void BacklightOfDD1050XDrivesThePwmDimmingPin()
+        {
+            Device.Model("DD1050X");
+            bool[] pin = new bool[2];
+            using (Form1050X form = new Form1050X())
+            {
+                Device.Click(form, "btn_test_backlight");
+                Dialogs.Run(() => Device.Click(form, "button_single_test_Click"), top =>
+                {
+                    Press(top, "BACKLIGHT OFF");
+                    pin[0] = option_io.Instance.test_output_cpld((int)option_io.cpld_out_1050X.LCD_EN_PWMDIMM);
+                    Press(top, "BACKLIGHT ON");
+                    pin[1] = option_io.Instance.test_output_cpld((int)option_io.cpld_out_1050X.LCD_EN_PWMDIMM);
+                    return false;
+                });
+            }
+            Assert.Equal(new[] { false, true }, pin);
+        }
+
         // T6: a single output switched from the internal I/O screen reads back.
         [Fact]
         public void InternalIoSwitchesOneOutput()
         {
             Device.Model("DD1050");
-            using (test_internal_io form = new test_internal_io())
-            {
-                Assert.True(form.SetOutput(1));
-                Assert.True(form.SetOutput(0));
-            }
+            string[] state = new string[2];
+            using (FormXX50 form = new FormXX50())
+                Dialogs.Run(() => Device.Click(form, "button_single_test_Click"), top =>
+                {
+                    Press(top, "ON");
+                    state[0] = Device.Field<Label>(top, "pOutputState").Text;
+                    Press(top, "OFF");
+                    state[1] = Device.Field<Label>(top, "pOutputState").Text;
+                    return false;
+                });
+            Assert.EndsWith(" = 1", state[0]);
+            Assert.EndsWith(" = 0", state[1]);
         }
 
         // T7: a card is installed into its slot key, then removed once the slot is empty.
@@ -122,32 +175,63 @@ namespace Tests.TestDxxx
                 Assert.True(key == null || key.ValueCount == 0);
         }
 
-        // An I/O test of an empty slot fails (the card does not answer).
+        // The I/O card test passes with the card's test plug and fails once the card no longer answers.
         [Fact]
         public void IoCardTestFailsOnEmptySlot()
         {
-            Device.Model("DD1010");
-            using (test_io test = new test_io(2, @"Drivers\BuiltIn\Slot2"))
-                Assert.False(test.AutoTest());
+            Device.Model("DD1010", null, "io");
+            Color[] result = new Color[2];
+            using (Form1010 form = new Form1010())
+                Dialogs.Run(() => Device.Click(form, "TestJesp2_Click"), top =>
+                {
+                    Press(top, "AUTOTEST");
+                    result[0] = Device.Panel(top, "pResult");
+                    Environment.SetEnvironmentVariable("DEVICE_SLOT2", null);
+                    Press(top, "AUTOTEST");
+                    result[1] = Device.Panel(top, "pResult");
+                    return false;
+                });
+            Assert.Equal(new[] { Color.Green, Color.Red }, result);
         }
 
-        // T8: a written serial number reads back; a new scale number moves the board.
+        // T8: a serial number entered on the scales screen reads back; a new scale number moves the board.
         [Fact]
         public void ScaleSerialAndNumber()
         {
             Device.Model("DD1050");
-            option_scale scale = option_scale.Instance;
-            byte[] buf = new byte[40];
-            scale.selected_scale = 1;
-            Assert.True(scale.scrivi_serial_number(System.Text.Encoding.ASCII.GetBytes("P180100012")));
-            Assert.Equal(10, scale.leggi_serial_number(buf));
-            Assert.Equal("P180100012", System.Text.Encoding.ASCII.GetString(buf, 0, 10));
+            string serial = "P" + DateTime.Now.ToString("MMddHHmmss").Substring(1);
+            Assert.Equal("1", ScaleScreen(serial, "5")[1]);
+            Assert.Equal(new[] { serial, "5" }, ScaleScreen(null, "1"));
+            Assert.Equal("1", ScaleScreen(null, null)[1]);
+        }
 
-            Assert.True(scale.scrivi_scale_number(5));
-            Assert.Equal(0, scale.leggi_serial_number(buf));
-            scale.selected_scale = 5;
-            Assert.Equal(10, scale.leggi_serial_number(buf));
-            Assert.True(scale.scrivi_scale_number(1));
+        // T8, T9: the firmware upgrade of scale 1 and the restart run their tools through cmd.
+        [Fact]
+        public void FirmwareUpgradeAndRestartRunTheirTools()
+        {
+            Device.Model("DD1050");
+            long logged = File.Exists(ToolsLog) ? new FileInfo(ToolsLog).Length : 0;
+            using (FormXX50 form = new FormXX50())
+            {
+                bool started = false;
+                Dialogs.Run(() => Device.Click(form, "more_scale_Click"), top =>
+                {
+                    if (!(top is more_scale))
+                        Press(top, "Yes");
+                    else if (started)
+                        return false;
+                    else
+                        top.BeginInvoke(new MethodInvoker(() => Device.Click(top, "upg_button_Click")));
+                    return started = true;
+                });
+                Device.Click(form, "button8_Click");
+            }
+            string calls = "";
+            for (int i = 0; i < 50 && !calls.Contains("reboot"); i++, Thread.Sleep(100))
+                calls = File.ReadAllText(ToolsLog).Substring((int)logged);
+            Assert.Contains("/Public/Utility/bil_loader.exe 491040.S19 /Hard Disk 1 NOEN", calls);
+            Assert.Contains("killexplorer.exe", calls);
+            Assert.Contains("/Windows/SetPowerState.exe reboot", calls);
         }
 
         // T9: the CPLD dump shows the model register and a written register; RS485 loops back.
@@ -156,14 +240,64 @@ namespace Tests.TestDxxx
         {
             Device.Model("DD1010");
             option_io.Instance.set_register_cpld(5, 0x42);
-            using (Form_dump_cpld_regs dump = new Form_dump_cpld_regs())
+            string[] registers = null;
+            Color rs485 = Color.Empty;
+            using (Form1010 form = new Form1010())
             {
-                ListBox list = Device.Field<ListBox>(dump, "pList");
-                Assert.Equal("REG 00 = 0xC1", list.Items[0]);
-                Assert.Equal("REG 05 = 0x42", list.Items[5]);
+                Dialogs.Run(() => Device.Click(form, "cpld_readreg_Click"), top =>
+                {
+                    registers = Device.Field<ListBox>(top, "pList").Items.Cast<string>().ToArray();
+                    return false;
+                });
+                Dialogs.Run(() => Device.Click(form, "RS485CTest_Click"), top =>
+                {
+                    Press(top, "TEST RS485");
+                    rs485 = Device.Panel(top, "pResult");
+                    return false;
+                });
             }
-            using (testRS485 rs = new testRS485())
-                Assert.True(rs.Test());
+            Assert.Equal("REG 00 = 0xC1", registers[0]);
+            Assert.Equal("REG 05 = 0x42", registers[5]);
+            Assert.Equal(Color.Green, rs485);
+        }
+
+        private const string ToolsLog = "/Windows/tools.log";
+
+        private static void Press(Form form, string text)
+        {
+            form.Controls.OfType<Button>().First(b => b.Text == text).PerformClick();
+        }
+
+        /// <summary>
+        /// Opens the scales screen of the DD1050 form and returns the serial number and scale number that it
+        /// shows; enters serial (Enter in its field) and gives the board the number (the screen then closes).
+        /// </summary>
+        private static string[] ScaleScreen(string serial, string number)
+        {
+            string[] shown = null;
+            using (FormXX50 form = new FormXX50())
+                Dialogs.Run(() => Device.Click(form, "more_scale_Click"), top =>
+                {
+                    if (top is set_scale_board_no.ScaleNum)
+                    {
+                        foreach (string key in new[] { "C", number, "OK" })
+                            Press(top, key);
+                        return true;
+                    }
+                    if (!(top is more_scale) || shown != null)
+                        return top is more_scale && number != null;
+                    shown = new[] { Device.Field<TextBox>(top, "serialnumber").Text, Device.Field<TextBox>(top, "scale_no").Text };
+                    if (serial != null)
+                    {
+                        Device.Field<TextBox>(top, "serialnumber").Text = serial;
+                        typeof(more_scale).GetMethod("serialnumber_KeyDown_1", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                            .Invoke(top, new object[] { null, new KeyEventArgs(Keys.Enter) });
+                    }
+                    if (number != null)
+                        top.BeginInvoke(new MethodInvoker(() => Device.Click(top, "buttonChangeScaleNum_Click")));
+                    return number != null;
+                });
+            return shown;
         }
     }
 }

@@ -13,13 +13,22 @@ namespace Start
         private const uint I2C_OPCODE_WRITE = 2;
         private const uint I2C_CLOCK_KHZ = 100;
 
+        /// <summary>
+        /// As for the CPLD and GPIO drivers: the 1010 code on DD1010/DD1050X/DD2050X, the XX50 code
+        /// on DD1050/DD2050.
+        /// </summary>
         private uint IOCTL_I2C_TRANSACT
         {
             get
             {
-                if (DeviceTypeManager.Device == DeviceTypeManager.DeviceType.DD1010)
-                    return IOCTL_I2C_TRANSACT_1010;
-                return IOCTL_I2C_TRANSACT_XX50;
+                switch (DeviceTypeManager.Device)
+                {
+                    case DeviceTypeManager.DeviceType.DD1050:
+                    case DeviceTypeManager.DeviceType.DD2050:
+                        return IOCTL_I2C_TRANSACT_XX50;
+                    default:
+                        return IOCTL_I2C_TRANSACT_1010;
+                }
             }
         }
 

@@ -13,8 +13,8 @@ namespace TestDxxx
         private bool pStarted;
 
         /// <summary>
-        /// The test form of the model: DD1010 Form1010, DD1050X and DD2050X Form1050X (the form that
-        /// form_test_serial expects as parent on both), DD1050 and DD2050 FormXX50.
+        /// The test form of the model: DD1010 Form1010, DD1050X Form1050X, DD2050X Form2050X, DD2050
+        /// Form2050, DD1050 FormXX50.
         /// </summary>
         public static Form CreateTestForm()
         {
@@ -23,8 +23,11 @@ namespace TestDxxx
                 case DeviceType.DeviceTypeEnum.DD1010:
                     return new Form1010();
                 case DeviceType.DeviceTypeEnum.DD1050X:
-                case DeviceType.DeviceTypeEnum.DD2050X:
                     return new Form1050X();
+                case DeviceType.DeviceTypeEnum.DD2050X:
+                    return new Form2050X();
+                case DeviceType.DeviceTypeEnum.DD2050:
+                    return new Form2050();
                 default:
                     return new FormXX50();
             }
