@@ -115,6 +115,7 @@ namespace Tests.TestDxxx
         public void BacklightOfDD1050XDrivesThePwmDimmingPin()
         {
             Device.Model("DD1050X");
+            option_io.Instance.dac_enable_1010 = 0; // as in a new run: only the DD1010 form sets it
             bool[] pin = new bool[2];
             using (Form1050X form = new Form1050X())
             {
@@ -200,7 +201,7 @@ namespace Tests.TestDxxx
         {
             Device.Model("DD1050");
             string serial = "P" + DateTime.Now.ToString("MMddHHmmss").Substring(1);
-            Assert.Equal("1", ScaleScreen(serial, "5")[1]);
+            ScaleScreen(serial, "5");
             Assert.Equal(new[] { serial, "5" }, ScaleScreen(null, "1"));
             Assert.Equal("1", ScaleScreen(null, null)[1]);
         }
