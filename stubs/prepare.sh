@@ -12,6 +12,7 @@ command -v import >/dev/null || need="$need imagemagick"
 command -v gcc >/dev/null || need="$need gcc"
 command -v pdftotext >/dev/null || need="$need poppler-utils"
 command -v matchbox-window-manager >/dev/null || need="$need matchbox-window-manager"
+[ -e /usr/lib/python3/dist-packages/fusepy.py ] || need="$need python3-fusepy"
 [ -e /usr/share/fonts/truetype/dejavu/DejaVuSans.ttf ] || need="$need fonts-dejavu-core"
 if [ -n "$need" ]; then
   apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need >/dev/null

@@ -1,7 +1,7 @@
 #!/bin/bash
 # Lays the device stand-in (replaces the terminal's flash, storage devices, OS image and factory set-up):
-# /nand_flash with every spelling the code uses (Windows CE paths ignore case, Linux paths do not), the
-# storage devices, the OS tools, the registry keys of the OS image, the built programs and Check.crx.
+# /nand_flash and the storage devices, where names ignore case as on Windows CE, the OS tools, the registry
+# keys of the OS image, the built programs and Check.crx.
 # Needs the environment of stubs/prepare.sh (MONO_IOMAP). Running it again keeps the device's state.
 set -e
 ROOT="$(cd "$(dirname "$0")/../.." && pwd)"
@@ -12,32 +12,21 @@ mkdir -p "$OUT"
 # link TARGET NAME: NAME points to TARGET (relative) unless NAME already exists.
 link() { [ -e "$2" ] || [ -L "$2" ] || ln -s "$1" "$2"; }
 
+# The flash and the storage devices (the SD card, a USB disk) ignore case (stubs/device/nocase.py, until the
+# caller of setup.sh ends); the spellings of their own names are links in /, and so is the path the code
+# names relative to the root (NAND_Flash\Public\build.xml: Mono keeps its backslashes).
+mkdir -p $F "/Storage Card" "/Hard Disk"
+for dir in $F "/Storage Card" "/Hard Disk"; do
+  fs=$(stat -f -c %t "$dir" 2>/dev/null) || umount -l "$dir"
+  [ "$fs" = 65735546 ] || { find "$dir" -type l -delete; "$ROOT/stubs/device/nocase.py" "$dir" $PPID; }
+done
+for name in NAND_Flash NAND_flash Nand_Flash; do link nand_flash /$name; done
+link "Storage Card" "/Storage card"
+link "Storage Card" "/storage card"
+link nand_flash/Public/build.xml '/NAND_Flash\Public\build.xml'
 mkdir -p $F/Public/ManagedFramework/Config $F/Public/ManagedFramework/DBStore \
          $F/Public/NativeFramework/Config $F/Public/NativeFramework/Event $F/Public/Utility \
          $F/System $F/Extern/customized $F/MPP $F/Start
-for name in NAND_Flash NAND_flash Nand_Flash; do link nand_flash /$name; done
-link Public $F/public
-link System $F/system
-link Extern $F/extern
-link MPP $F/Mpp
-link MPP $F/mpp
-link customized $F/Extern/Customized
-link ManagedFramework $F/Public/managedframework
-link NativeFramework $F/Public/nativeframework
-link Utility $F/Public/utility
-link Config $F/Public/ManagedFramework/config
-link Config $F/Public/NativeFramework/config
-link Event $F/Public/NativeFramework/event
-
-# The logs under the names that the log export reads.
-link StartLog.txt $F/Extern/startlog.txt
-link MF_ErrorLOG.txt $F/Extern/mf_errorlog.txt
-link ConfigurationLog.txt $F/System/configurationlog.txt
-
-# Storage devices: the SD card and a USB disk.
-mkdir -p "/Storage Card" "/Hard Disk"
-link "Storage Card" "/Storage card"
-link "Storage Card" "/storage card"
 
 [ -e $F/Public/build.xml ] || cat > $F/Public/build.xml <<'XML'
 <?xml version="1.0" encoding="utf-8"?>
@@ -70,9 +59,7 @@ mono "$OUT/DeviceTool.exe" registry
 deploy() { [ -e "$1" ] && cp -a "$(dirname "$1")"/. "$2"/; }
 START_BIN="$ROOT/011_Start/bin/Debug/Start.exe"
 deploy "$START_BIN" $F/Start || true
-if deploy "$ROOT/008_ManagedFramework/bin/Debug/ManagedFramework.exe" $F/Public/ManagedFramework; then
-  link ManagedFramework.exe $F/Public/ManagedFramework/managedframework.exe
-fi
+deploy "$ROOT/008_ManagedFramework/bin/Debug/ManagedFramework.exe" $F/Public/ManagedFramework || true
 deploy "$ROOT/012_TestDxxx/bin/Debug/TestDxxx.exe" $F/Public/Utility || true
 
 # --- 008_ManagedFramework: the plugins, each in PluginFolder\<Name>\ (\NAND_Flash\Public\<Name>\<Name>.dll,
