@@ -347,6 +347,40 @@ namespace Tests.Start
             }
         }
 
+        // S7: a package of another program asks before it goes in (build.xml by the code's path relative to the
+        // root, from / as the device runs), and a No keeps Public.
+        [Fact]
+        public void UpdateOfAnotherProgramAsksFirst()
+        {
+            Clean("*.zip");
+            Zip(CardDir + "/other.zip", "Public/Build.xml", "<Build><PlatformVersion Name=\"Other\" Version=\"1.0.0\" /></Build>",
+                "Public/ManagedFramework/Config/app.xml", "new");
+            string cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = "/";
+            try
+            {
+                WithOwnPublic(delegate
+                {
+                    File.Copy(Public + ".saved/build.xml", Public + "/build.xml");
+                    using (UpdateForm form = new UpdateForm())
+                    {
+                        form.Show();
+                        Next(form);
+                        Next(form);
+                        Device(form, "pPnlUpdate", Card);
+                        ((ComboBox)Field(Field(form, "pPnlUpdate"), "pComboFile")).SelectedItem = "/other.zip";
+                        Answers(() => Next(form), StartResourceManager.Instance.GetString("Update_No"));
+                    }
+                    Assert.Equal("old", File.ReadAllText(Public + "/ManagedFramework/Config/app.xml"));
+                });
+            }
+            finally
+            {
+                Environment.CurrentDirectory = cwd;
+                Clean("*.zip");
+            }
+        }
+
         private static string Backup()
         {
             using (BkpForm form = new BkpForm())
@@ -358,24 +392,27 @@ namespace Tests.Start
             return Directory.GetFiles(CardDir, NetworkInfo.GetMACString() + "_*_bkp.zip").Single();
         }
 
-        private static void Restore(string expected)
+        private static void Restore(string expected, params int[] items)
         {
             using (RestoreForm form = new RestoreForm())
             {
                 form.Show();
                 Next(form);
                 Device(form, "pPnlRestore", Card);
+                foreach (int item in items)
+                    ((ListView)Field(Field(form, "pPnlRestore"), "pListView")).Items[item].Checked = true;
                 Next(form);
                 Assert.StartsWith(StartResourceManager.Instance.GetString(expected), Message(form));
             }
         }
 
         // S8, S9: a backup holds the checked folders with checksum.txt, and restoring it brings the
-        // configuration back.
+        // configuration back, and the system folder when it is checked.
         [Fact]
         public void BackupAndRestore()
         {
             Clean("*.zip");
+            string launch = File.ReadAllText("/nand_flash/System/launch.txt");
             try
             {
                 WithOwnPublic(delegate
@@ -384,12 +421,15 @@ namespace Tests.Start
                     using (ZipArchive archive = ZipFile.OpenRead(zip))
                         Assert.Contains(archive.Entries, e => e.FullName.EndsWith("/checksum.txt"));
                     File.WriteAllText(Public + "/ManagedFramework/Config/app.xml", "changed");
-                    Restore("Restore_ok");
+                    File.WriteAllText("/nand_flash/System/launch.txt", "changed");
+                    Restore("Restore_ok", 3);
                     Assert.Equal("old", File.ReadAllText(Public + "/ManagedFramework/Config/app.xml"));
+                    Assert.Equal(launch, File.ReadAllText("/nand_flash/System/launch.txt"));
                 });
             }
             finally
             {
+                File.WriteAllText("/nand_flash/System/launch.txt", launch);
                 Clean("*.zip");
             }
         }
@@ -423,7 +463,7 @@ namespace Tests.Start
             }
         }
 
-        // S8, S9: a ghost image of the terminal, restored, brings the customized resources back.
+        // S8, S9: a ghost image of the terminal, restored, brings the customized resources and Public back.
         [Fact]
         public void GhostImageAndRestore()
         {
@@ -443,6 +483,7 @@ namespace Tests.Start
                     }
                     Assert.Single(Directory.GetFiles(CardDir, "*_img.zip"));
                     Directory.Delete("/nand_flash/Extern/customized/logo", true);
+                    File.WriteAllText(Public + "/ManagedFramework/Config/app.xml", "changed");
                     using (GhostRestoreForm form = new GhostRestoreForm())
                     {
                         form.Show();
@@ -452,6 +493,7 @@ namespace Tests.Start
                         Next(form);
                     }
                     Assert.Equal("logo", File.ReadAllText("/nand_flash/Extern/customized/logo/a.txt"));
+                    Assert.Equal("old", File.ReadAllText(Public + "/ManagedFramework/Config/app.xml"));
                 });
             }
             finally
