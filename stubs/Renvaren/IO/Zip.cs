@@ -66,8 +66,7 @@ namespace Renvaren.IO.Zip
 
     /// <summary>
     /// Zip file addressed with Windows paths ("\" separators, names matched without case). Folders
-    /// are added recursively; Extract keeps each entry's full path under the destination. Symbolic
-    /// links (the device stand-in's case aliases) are not added.
+    /// are added recursively; Extract keeps each entry's full path under the destination.
     /// </summary>
     public class ZipArchive
     {
@@ -111,11 +110,6 @@ namespace Renvaren.IO.Zip
             return folder.Length == 0 || entry.StartsWith(folder + "/", StringComparison.OrdinalIgnoreCase);
         }
 
-        private static bool IsLink(FileSystemInfo info)
-        {
-            return (info.Attributes & FileAttributes.ReparsePoint) != 0;
-        }
-
         public void Add(string source, string dirInZip, bool flatten, ProgressDelegate progress)
         {
             string folder = Normalize(dirInZip);
@@ -139,15 +133,9 @@ namespace Renvaren.IO.Zip
             if (folder.Length > 0)
                 pArchive.CreateEntry(folder + "/");
             foreach (FileInfo file in dir.GetFiles())
-            {
-                if (!IsLink(file))
-                    files.Add(new KeyValuePair<string, string>(file.FullName, (folder.Length > 0 ? folder + "/" : "") + file.Name));
-            }
+                files.Add(new KeyValuePair<string, string>(file.FullName, (folder.Length > 0 ? folder + "/" : "") + file.Name));
             foreach (DirectoryInfo sub in dir.GetDirectories())
-            {
-                if (!IsLink(sub))
-                    Collect(sub, (folder.Length > 0 ? folder + "/" : "") + sub.Name, files);
-            }
+                Collect(sub, (folder.Length > 0 ? folder + "/" : "") + sub.Name, files);
         }
 
         private void AddFile(string source, string entryName)
