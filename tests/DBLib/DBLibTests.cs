@@ -2,13 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlServerCe;
+using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DBLib;
 using DBLib.DB;
 using DBLib.DB.DBCfgDbManager;
 using DesignPatterns;
+using ManagedFramework.ConfigurationSystem;
+using ManagedFramework.ConfigurationSystem.Graphics;
 using Xunit;
 
 namespace Tests.DBLib
@@ -88,6 +92,7 @@ namespace Tests.DBLib
     {
         private const string Folder = "/tmp/dblibtest";
         private readonly DBCfg pSaved;
+        private static System.Diagnostics.Process pWindowManager;
 
         public DBLibTests()
         {
@@ -101,6 +106,9 @@ namespace Tests.DBLib
         public void Dispose()
         {
             Use(pSaved);
+            if (pWindowManager != null)
+                pWindowManager.Kill();
+            pWindowManager = null;
         }
 
         private static void Use(DBCfg cfg)
@@ -167,10 +175,10 @@ namespace Tests.DBLib
         }
 
         [Fact]
-        public void RemoteBackEndPagesAndTransactsOnTheOtherTerminal()
+        public void RemoteRepositoryCreatesPagesRollsBackAndReportsSqlErrors()
         {
-            NewRepository("remote.sdf").Create(new Product { Code = "R1", Weight = 5 });
-            new ProductRepository(new ConnectionManger("remote.sdf", false)).Create(new Product { Code = "R2", Weight = 6 });
+            using (SqlCeEngine engine = new SqlCeEngine("Data Source=" + Folder + "/remote.sdf"))
+                engine.CreateDatabase();
             RemoteTerminal.DbService service = new RemoteTerminal.DbService(5500, Folder + "/remote.sdf");
             service.Start();
             try
@@ -179,11 +187,22 @@ namespace Tests.DBLib
                 ConnectionManger manager = new ConnectionManger("remote.sdf", false);
                 Assert.Equal(ConnectionManger.ConnectionTypeEnum.REMOTE_DEVICE, manager.ConnectionType);
                 ProductRepository repository = new ProductRepository(manager);
-
-                Assert.Equal(2, repository.Count(""));
+                repository.InitTable(manager.CreateCommand());
+                repository.Create(new Product { Code = "R1", Weight = 5 });
+                repository.Create(new Product { Code = "R2", Weight = 6 });
                 Assert.Equal("R2", Assert.Single(repository.ToList(1, 1, "Code", true, "", manager.CreateCommand())).Code);
+
                 IDbCommand command = manager.BeginTransaction();
+                repository.Create(new Product { Code = "R3", Weight = 7 }, command);
+                manager.Rollback(true, command);
+                Assert.Equal(2, repository.Count(""));
+                command = manager.BeginTransaction();
+                repository.Create(new Product { Code = "R3", Weight = 7 }, command);
                 Assert.True(manager.CommitHandle(true, command));
+                Assert.Equal(3, repository.Count("WHERE Weight > 4"));
+
+                Assert.Throws<DataException>(() => repository.Create(new Product { Code = "R1", Weight = 1 }));
+                Assert.Equal(3, repository.Count(""));
             }
             finally
             {
@@ -191,14 +210,58 @@ namespace Tests.DBLib
             }
         }
 
-        private static Form OpenWizard(out Form host)
+        /// <summary>
+        /// Opens System > Database connection as the configuration menu does, from the component of DBLib.xml.
+        /// </summary>
+        private static Form OpenWizard()
         {
-            // As the configuration menu opens it: the panel in a window of its own.
-            DBCfgPanel panel = new DBCfgPanel();
-            host = new Form();
-            host.Controls.Add(panel);
-            host.Show();
-            return (Form)panel.Controls[0];
+            if (ConfigurationManager.Instance.GetConfigComponent("Database") == null)
+            {
+                string config = Folder + "/Config";
+                Directory.CreateDirectory(config);
+                File.Copy(AppDomain.CurrentDomain.BaseDirectory + "/Config/DBLib.xml", config + "/DBLib.xml", true);
+                global::ManagedFramework.Plugin.List.Instance.Load(global::Path.EnvironmentInfo.Instance.PluginFolder);
+                ConfigurationManager.Instance.LoadConfiguration(config, "MF");
+            }
+            // The screen of start.sh, whose window manager maps only the windows of their own.
+            if (pWindowManager == null)
+                pWindowManager = System.Diagnostics.Process.Start("matchbox-window-manager", "-use_titlebar no");
+            ConfigurationMenuForm menu = new ConfigurationMenuForm();
+            menu.Show();
+            Form host = menu.OpenComponent(ConfigurationManager.Instance.GetConfigComponent("Database"));
+            host.FormClosed += delegate { menu.Close(); };
+            Wait(1000);
+            return host;
+        }
+
+        private static void Wait(int milliseconds)
+        {
+            for (DateTime end = DateTime.Now.AddMilliseconds(milliseconds); DateTime.Now < end; System.Threading.Thread.Sleep(20))
+                Application.DoEvents();
+        }
+
+        /// <summary>
+        /// A tap of the user on the screen, in the middle of the control or of the given rectangle of it.
+        /// </summary>
+        private static void Tap(Control control, Rectangle? area = null)
+        {
+            Rectangle rect = area ?? control.ClientRectangle;
+            Point point = control.PointToScreen(new Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2));
+            System.Diagnostics.Process.Start("xdotool", "mousemove " + point.X + " " + point.Y + " click 1").WaitForExit();
+            Wait(700);
+        }
+
+        private static Control Find(Form host, string name)
+        {
+            return host.Controls.Find(name, true)[0];
+        }
+
+        private static void Choose(Form host, string type)
+        {
+            Control combo = Find(host, "uiComboBoxDBType");
+            Tap(combo);
+            ListBox list = combo.FindForm().Controls.OfType<ListBox>().Single();
+            Tap(list, list.GetItemRectangle(list.Items.IndexOf(type)));
         }
 
         private static object Field(Form form, string name)
@@ -206,33 +269,28 @@ namespace Tests.DBLib
             return form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
-        private static void Call(Form form, string method, params object[] args)
-        {
-            form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
-        }
-
         [Fact]
-        public void WizardWalksThePagesSavesAndAsksOnUnsavedExit()
+        public void WizardFromTheMenuShowsItsPagesSavesAndDiscardsOnNo()
         {
-            Form host;
-            Form form = OpenWizard(out host);
+            Form host = OpenWizard();
+            Choose(host, "PC");
+            Assert.EndsWith("3/4", Find(host, "uiLabelCaption").Text);
+            Assert.Contains("Parameters changed", Dialogs.Answer("Cancel", () => Tap(Find(host, "uiButtonExit"))));
+            Assert.True(host.Visible);
+            Dialogs.Answer("No", () => Tap(Find(host, "uiButtonExit")));
+            Assert.True(host.IsDisposed);
+            Assert.Equal(0, DBCfgDbMgr.Configuration.param_Remote);
+            Assert.Equal(ConnectionManger.ConnectionTypeEnum.LOCAL, new ConnectionManger("x.sdf", false).ConnectionType);
+
+            host = OpenWizard();
             try
             {
-                dynamic combo = Field(form, "uiComboBoxDBType");
-                dynamic pages = Field(form, "uiPagePanel");
-                combo.SelectedIndex = 2;
-                Assert.Equal(2, DBCfgDbMgr.Configuration.param_Remote);
-                Assert.Equal(2, (int)pages.SelectedPageIndex);
-                combo.SelectedIndex = 1;
-                Assert.Equal(3, (int)pages.SelectedPageIndex);
-
-                string question = Dialogs.Answer("Cancel", () => Call(form, "uiButtonExit_Click", null, null));
-                Assert.Contains("Parameters changed", question);
-                Assert.True(form.Visible);
-
-                Call(form, "uiButtonSave_Click", null, null);
-                Assert.False(DBCfgDbMgr.Configuration.IsChanged);
+                Assert.Equal("Local", Find(host, "uiComboBoxDBType").Text);
+                Choose(host, "Remote");
+                Assert.EndsWith("4/4", Find(host, "uiLabelCaption").Text);
+                Tap(Find(host, "uiButtonSave"));
                 Assert.True(host.IsDisposed);
+                Assert.Equal(1, DBCfgDbMgr.Configuration.param_Remote);
                 string saved = File.ReadAllText("/NAND_Flash/Public/ManagedFramework/Config/DBCfg.xml");
                 Assert.Contains("<param_Remote>1</param_Remote>", saved);
             }
@@ -246,12 +304,12 @@ namespace Tests.DBLib
         [Fact]
         public void LoginTestShowsTheConnectionError()
         {
-            Form host;
-            Form form = OpenWizard(out host);
+            Form host = OpenWizard();
             try
             {
-                ((dynamic)Field(form, "uiTextBoxDataSource")).Text = "127.0.0.1,1";
-                string shown = Dialogs.Answer("OK", () => Call(form, "btnTest_Click", null, null));
+                Choose(host, "PC");
+                Find(host, "uiTextBoxDataSource").Text = "127.0.0.1,1";
+                string shown = Dialogs.Answer("OK", () => Tap(Find(host, "btnTest")));
                 Assert.False(string.IsNullOrEmpty(shown));
                 Assert.DoesNotContain("Connection successful", shown);
             }

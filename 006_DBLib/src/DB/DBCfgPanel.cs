@@ -5,23 +5,31 @@ namespace DBLib.DB
 {
     /// <summary>
     /// The DB settings screen of the configuration menu. It hosts DBCfgForm, which binds its controls only once it
-    /// has a parent, and closes the menu's window when the form closes.
+    /// has a parent, shows it once the panel has a window of its own, and closes the menu's window when the form closes.
     /// </summary>
     public class DBCfgPanel : UserControl
     {
+        private DBCfgForm pForm;
+
         public DBCfgPanel()
         {
-            DBCfgForm form = new DBCfgForm();
-            form.TopLevel = false;
-            form.FormClosed += delegate
+            pForm = new DBCfgForm();
+            pForm.TopLevel = false;
+            pForm.FormClosed += delegate
             {
                 Form owner = FindForm();
                 if (owner != null)
                     owner.Close();
             };
-            Size = form.Size;
-            Controls.Add(form);
-            form.Show();
+            Size = pForm.Size;
+            Controls.Add(pForm);
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            // Shown before the panel has a window, the form would become an unmapped window of its own.
+            pForm.Show();
         }
     }
 }

@@ -9,10 +9,12 @@ namespace DBLib.RemoteDevice
     /// <summary>
     /// Connection to the DB service of another terminal. Each request is one TCP exchange: the command code and its
     /// payload go out, the reply is read to the end. Codes: '0' query, '1' execute, '3' begin, '4' commit, '5' rollback.
+    /// A statement that fails there is answered with ERROR and its message.
     /// </summary>
     internal class RemoteDeviceConnection : IDbConnection
     {
         public const int DEFAULT_PORT = 5500;
+        public const string ERROR = "Error: ";
         private ConnectionState pState = ConnectionState.Closed;
 
         public RemoteDeviceConnection(string dataSource)
@@ -35,8 +37,12 @@ namespace DBLib.RemoteDevice
                 byte[] request = Encoding.UTF8.GetBytes(code + payload);
                 stream.Write(request, 0, request.Length);
                 client.Client.Shutdown(SocketShutdown.Send);
+                string reply;
                 using (StreamReader reader = new StreamReader(stream, Encoding.UTF8))
-                    return reader.ReadToEnd();
+                    reply = reader.ReadToEnd();
+                if (reply.StartsWith(ERROR))
+                    throw new DataException(reply.Substring(ERROR.Length));
+                return reply;
             }
         }
 

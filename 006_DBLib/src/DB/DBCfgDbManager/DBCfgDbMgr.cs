@@ -19,7 +19,8 @@ namespace DBLib.DB.DBCfgDbManager
         }
 
         /// <summary>
-        /// The current settings; the defaults (local database in the DB store) until they are saved.
+        /// A copy of the current settings; the defaults (local database in the DB store) until they are saved. What a
+        /// caller changes on its copy is in use only once Update stores it.
         /// </summary>
         public static DBCfg Configuration
         {
@@ -37,9 +38,12 @@ namespace DBLib.DB.DBCfgDbManager
                         pConfiguration = new DBCfg();
                         pConfiguration.Path = EnvironmentInfo.Instance.DBStoreDir;
                     }
-                    pConfiguration.IsChanged = false;
                 }
-                return pConfiguration;
+                StringWriter writer = new StringWriter();
+                new XmlSerializer(typeof(DBCfg)).Serialize(writer, pConfiguration);
+                DBCfg copy = (DBCfg)new XmlSerializer(typeof(DBCfg)).Deserialize(new StringReader(writer.ToString()));
+                copy.IsChanged = false;
+                return copy;
             }
         }
 
