@@ -3,6 +3,7 @@
 #   ./start.sh                    Start.exe (splash, then the application per launch.txt)
 #   ./start.sh managedframework   the application directly (-utility -umf)
 #   ./start.sh testdxxx           the hardware test program directly
+#   ./start.sh example <name>     one of examples/ (README, "Examples")
 # Windows open on $DISPLAY, or on an Xvfb screen of 640x480 (the terminal's) when none is set.
 set -e
 cd "$(dirname "$0")"
@@ -14,7 +15,8 @@ case "${1:-start}" in
   start) dir=/nand_flash/Start; exe=Start.exe; args="" ;;
   managedframework) dir=/nand_flash/Public/ManagedFramework; exe=managedframework.exe; args="-utility -umf" ;;
   testdxxx) dir=/nand_flash/Public/Utility; exe=TestDxxx.exe; args="" ;;
-  *) echo "usage: $0 [managedframework|testdxxx]" >&2; exit 2 ;;
+  example) dir="$PWD/examples/bin/Debug"; exe=Examples.exe; args="$2" ;;
+  *) echo "usage: $0 [managedframework|testdxxx|example <name>]" >&2; exit 2 ;;
 esac
 [ -e "$dir/$exe" ] || { echo "$dir/$exe is not built yet" >&2; exit 1; }
 

@@ -74,6 +74,8 @@ if deploy "$ROOT/008_ManagedFramework/bin/Debug/ManagedFramework.exe" $F/Public/
   link ManagedFramework.exe $F/Public/ManagedFramework/managedframework.exe
 fi
 deploy "$ROOT/012_TestDxxx/bin/Debug/TestDxxx.exe" $F/Public/Utility || true
+# AdvUIDataManager.dll (002, no part references it) beside the application, whose plugins would use it.
+deploy "$ROOT/002_AdvUIDataManager/bin/Debug/AdvUIDataManager.dll" $F/Public/ManagedFramework || true
 
 # --- 008_ManagedFramework: the plugins, each in PluginFolder\<Name>\ (\NAND_Flash\Public\<Name>\<Name>.dll,
 # with its build folder), skipped until they build.
