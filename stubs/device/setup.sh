@@ -63,6 +63,8 @@ START_BIN="$ROOT/011_Start/bin/Debug/Start.exe"
 deploy "$START_BIN" $F/Start || true
 deploy "$ROOT/008_ManagedFramework/bin/Debug/ManagedFramework.exe" $F/Public/ManagedFramework || true
 deploy "$ROOT/012_TestDxxx/bin/Debug/TestDxxx.exe" $F/Public/Utility || true
+# AdvUIDataManager.dll (002, no part references it) beside the application, whose plugins would use it.
+deploy "$ROOT/002_AdvUIDataManager/bin/Debug/AdvUIDataManager.dll" $F/Public/ManagedFramework || true
 
 # --- 008_ManagedFramework: the plugins, each in PluginFolder\<Name>\ (\NAND_Flash\Public\<Name>\<Name>.dll,
 # with its build folder), skipped until they build.
