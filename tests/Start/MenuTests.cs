@@ -302,6 +302,39 @@ namespace Tests.Start
             }
         }
 
+        // S6: from the menu, a start update whose checksums match starts the package's startupdater.exe and
+        // ends Start (every form closes).
+        [Fact]
+        public void StartUpdateRunsTheUpdaterAndEndsStart()
+        {
+            Clean("*.zip");
+            Zip(CardDir + "/491051.zip", "Start.exe", "@" + ToolExe, "checksum.txt", Md5(ToolExe),
+                "startupdater.exe", "@" + ToolExe, "checksumup.txt", Md5(ToolExe));
+            try
+            {
+                int before = ToolCalls().Length;
+                MainForm menu = new MainForm();
+                menu.Show();
+                Dialogs.Run(() => Menu(menu, 2, 0), top =>
+                {
+                    if (!(top is StartUpdateForm))
+                        return false;
+                    Device(top, "pPnlUpdate", Card);
+                    Next(top);
+                    return true;
+                });
+                Assert.True(menu.IsDisposed);
+                for (int i = 0; i < 50 && !ToolCalls().Substring(before).Contains("startupdater.exe"); i++)
+                    Thread.Sleep(100);
+                Assert.Contains("startupdater.exe", ToolCalls().Substring(before));
+            }
+            finally
+            {
+                Directory.Delete("/nand_flash/bkp", true);
+                Clean("*.zip");
+            }
+        }
+
         // S7: software update: backup, clear a customized folder, update Public from the zip, restore the
         // configuration kept before the update.
         [Fact]
@@ -509,18 +542,21 @@ namespace Tests.Start
             }
         }
 
-        // S11: lock asks for confirmation and locks; unlock refuses a wrong key and leaves the device locked.
+        // S11: from the menu, lock asks for confirmation, locks and restarts (every form closes); unlock refuses
+        // a wrong key and leaves the device locked.
         [Fact]
-        public void LockAndRefusedUnlock()
+        public void LockRestartsAndRefusedUnlock()
         {
-            ProcessManager.startAccessManager(true);
-            using (CloseForm form = new CloseForm())
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"System\AccessManager"))
+                key.SetValue("Unlock", 1, RegistryValueKind.DWord);
+            MainForm menu = new MainForm();
+            menu.Show();
+            Dialogs.Answer(() => Menu(menu, 5, 2), form =>
             {
-                form.Show();
                 Yes(form, "pPnlYesNo");
                 Next(form);
-                Assert.Equal(StartResourceManager.Instance.GetString("Close_ok"), Message(form));
-            }
+            });
+            Assert.True(menu.IsDisposed);
             Assert.False(ProcessManager.IsDeviceUnlock());
 
             using (KeyForm form = new KeyForm("Unlock Device", 51))

@@ -80,7 +80,7 @@ namespace Start
         }
 
         /// <summary>
-        /// Locks (false) or unlocks (true) the device; the state is kept in the registry.
+        /// Locks (false) or unlocks (true) the device, then restarts the system; the state is kept in the registry.
         /// </summary>
         public static void startAccessManager(bool unlock)
         {
@@ -96,6 +96,7 @@ namespace Start
             Program.RegistryFlush();
             ConfigurationLogger.WriteLog(unlock ? "Device unlocked" : "Device locked", true);
             ApplicationLogger.WriteLog(unlock ? "Device unlocked" : "Device locked");
+            restartSystem();
         }
 
         /// <summary>

@@ -36,7 +36,16 @@ namespace Start
         	AppDomain.CurrentDomain.UnhandledException+= new UnhandledExceptionEventHandler(CurrentDomain_UnhandledException);
             try
             {
-                Application.Run(new GUI.SplashForm());
+                GUI.SplashForm splash = new GUI.SplashForm();
+                // A system restart or a start update ends the program with Application.Exit from inside the
+                // menu's dialogs, which closes the splash; Mono keeps the menu's loop running after it, so the
+                // process ends here, as the device ends it.
+                splash.FormClosing += delegate(object sender, FormClosingEventArgs e)
+                {
+                    if (e.CloseReason == CloseReason.ApplicationExitCall)
+                        Environment.Exit(0);
+                };
+                Application.Run(splash);
             }
             catch (Exception exc)
             {
