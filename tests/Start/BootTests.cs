@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -34,23 +35,25 @@ namespace Tests.Start
             return File.Exists(ToolsLog) ? File.ReadAllText(ToolsLog) : "";
         }
 
-        // S1: after the splash, a valid Check.crx lets LaunchManager start the program of launch.txt's
-        // mode (STANDALONE_UMF: the native framework) and the splash closes.
+        // S1, S15: after the splash, and on the menu's Continue, a valid Check.crx lets LaunchManager start the
+        // program of launch.txt's mode (STANDALONE_UMF: the native framework) and the form closes.
         [Fact]
-        public void SplashLaunchesTheModeOfLaunchFile()
+        public void SplashAndContinueLaunchTheModeOfLaunchFile()
         {
             string mode = File.ReadAllText(LaunchFile);
             File.WriteAllText(LaunchFile, LaunchManager.STANDALONE_UMF);
             try
             {
-                int before = ToolCalls().Length;
-                SplashForm splash = new SplashForm();
-                splash.Show();
-                Call(splash, "startSystem", null, EventArgs.Empty);
-                Assert.True(splash.IsDisposed);
-                for (int i = 0; i < 50 && !ToolCalls().Substring(before).Contains("NativeFramework/Framework.exe"); i++)
-                    Thread.Sleep(100);
-                Assert.Contains("NativeFramework/Framework.exe", ToolCalls().Substring(before));
+                foreach (Form form in new Form[] { new SplashForm(), new MainForm() })
+                {
+                    int before = ToolCalls().Length;
+                    form.Show();
+                    Call(form, "startSystem", null, EventArgs.Empty);
+                    Assert.True(form.IsDisposed);
+                    for (int i = 0; i < 50 && !ToolCalls().Substring(before).Contains("NativeFramework/Framework.exe"); i++)
+                        Thread.Sleep(100);
+                    Assert.Contains("NativeFramework/Framework.exe", ToolCalls().Substring(before));
+                }
             }
             finally
             {
@@ -58,14 +61,12 @@ namespace Tests.Start
             }
         }
 
-        // S1: a Check.crx that lists a missing module fails the check (its message is closed) and
-        // keeps the splash open.
+        // S1: a Check.crx that lists a missing module, or one that is corrupt, fails the check (its messages
+        // are closed) and keeps the splash open.
         [Fact]
         public void FailingCheckFileKeepsSplash()
         {
             byte[] check = File.ReadAllBytes(CheckFile);
-            Cryptography.EncryptTextToFile("<Modules><Module Path=\"\\nand_flash\\Public\\missing.exe\" Checksum=\"0\"/></Modules>", CheckFile);
-            SplashForm splash = new SplashForm();
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 300;
             timer.Tick += delegate
@@ -74,7 +75,6 @@ namespace Tests.Start
                 {
                     if (open.Modal)
                     {
-                        timer.Stop();
                         open.Close();
                         return;
                     }
@@ -82,18 +82,40 @@ namespace Tests.Start
             };
             try
             {
-                splash.Show();
                 timer.Start();
-                Call(splash, "startSystem", null, EventArgs.Empty);
-                Assert.False(splash.IsDisposed);
-                Assert.True(splash.Visible);
+                Cryptography.EncryptTextToFile("<Modules><Module Path=\"\\nand_flash\\Public\\missing.exe\" Checksum=\"0\"/></Modules>", CheckFile);
+                foreach (byte[] corrupt in new byte[][] { null, new byte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17 } })
+                {
+                    if (corrupt != null)
+                        File.WriteAllBytes(CheckFile, corrupt);
+                    using (SplashForm splash = new SplashForm())
+                    {
+                        splash.Show();
+                        Call(splash, "startSystem", null, EventArgs.Empty);
+                        Assert.False(splash.IsDisposed);
+                        Assert.True(splash.Visible);
+                        splash.Close();
+                    }
+                }
             }
             finally
             {
-                timer.Stop();
+                timer.Dispose();
                 File.WriteAllBytes(CheckFile, check);
-                splash.Close();
             }
+        }
+
+        // S1: the splash shows the IPv4 address of the adapter that is up, and the MAC is that adapter's.
+        [Fact]
+        public void SplashShowsTheAdapterThatIsUp()
+        {
+            Process ip = Process.Start(new ProcessStartInfo("ip", "-o -4 addr show up scope global") { RedirectStandardOutput = true, UseShellExecute = false });
+            string[] first = (ip.StandardOutput.ReadLine() ?? "- - - 0.0.0.0/0").Split(new[] { ' ', '/' }, StringSplitOptions.RemoveEmptyEntries);
+            ip.WaitForExit();
+            using (SplashForm splash = new SplashForm())
+                Assert.Equal("IP: " + first[3], ((Control)Field(splash, "pBtnIP")).Text);
+            if (first[1] != "-")
+                Assert.Equal(File.ReadAllText("/sys/class/net/" + first[1] + "/address").Trim().ToUpper().Replace(':', '-'), NetworkInfo.GetMACString());
         }
 
         // S2: the VNC password file goes to the RealVNC registry value and is deleted.

@@ -211,6 +211,9 @@ namespace Start
             catch (SystemException s)
             {
                 MessageBox.Show(s.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                // A stream that failed to decrypt throws the same error again when it is closed: only the file is closed.
+                sReader = null;
+                encStreamRead = null;
             }
             finally
             {

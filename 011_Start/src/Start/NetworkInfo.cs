@@ -5,7 +5,8 @@ using System.Net.Sockets;
 namespace Start
 {
     /// <summary>
-    /// Address and MAC of the terminal's network adapter (the first one that is not a loopback).
+    /// Address and MAC of the terminal's network adapter (the first one, not a loopback, that is up and has an
+    /// IPv4 address).
     /// </summary>
     internal static class NetworkInfo
     {
@@ -15,11 +16,22 @@ namespace Start
             {
                 foreach (NetworkInterface adapter in NetworkInterface.GetAllNetworkInterfaces())
                 {
-                    if (adapter.NetworkInterfaceType != NetworkInterfaceType.Loopback && adapter.GetPhysicalAddress().GetAddressBytes().Length == 6)
+                    if (adapter.NetworkInterfaceType != NetworkInterfaceType.Loopback && adapter.OperationalStatus == OperationalStatus.Up &&
+                        adapter.GetPhysicalAddress().GetAddressBytes().Length == 6 && IPv4Address(adapter) != null)
                         return adapter;
                 }
                 return null;
             }
+        }
+
+        private static string IPv4Address(NetworkInterface adapter)
+        {
+            foreach (UnicastIPAddressInformation address in adapter.GetIPProperties().UnicastAddresses)
+            {
+                if (address.Address.AddressFamily == AddressFamily.InterNetwork)
+                    return address.Address.ToString();
+            }
+            return null;
         }
 
         public static string LocalIpAddress
@@ -27,15 +39,7 @@ namespace Start
             get
             {
                 NetworkInterface adapter = Adapter;
-                if (adapter != null)
-                {
-                    foreach (UnicastIPAddressInformation address in adapter.GetIPProperties().UnicastAddresses)
-                    {
-                        if (address.Address.AddressFamily == AddressFamily.InterNetwork)
-                            return address.Address.ToString();
-                    }
-                }
-                return "0.0.0.0";
+                return adapter != null ? IPv4Address(adapter) : "0.0.0.0";
             }
         }
 
