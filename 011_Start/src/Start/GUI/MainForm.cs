@@ -88,6 +88,7 @@ namespace Start.GUI
 				// The format has minute resolution, which matches the 60000 ms timer interval that
 				// refreshes this label.
 				pDateTime.Text = DateTime.Now.ToString("yyyy MMM dd HH:mm");
+				TimeTimer.Enabled = true;
 
 				if (UpdateManager.IsSealed)
 				{
