@@ -13,8 +13,13 @@ command -v gcc >/dev/null || need="$need gcc"
 command -v pdftotext >/dev/null || need="$need poppler-utils"
 command -v matchbox-window-manager >/dev/null || need="$need matchbox-window-manager"
 [ -e /usr/share/fonts/truetype/dejavu/DejaVuSans.ttf ] || need="$need fonts-dejavu-core"
+[ -e /usr/share/wine/fonts/tahoma.ttf ] || need="$need fonts-wine"
 if [ -n "$need" ]; then
   apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need >/dev/null
+fi
+# Tahoma, the font of the forms' captions: fonts-wine keeps it outside fontconfig's folders.
+if [ ! -e /usr/local/share/fonts/wine/tahoma.ttf ]; then
+  mkdir -p /usr/local/share/fonts/wine && ln -sf /usr/share/wine/fonts/tahoma*.ttf /usr/local/share/fonts/wine/
 fi
 ROOT="$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)"
 export LANG=en_US.UTF-8 MONO_IOMAP=all
