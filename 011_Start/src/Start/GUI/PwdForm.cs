@@ -42,7 +42,6 @@ namespace Start.GUI
 
         private void pBtnNext_Click(object sender, EventArgs e)
         {
-            ApplicationLogger.WriteLog("Maintenance password refused, user: " + pTxtUser.Text);
             pLblMsg.Text = StartResourceManager.Instance.GetString("Wrong_pw");
             pTxtPw.Text = String.Empty;
             pTxtPw.Focus();
