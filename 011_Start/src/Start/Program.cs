@@ -39,11 +39,12 @@ namespace Start
                 GUI.SplashForm splash = new GUI.SplashForm();
                 // A system restart or a start update ends the program with Application.Exit from inside the
                 // menu's dialogs, which closes the splash; Mono keeps the menu's loop running after it, so the
-                // process ends here, as the device ends it.
+                // process ends here once the loop is idle (not within Application.Exit, where Environment.Exit
+                // hangs), as the device ends it.
                 splash.FormClosing += delegate(object sender, FormClosingEventArgs e)
                 {
                     if (e.CloseReason == CloseReason.ApplicationExitCall)
-                        Environment.Exit(0);
+                        Application.Idle += delegate { Environment.Exit(0); };
                 };
                 Application.Run(splash);
             }
