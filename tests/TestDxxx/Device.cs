@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using TestDxxx;
@@ -7,8 +8,8 @@ using TestDxxx;
 namespace Tests.TestDxxx
 {
     /// <summary>
-    /// Sets the device stand-in's model and option cards (its environment settings) and presses the
-    /// test forms' buttons the way a user's click does.
+    /// Sets the device stand-in's model and option cards (its environment settings) and reads the
+    /// test forms' result squares.
     /// </summary>
     static class Device
     {
@@ -24,26 +25,21 @@ namespace Tests.TestDxxx
                 .SetValue(null, model.StartsWith("DD2050") ? Enum.Parse(typeof(DeviceType.DeviceTypeEnum), model) : DeviceType.DeviceTypeEnum.NOT_INIT);
         }
 
-        public static void Click(Form form, string handler)
+        /// <summary>
+        /// Calls the click handler of a service button that the form never shows, which no user can press.
+        /// </summary>
+        public static void ClickHidden(Form form, string handler)
         {
             form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(form, new object[] { null, EventArgs.Empty });
         }
 
-        public static T Field<T>(object form, string name)
+        /// <summary>
+        /// The colour of the result square of the given name, or of a test dialog's only square (it has no name).
+        /// </summary>
+        public static Color Panel(Form form, string name = null)
         {
-            for (Type t = form.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
-                if (f != null)
-                    return (T)f.GetValue(form);
-            }
-            throw new MissingFieldException(name);
-        }
-
-        public static Color Panel(Form form, string name)
-        {
-            return Field<Panel>(form, name).BackColor;
+            return (name == null ? form.Controls.OfType<Panel>().Single() : form.Controls.Find(name, true).Single()).BackColor;
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -39,10 +40,10 @@ namespace Tests.TestDxxx
         {
             Device.Model("DD2050X", "serial");
             Color result = Color.Empty;
-            using (Form2050X form = new Form2050X())
-                Dialogs.Run(() => Device.Click(form, "TestJesp1_Click"), top =>
+            using (Form2050X form = Shown(new Form2050X()))
+                Dialogs.Run(() => Press(form, "TestJesp1"), top =>
                 {
-                    Press(top, "optional com 1");
+                    Press(top, "button_comx1");
                     result = Device.Panel(top, "panel_serx1");
                     return false;
                 });
@@ -54,9 +55,9 @@ namespace Tests.TestDxxx
         public void MainBoardComLoopbackPasses()
         {
             Device.Model("DD1010");
-            using (Form1010 form = new Form1010())
+            using (Form1010 form = Shown(new Form1010()))
             {
-                Device.Click(form, "button5_Click");
+                Press(form, "button5");
                 Assert.Equal(Color.Green, Device.Panel(form, "panelSer2"));
             }
         }
@@ -66,9 +67,9 @@ namespace Tests.TestDxxx
         public void Com3OfDD1050NeedsSilenceWithTransceiverOff()
         {
             Device.Model("DD1050");
-            using (FormXX50 form = new FormXX50())
+            using (FormXX50 form = Shown(new FormXX50()))
             {
-                Device.Click(form, "button6_Click");
+                Press(form, "button6");
                 Assert.Equal(Color.Green, Device.Panel(form, "panelSer3"));
             }
         }
@@ -78,9 +79,9 @@ namespace Tests.TestDxxx
         public void BacklightTestLeavesBacklightOn()
         {
             Device.Model("DD1010");
-            using (Form1010 form = new Form1010())
+            using (Form1010 form = Shown(new Form1010()))
             {
-                Device.Click(form, "button7_Click");
+                Press(form, "button7");
                 Assert.True(option_io.Instance.test_backlight());
                 Assert.Equal(255, option_io.Instance.get_register_cpld(3));
             }
@@ -91,9 +92,9 @@ namespace Tests.TestDxxx
         public void BeeperIsOffAfterTheBeep()
         {
             Device.Model("DD1050X");
-            using (Form1050X form = new Form1050X())
+            using (Form1050X form = Shown(new Form1050X()))
             {
-                Device.Click(form, "button_test_buzzer_Click");
+                Press(form, "button1");
                 Assert.False(option_io.Instance.test_output_cpld((int)option_io.cpld_out_1050X.BUZZER));
             }
         }
@@ -103,9 +104,9 @@ namespace Tests.TestDxxx
         public void AutotestIoPasses()
         {
             Device.Model("DD1050X");
-            using (Form1050X form = new Form1050X())
+            using (Form1050X form = Shown(new Form1050X()))
             {
-                Device.Click(form, "autotest_IO_Click");
+                Press(form, "autotest_IO");
                 Assert.Equal(Color.Green, Device.Panel(form, "panelIO"));
             }
         }
@@ -117,10 +118,10 @@ namespace Tests.TestDxxx
             Device.Model("DD1050X");
             option_io.Instance.dac_enable_1010 = 0; // as in a new run: only the DD1010 form sets it
             bool[] pin = new bool[2];
-            using (Form1050X form = new Form1050X())
+            using (Form1050X form = Shown(new Form1050X()))
             {
-                Device.Click(form, "btn_test_backlight");
-                Dialogs.Run(() => Device.Click(form, "button_single_test_Click"), top =>
+                Press(form, "button7");
+                Dialogs.Run(() => Press(form, "button_single_test"), top =>
                 {
                     Press(top, "BACKLIGHT OFF");
                     pin[0] = option_io.Instance.test_output_cpld((int)option_io.cpld_out_1050X.LCD_EN_PWMDIMM);
@@ -138,13 +139,13 @@ namespace Tests.TestDxxx
         {
             Device.Model("DD1050");
             string[] state = new string[2];
-            using (FormXX50 form = new FormXX50())
-                Dialogs.Run(() => Device.Click(form, "button_single_test_Click"), top =>
+            using (FormXX50 form = Shown(new FormXX50()))
+                Dialogs.Run(() => Press(form, "button_single_test"), top =>
                 {
                     Press(top, "ON");
-                    state[0] = Device.Field<Label>(top, "pOutputState").Text;
+                    state[0] = top.Controls.OfType<Label>().Single(l => l.Text.Contains(" = ")).Text;
                     Press(top, "OFF");
-                    state[1] = Device.Field<Label>(top, "pOutputState").Text;
+                    state[1] = top.Controls.OfType<Label>().Single(l => l.Text.Contains(" = ")).Text;
                     return false;
                 });
             Assert.EndsWith(" = 1", state[0]);
@@ -156,10 +157,10 @@ namespace Tests.TestDxxx
         public void OptionCardInstallAndRemove()
         {
             Device.Model("DD1050X", "iod");
-            using (Form1050X form = new Form1050X())
+            using (Form1050X form = Shown(new Form1050X()))
             {
-                Device.Click(form, "install_jexp1_Click");
-                Assert.Equal("installed", Device.Field<Button>(form, "install_jexp1").Text);
+                Press(form, "install_jexp1");
+                Assert.Equal("installed", form.Controls.Find("install_jexp1", true).Single().Text);
             }
             using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"Drivers\Builtin\Slot1"))
                 Assert.Equal("OID", key.GetValue("Prefix"));
@@ -167,10 +168,10 @@ namespace Tests.TestDxxx
                 Assert.True(test.AutoTest());
 
             Device.Model("DD1050X");
-            using (Form1050X form = new Form1050X())
+            using (Form1050X form = Shown(new Form1050X()))
             {
-                Assert.Equal("remove", Device.Field<Button>(form, "install_jexp1").Text);
-                Device.Click(form, "install_jexp1_Click");
+                Assert.Equal("remove", form.Controls.Find("install_jexp1", true).Single().Text);
+                Press(form, "install_jexp1");
             }
             using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"Drivers\Builtin\Slot1"))
                 Assert.True(key == null || key.ValueCount == 0);
@@ -182,14 +183,14 @@ namespace Tests.TestDxxx
         {
             Device.Model("DD1010", null, "io");
             Color[] result = new Color[2];
-            using (Form1010 form = new Form1010())
-                Dialogs.Run(() => Device.Click(form, "TestJesp2_Click"), top =>
+            using (Form1010 form = Shown(new Form1010()))
+                Dialogs.Run(() => Press(form, "TestJesp2"), top =>
                 {
                     Press(top, "AUTOTEST");
-                    result[0] = Device.Panel(top, "pResult");
+                    result[0] = Device.Panel(top);
                     Environment.SetEnvironmentVariable("DEVICE_SLOT2", null);
                     Press(top, "AUTOTEST");
-                    result[1] = Device.Panel(top, "pResult");
+                    result[1] = Device.Panel(top);
                     return false;
                 });
             Assert.Equal(new[] { Color.Green, Color.Red }, result);
@@ -212,20 +213,20 @@ namespace Tests.TestDxxx
         {
             Device.Model("DD1050");
             long logged = File.Exists(ToolsLog) ? new FileInfo(ToolsLog).Length : 0;
-            using (FormXX50 form = new FormXX50())
+            using (FormXX50 form = Shown(new FormXX50()))
             {
                 bool started = false;
-                Dialogs.Run(() => Device.Click(form, "more_scale_Click"), top =>
+                Dialogs.Run(() => Press(form, "more_scale"), top =>
                 {
                     if (!(top is more_scale))
                         Press(top, "Yes");
                     else if (started)
                         return false;
                     else
-                        top.BeginInvoke(new MethodInvoker(() => Device.Click(top, "upg_button_Click")));
+                        top.BeginInvoke(new MethodInvoker(() => Press(top, "upg_button")));
                     return started = true;
                 });
-                Device.Click(form, "button8_Click");
+                Device.ClickHidden(form, "button8_Click");
             }
             string calls = "";
             for (int i = 0; i < 50 && !calls.Contains("reboot"); i++, Thread.Sleep(100))
@@ -243,17 +244,17 @@ namespace Tests.TestDxxx
             option_io.Instance.set_register_cpld(5, 0x42);
             string[] registers = null;
             Color rs485 = Color.Empty;
-            using (Form1010 form = new Form1010())
+            using (Form1010 form = Shown(new Form1010()))
             {
-                Dialogs.Run(() => Device.Click(form, "cpld_readreg_Click"), top =>
+                Dialogs.Run(() => Device.ClickHidden(form, "cpld_readreg_Click"), top =>
                 {
-                    registers = Device.Field<ListBox>(top, "pList").Items.Cast<string>().ToArray();
+                    registers = top.Controls.OfType<ListBox>().Single().Items.Cast<string>().ToArray();
                     return false;
                 });
-                Dialogs.Run(() => Device.Click(form, "RS485CTest_Click"), top =>
+                Dialogs.Run(() => Device.ClickHidden(form, "RS485CTest_Click"), top =>
                 {
                     Press(top, "TEST RS485");
-                    rs485 = Device.Panel(top, "pResult");
+                    rs485 = Device.Panel(top);
                     return false;
                 });
             }
@@ -264,9 +265,22 @@ namespace Tests.TestDxxx
 
         private const string ToolsLog = "/Windows/tools.log";
 
-        private static void Press(Form form, string text)
+        private static T Shown<T>(T form) where T : Form
         {
-            form.Controls.OfType<Button>().First(b => b.Text == text).PerformClick();
+            form.Show();
+            return form;
+        }
+
+        /// <summary>
+        /// Presses the button of the given Name (in the test dialogs, whose buttons have none, of the given text);
+        /// a button that the user cannot press fails the test.
+        /// </summary>
+        private static void Press(Form form, string name)
+        {
+            Button button = form.Controls.Find(name, true).OfType<Button>().SingleOrDefault()
+                ?? form.Controls.OfType<Button>().First(b => b.Text == name);
+            Assert.True(button.CanSelect, name + " is hidden or disabled");
+            button.PerformClick();
         }
 
         /// <summary>
@@ -276,8 +290,8 @@ namespace Tests.TestDxxx
         private static string[] ScaleScreen(string serial, string number)
         {
             string[] shown = null;
-            using (FormXX50 form = new FormXX50())
-                Dialogs.Run(() => Device.Click(form, "more_scale_Click"), top =>
+            using (FormXX50 form = Shown(new FormXX50()))
+                Dialogs.Run(() => Press(form, "more_scale"), top =>
                 {
                     if (top is set_scale_board_no.ScaleNum)
                     {
@@ -287,15 +301,18 @@ namespace Tests.TestDxxx
                     }
                     if (!(top is more_scale) || shown != null)
                         return top is more_scale && number != null;
-                    shown = new[] { Device.Field<TextBox>(top, "serialnumber").Text, Device.Field<TextBox>(top, "scale_no").Text };
+                    Control field = top.Controls.Find("serialnumber", true).Single();
+                    shown = new[] { field.Text, top.Controls.Find("scale_no", true).Single().Text };
                     if (serial != null)
                     {
-                        Device.Field<TextBox>(top, "serialnumber").Text = serial;
-                        typeof(more_scale).GetMethod("serialnumber_KeyDown_1", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                            .Invoke(top, new object[] { null, new KeyEventArgs(Keys.Enter) });
+                        field.Text = serial;
+                        Taps.Tap(field);
+                        Process.Start("xdotool", "key Return").WaitForExit();
+                        for (int i = 0; i < 25; i++, Thread.Sleep(20))
+                            Application.DoEvents();
                     }
                     if (number != null)
-                        top.BeginInvoke(new MethodInvoker(() => Device.Click(top, "buttonChangeScaleNum_Click")));
+                        top.BeginInvoke(new MethodInvoker(() => Press(top, "buttonChangeScaleNum")));
                     return number != null;
                 });
             return shown;
