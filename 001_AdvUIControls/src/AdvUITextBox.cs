@@ -172,7 +172,7 @@ namespace AdvUIControls
         {
             ColorsSet.CurrentColorSetChanged
                 -= new System.EventHandler(currentColorSetChanged);
-            if (pKeyboard != null && pKeyboard.Target == this)
+            if (disposing && pKeyboard != null && pKeyboard.Target == this)
                 pKeyboard.Hide();
             base.Dispose(disposing);
         }

@@ -7,7 +7,7 @@ namespace Log
 {
     /// <summary>
     /// Log settings dialog: display, file and e-mail levels, log folder and mail addresses.
-    /// Save writes LogCfg.xml through LogCfgManager; the caller reloads the settings.
+    /// Save writes LogCfg.xml through LogCfgManager; ShowCfg, which shows it, reloads the settings.
     /// </summary>
     public class LogCfgForm : Form
     {

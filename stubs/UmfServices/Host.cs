@@ -1,5 +1,6 @@
-// Stand-in for the native UMF framework (NativeFramework\Framework.exe) and its scale service
-// "Bilancia.BilanciaService": answers the framework's request frames with reply frames.
+// Stand-in for the configuration services of the native UMF framework (NativeFramework\Framework.exe):
+// answers managedframework's request frames with reply frames, and keeps the configuration of the scale
+// service's component "Bilancia" (the scale service itself is stubs/ScaleService).
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;

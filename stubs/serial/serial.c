@@ -3,15 +3,21 @@
  * a tty: the open becomes a pseudo terminal whose every written byte comes back as input (when the
  * device's transceiver lets it: SerialEcho of the coredll stand-in). Like the ports of Windows CE, a read
  * returns what has arrived: once a received burst is drained the next poll/read reports 0 bytes instead of
- * waiting for the timeout. Modem-line requests (TIOCM*) succeed with no lines set. */
+ * waiting for the timeout. Modem-line requests (TIOCM*) succeed with no lines set.
+ * With SERIAL_FEED set to a folder, an open port COMn is also fed from outside, as by a device on the
+ * line (a card reader): what is written to the FIFO $SERIAL_FEED/COMn (made on the port's first open)
+ * arrives as the port's input. */
 #define _GNU_SOURCE
 #include <dlfcn.h>
 #include <fcntl.h>
 #include <poll.h>
+#include <pthread.h>
 #include <stdarg.h>
+#include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
 #include <sys/ioctl.h>
+#include <sys/stat.h>
 #include <unistd.h>
 
 #define MAXFD 1024
@@ -24,6 +30,8 @@ static struct {
 } ports[MAXFD];
 
 static int (*echo_fn)(int);
+static int feed_master[10]; /* master of the open port COMn + 1, 0 = closed */
+static int feed_started[10];
 
 #define REAL(name) static __typeof__(name) *real_##name; if (!real_##name) real_##name = dlsym(RTLD_NEXT, #name)
 
@@ -33,6 +41,41 @@ static int port_number(const char *path)
     if (!p || strncmp(p, "COM", 3) != 0 || p[3] < '1' || p[3] > '9' || p[4])
         return 0;
     return p[3] - '0';
+}
+
+/* Copies every write to the FIFO $SERIAL_FEED/COMn into the open port COMn. */
+static void *feed(void *arg)
+{
+    int n = (int)(long)arg, f, master;
+    char path[4096], buf[256];
+    ssize_t r;
+    REAL(open);
+    REAL(read);
+    REAL(write);
+    REAL(close);
+    snprintf(path, sizeof path, "%s/COM%d", getenv("SERIAL_FEED"), n);
+    while ((f = real_open(path, O_RDONLY)) >= 0) {
+        while ((r = real_read(f, buf, sizeof buf)) > 0)
+            if ((master = feed_master[n]) > 0)
+                real_write(master - 1, buf, r);
+        real_close(f);
+    }
+    return NULL;
+}
+
+static void start_feed(int n)
+{
+    const char *dir = getenv("SERIAL_FEED");
+    char path[4096];
+    pthread_t thread;
+    if (!dir || feed_started[n])
+        return;
+    feed_started[n] = 1;
+    mkdir(dir, 0777);
+    snprintf(path, sizeof path, "%s/COM%d", dir, n);
+    mkfifo(path, 0666);
+    if (pthread_create(&thread, NULL, feed, (void *)(long)n) == 0)
+        pthread_detach(thread);
 }
 
 static int open_port(int n, int flags)
@@ -51,6 +94,8 @@ static int open_port(int n, int flags)
     ports[fd].port = n;
     ports[fd].master = master;
     ports[fd].drained = ports[fd].eof = 0;
+    feed_master[n] = master + 1;
+    start_feed(n);
     return fd;
 }
 
@@ -75,6 +120,8 @@ int close(int fd)
 {
     REAL(close);
     if (is_port(fd)) {
+        if (feed_master[ports[fd].port] == ports[fd].master + 1)
+            feed_master[ports[fd].port] = 0;
         real_close(ports[fd].master);
         ports[fd].port = 0;
     }

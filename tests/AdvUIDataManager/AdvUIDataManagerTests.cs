@@ -3,6 +3,7 @@ using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using AdvUIControls;
 using AdvUIControls.DateTimeComponent;
@@ -42,25 +43,28 @@ namespace Tests.AdvUIDataManager
         }
 
         [Fact]
-        public void CardWithThePrefixLandsCutInTheField()
+        public void CardSwipedAtTheConfiguredReaderLandsCutInTheField()
         {
-            // The item loads ManagedFramework.exe from the working folder, as on the terminal.
-            string saved = Directory.GetCurrentDirectory();
-            Directory.SetCurrentDirectory(System.IO.Path.GetDirectoryName(typeof(global::ManagedFramework.Device.Reader.Manager).Assembly.Location));
-            TextBoxItem item = new TextBoxItem { CardEnabled = true, CardPrefix = "ID", CardFrom = 2, CardLength = 4 };
-            try
+            // The shipped reader Reader1 (SerialReader on COM1), fed through the serial stand-in.
+            string feed = "/tmp/serialfeed-" + System.Diagnostics.Process.GetCurrentProcess().Id;
+            Environment.SetEnvironmentVariable("SERIAL_FEED", feed);
+            string text = null;
+            Terminal.Run(delegate
             {
+                TextBoxItem item = new TextBoxItem { CardEnabled = true, CardPrefix = "ID", CardFrom = 2, CardLength = 4 };
                 UIControl box = item.UIControl;
-                global::ManagedFramework.Device.Reader.Manager.Instance.CardRead("XX123456");
-                Assert.Equal("", box.Text ?? "");
-                global::ManagedFramework.Device.Reader.Manager.Instance.CardRead("ID123456");
-                Assert.Equal("1234", box.Text);
-            }
-            finally
-            {
+                using (FileStream port = new FileStream(feed + "/COM1", FileMode.Open, FileAccess.Write))
+                    port.Write(Encoding.ASCII.GetBytes("ID123456\r\nXX987654\r\n"), 0, 20);
+                for (int i = 0; i < 30; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(100);
+                }
+                text = box.Text;
                 item.Dispose();
-                Directory.SetCurrentDirectory(saved);
-            }
+            });
+            Directory.Delete(feed, true);
+            Assert.Equal("1234", text);
         }
 
         [Fact]

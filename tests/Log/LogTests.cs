@@ -146,33 +146,6 @@ namespace Tests.Log
         }
 
         [Fact]
-        public void L3_MailEventFiresWithAddressesOnlyWhenEnabled()
-        {
-            List<string[]> mails = new List<string[]>();
-            LogFile.SendMessageHandler handler = delegate(string[] to, string[] cc, string[] bcc, string subject, string body)
-            {
-                mails.Add(new string[] { string.Join(",", to), string.Join(",", cc), subject, body });
-            };
-            LogFile.SendMessage += handler;
-            try
-            {
-                UseCfg("", "FATAL", "\\tmp\\logtest", "ERROR", "a@x;b@x", "c@x", false);
-                LogFile.StoreMessage("disabled");
-
-                UseCfg("", "FATAL", "\\tmp\\logtest", "ERROR", "a@x;b@x", "c@x", true);
-                LogFile.StoreMessage("below mail level", DebugLVL.WARNING);
-                LogFile.StoreMessage("sent");
-            }
-            finally
-            {
-                LogFile.SendMessage -= handler;
-            }
-
-            Assert.Single(mails);
-            Assert.Equal(new string[] { "a@x,b@x", "c@x", "[GARBEFEN MESSAGE]", "sent" }, mails[0]);
-        }
-
-        [Fact]
         public void L4_FirstRunMigratesOldDatabaseAndDropsLogTable()
         {
             string sdf = ConfigFolder + "/MF_DB.sdf";
@@ -247,6 +220,35 @@ namespace Tests.Log
             Assert.Equal("service@x", Attribute("param_MailTo"));
             Assert.Equal("True", Attribute("param_EnabledMail"));
             Assert.Equal("ERROR", Attribute("param_DisplayLVL"));
+        }
+
+        [Fact]
+        public void L3_RunningProgramMailsAtTheMailLevelOnlyWhenEnabled()
+        {
+            using (global::Tests.PtPrint.SmtpServer smtp = new global::Tests.PtPrint.SmtpServer())
+            {
+                File.WriteAllText(ConfigFolder + "/MailCfg.xml", "<Mail Server=\"127.0.0.1\" Port=\"" + smtp.Port + "\" From=\"terminal@localhost\" User=\"\" Password=\"\" Ssl=\"false\"/>");
+                UseCfg("", "FATAL", "\\tmp\\logtest", "WARNING", "a@x;b@x", "c@x", false);
+                try
+                {
+                    Terminal.Run(delegate
+                    {
+                        LogFile.StoreMessage("disabled");
+                        UseCfg("", "FATAL", "\\tmp\\logtest", "WARNING", "a@x;b@x", "c@x", true);
+                        LogFile.StoreMessage("below mail level", DebugLVL.INFO);
+                        LogFile.StoreMessage("scale overload", DebugLVL.WARNING);
+                    });
+                }
+                finally
+                {
+                    File.Delete(ConfigFolder + "/MailCfg.xml");
+                }
+                string mail = Assert.Single(smtp.Mails, m => m.Contains("[GARBEFEN MESSAGE]"));
+                Assert.Contains("scale overload", mail);
+                Assert.Contains("a@x", mail);
+                Assert.Contains("b@x", mail);
+                Assert.Contains("c@x", mail);
+            }
         }
 
         [Fact]

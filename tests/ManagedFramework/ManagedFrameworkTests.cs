@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using ManagedFramework.ConfigurationSystem;
 using ManagedFramework.ConfigurationSystem.Graphics;
@@ -32,6 +30,11 @@ namespace Tests.ManagedFramework
                 Directory.CreateDirectory(Folder);
                 foreach (string file in Directory.GetFiles(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config"), "*.xml"))
                     File.Copy(file, System.IO.Path.Combine(Folder, System.IO.Path.GetFileName(file)));
+                // Saved instances: ScaleAlias as its save writes it (without the hidden service row), SerialReader
+                // edited by hand (a field unknown, a value out of range).
+                Directory.CreateDirectory(Folder + "/Instances");
+                File.WriteAllText(Folder + "/Instances/ScaleAlias.xml", "<Configuration><Instance Component=\"ScaleAlias\"><Param Name=\"Instance\" Value=\"Scale1\" /><Param Name=\"Unit\" Value=\"g\" /></Instance></Configuration>");
+                File.WriteAllText(Folder + "/Instances/SerialReader.xml", "<Configuration><Instance Component=\"SerialReader\"><Param Name=\"Instance\" Value=\"Reader1\" /><Param Name=\"Parity\" Value=\"N\" /><Param Name=\"BaudRate\" Value=\"50\" /><Param Name=\"Port\" Value=\"COM2\" /></Instance></Configuration>");
                 global::ManagedFramework.Plugin.List.Instance.Load(global::Path.EnvironmentInfo.Instance.PluginFolder);
                 ConfigurationManager.Instance.LoadConfiguration(Folder, "MF");
                 ConfigurationManager.Instance.LoadNativeConfiguration();
@@ -50,37 +53,6 @@ namespace Tests.ManagedFramework
                 texts.AddRange(Items(control));
             }
             return texts;
-        }
-
-        [Fact]
-        public void M1_StartWithStartArgumentsLoadsConfigurationAndPlugins()
-        {
-            ProcessStartInfo info = new ProcessStartInfo("mono", "managedframework.exe -utility -umf -console");
-            info.WorkingDirectory = ExeFolder;
-            info.UseShellExecute = false;
-            info.RedirectStandardOutput = true;
-            List<string> lines = new List<string>();
-            using (Process process = Process.Start(info))
-            {
-                try
-                {
-                    string line;
-                    while ((line = process.StandardOutput.ReadLine()) != null)
-                    {
-                        lines.Add(line);
-                        if (line.StartsWith("Bilancia:"))
-                            break;
-                    }
-                }
-                finally
-                {
-                    process.Kill();
-                }
-            }
-            Assert.Contains(lines, l => l.StartsWith("Plugins:") && l.Contains("ManagedFramework") && l.Contains("Log") && l.Contains("PluginCbMpp"));
-            Assert.Contains("ScaleAlias: 2", lines);
-            Assert.Contains("SerialReader: 1", lines);
-            Assert.Contains("Bilancia: 1", lines);
         }
 
         [Fact]
@@ -107,10 +79,6 @@ namespace Tests.ManagedFramework
                 Assert.IsType<ConfigurationDetailForm>(alias);
                 Assert.False(alias.Controls.Find("Unit", true)[0].Enabled);
                 alias.Close();
-
-                Form panel = menu.OpenComponent(manager.GetConfigComponent("Log"));
-                Assert.Equal("Log.LogCfgForm", panel.GetType().FullName);
-                panel.Close();
             }
             finally
             {
@@ -123,6 +91,9 @@ namespace Tests.ManagedFramework
         {
             ConfigComponent alias = Manager().GetConfigComponent("ScaleAlias");
             DataRow scale = alias.Rows.Find("Scale1");
+            // Loaded from the saved file, which leaves the hidden row out.
+            Assert.Equal("g", scale["Unit"]);
+            Assert.NotNull(alias.Rows.Find("UMF.Bilancia.BilanciaService"));
             long logLength = File.Exists(MetroLog) ? new FileInfo(MetroLog).Length : 0;
 
             alias.SetValue(scale, "Unit", "lb");
@@ -147,59 +118,75 @@ namespace Tests.ManagedFramework
         }
 
         [Fact]
-        public void M4_CardReachesNewCardSubscribers()
+        public void SavedValuesOutsideTheFieldAndUnknownFieldsAreRefused()
         {
-            // As 002 reaches it: by reflection, public static Instance and event NewCard(string).
-            object reader = typeof(ConfigurationManager).Assembly.GetType("ManagedFramework.Device.Reader.Manager")
-                .GetProperty("Instance").GetGetMethod().Invoke(null, null);
-            EventInfo newCard = reader.GetType().GetEvent("NewCard");
-            CardSink sink = new CardSink();
-            Delegate handler = Delegate.CreateDelegate(newCard.EventHandlerType, sink, typeof(CardSink).GetMethod("cardReceived"));
-            newCard.AddEventHandler(reader, handler);
+            DataRow row = Manager().GetConfigComponent("SerialReader").Rows.Find("Reader1");
+            Assert.Equal("COM2", row["Port"]);
+            Assert.Equal(9600, row["BaudRate"]);
+        }
+
+        [Fact]
+        public void NativeServiceDetailShowsTheServicesPresentValues()
+        {
+            // Its fields are metrological, so no screen saves them: the native framework changes them.
+            ConfigComponent scale = Manager().GetConfigComponent("Bilancia");
+            UmfServices.Host.Instance.Request("<Instance Component=\"Bilancia\"><Param Name=\"Instance\" Value=\"UMF.Bilancia.BilanciaService\"/><Param Name=\"Capacity\" Value=\"30000\"/></Instance>");
+            ConfigurationMenuForm menu = new ConfigurationMenuForm();
+            menu.Show();
             try
             {
-                global::ManagedFramework.Device.Reader.Manager.Instance.CardRead("0042");
+                Form detail = menu.OpenComponent(scale);
+                Assert.Equal("30000", detail.Controls.Find("Capacity", true)[0].Text);
+                detail.Close();
             }
             finally
             {
-                newCard.RemoveEventHandler(reader, handler);
+                menu.Close();
             }
-            Assert.Equal("0042", sink.Card);
         }
 
-        public class CardSink
+        [Fact]
+        public void LogSettingsSavedFromTheMenuApplyAtOnce()
         {
-            public string Card;
-
-            public void cardReceived(string card)
+            string file = global::Path.EnvironmentInfo.Instance.ConfigFolder.Replace('\\', '/') + "/LogCfg.xml";
+            string saved = File.Exists(file) ? File.ReadAllText(file) : null;
+            ConfigurationMenuForm menu = new ConfigurationMenuForm();
+            try
             {
-                Card = card;
+                Dialogs.Answer(() => menu.OpenComponent(Manager().GetConfigComponent("Log")), form =>
+                {
+                    ((ComboBox)form.Controls.Find("pComboPath", true)[0]).SelectedItem = "\\Storage Card";
+                    ((Button)form.Controls.Find("pBtnSave", true)[0]).PerformClick();
+                });
+                Assert.Equal("\\Storage Card\\MF_ErrorLOG.txt", global::Log.LogFile.LogFilePath);
+            }
+            finally
+            {
+                if (saved != null)
+                    File.WriteAllText(file, saved);
+                else
+                    File.Delete(file);
+                Dialogs.Answer(() => menu.OpenComponent(Manager().GetConfigComponent("Log")), form => { });
+                menu.Close();
             }
         }
 
         [Fact]
-        public void SetValueRefusesValuesOutsideTheFieldAndUnknownFields()
+        public void FirmwareVersionsListTheScales()
         {
-            ConfigComponent reader = Manager().GetConfigComponent("SerialReader");
-            DataRow row = reader.Rows.Find("Reader1");
-            Assert.Equal(10032, Assert.Throws<global::ManagedFramework.Exception>(() => reader.SetValue(row, "BaudRate", "50")).DetailsIndex);
-            Assert.Equal(10032, Assert.Throws<global::ManagedFramework.Exception>(() => reader.SetValue(row, "Port", "COM9")).DetailsIndex);
-            Assert.Throws<KeyNotFoundException>(() => reader.SetValue(row, "Parity", "N"));
-            Assert.Equal(9600, row["BaudRate"]);
-            Assert.Equal("COM1", row["Port"]);
-        }
-
-        [Fact]
-        public void NativeServiceComponentSavesToTheServiceAndReadsItBack()
-        {
-            ConfigComponentServiceNative scale = (ConfigComponentServiceNative)Manager().GetConfigComponent("Bilancia");
-            DataRow row = scale.Rows.Find("UMF.Bilancia.BilanciaService");
-            scale.SetValue(row, "Capacity", "30000");
-            scale.Save();
-            row["Capacity"] = 1;
-            scale.Refresh(row);
-            Assert.Equal(30000, row["Capacity"]);
-            Assert.Equal(DataRowState.Unchanged, row.RowState);
+            ConfigurationMenuForm menu = new ConfigurationMenuForm();
+            menu.Show();
+            try
+            {
+                Form firmware = menu.OpenComponent(Manager().GetConfigComponent("Firmware"));
+                Renvaren.UIElements.UIListView list = Tests.BelneMex.Stand.Find<Renvaren.UIElements.UIListView>(firmware);
+                Assert.NotEmpty(list.Controls);
+                firmware.Close();
+            }
+            finally
+            {
+                menu.Close();
+            }
         }
     }
 }

@@ -7,8 +7,8 @@ namespace ManagedFramework
 {
     /// <summary>
     /// managedframework.exe -utility -umf [-silent|-console|-config]: loads the plugins and the
-    /// configuration (with -umf also the native framework's), then shows the configuration menu;
-    /// -silent and -console run without a window, -console listing the plugins and tables loaded.
+    /// configuration (with -umf also the native framework's), starts the devices, then shows the
+    /// configuration menu; -silent and -console run without a window.
     /// </summary>
     public static class Program
     {
@@ -17,7 +17,6 @@ namespace ManagedFramework
         {
             bool umf = false;
             bool window = true;
-            bool console = false;
             foreach (string arg in args)
                 switch (arg.ToLowerInvariant())
                 {
@@ -25,14 +24,14 @@ namespace ManagedFramework
                         umf = true;
                         break;
                     case "-silent":
-                        window = false;
-                        break;
                     case "-console":
                         window = false;
-                        console = true;
                         break;
                 }
 
+            // As on the device, a bare file name ("ManagedFramework.exe", loaded by AdvUIDataManager's card
+            // fields) is found in the application's folder; Start launches it from the root.
+            Environment.CurrentDirectory = System.IO.Path.GetDirectoryName(typeof(Program).Assembly.Location);
             Application.EnableVisualStyles();
             Plugin.List.Instance.Load(Path.EnvironmentInfo.Instance.PluginFolder);
             // The transmission plugin runs its channels from its load; it is reached by name, as it
@@ -43,16 +42,32 @@ namespace ManagedFramework
                 Type manager = transmission.Assembly.GetType("TransmissionManager.TransmissionManager");
                 manager.GetMethod("Start").Invoke(manager.GetProperty("Instance").GetValue(null, null), null);
             }
+            // Log's mail goes out through the print plugin's mail sender; a mail that fails is logged, which
+            // would mail again, so that one is not sent.
+            Plugin.PluginItem print = Plugin.List.Instance["PluginPtPrint"];
+            if (print != null)
+            {
+                System.Reflection.MethodInfo send = print.Assembly.GetType("EMail.Client.Manager").GetMethod("SendEmail");
+                bool sending = false;
+                Log.LogFile.SendMessage += delegate(string[] to, string[] cc, string[] bcc, string subject, string body)
+                {
+                    if (sending)
+                        return;
+                    sending = true;
+                    try
+                    {
+                        send.Invoke(null, new object[] { to, cc, bcc, subject, body, null });
+                    }
+                    finally
+                    {
+                        sending = false;
+                    }
+                };
+            }
             ConfigurationManager.Instance.LoadConfiguration(Path.EnvironmentInfo.Instance.ConfigFolder, "MF");
             if (umf)
                 ConfigurationManager.Instance.LoadNativeConfiguration();
-
-            if (console)
-            {
-                Console.WriteLine("Plugins: " + string.Join(", ", new System.Collections.Generic.List<string>(Plugin.List.Instance.Names).ToArray()));
-                foreach (System.Data.DataTable table in ConfigurationManager.Instance.DataSet.Tables)
-                    Console.WriteLine(table.TableName + ": " + table.Rows.Count);
-            }
+            Device.DeviceServiceManager.Instance.Start();
             if (window)
                 Application.Run(new ConfigurationMenuForm());
             else

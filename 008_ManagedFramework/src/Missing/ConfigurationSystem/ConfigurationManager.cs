@@ -66,7 +66,7 @@ namespace ManagedFramework.ConfigurationSystem
 
         /// <summary>
         /// Reads every configuration file (root element Configuration) of the folder, then the
-        /// saved instances of its Instances folder, which replace the shipped ones.
+        /// saved instances of its Instances folder, which replace the shipped ones but the hidden.
         /// </summary>
         public void LoadConfiguration(string configFolder, string subsystem)
         {
@@ -84,8 +84,16 @@ namespace ManagedFramework.ConfigurationSystem
                     ConfigComponent component = GetConfigComponent(System.IO.Path.GetFileNameWithoutExtension(file));
                     if (component == null)
                         continue;
+                    // A save leaves hidden rows out (ScaleAlias's service row): they stay as shipped.
+                    List<object[]> hidden = new List<object[]>();
+                    foreach (DataRow row in component.Rows)
+                        if (component.Columns.Contains(SchemaReader.InstanceVisible) && false.Equals(row[SchemaReader.InstanceVisible]))
+                            hidden.Add(row.ItemArray);
                     component.Rows.Clear();
                     Parse(File.ReadAllText(file), subsystem);
+                    foreach (object[] values in hidden)
+                        if (component.Rows.Find(values[component.Columns.IndexOf(SchemaReader.InstanceName)]) == null)
+                            component.Rows.Add(values);
                 }
             pDataSet.AcceptChanges();
         }

@@ -147,6 +147,12 @@ namespace ManagedFramework.ConfigurationSystem.Graphics
         /// </summary>
         public Form OpenPanel(ConfigComponent component)
         {
+            // Log's manager shows its settings dialog and applies what was saved.
+            if (component.PanelClass == "Log.LogCfgForm")
+            {
+                LogCfgManager.Instance.ShowCfg();
+                return null;
+            }
             int dot = component.PanelClass.IndexOf('.');
             PluginItem plugin = List.Instance[component.PanelClass.Substring(0, dot)];
             if (plugin == null)
@@ -155,6 +161,10 @@ namespace ManagedFramework.ConfigurationSystem.Graphics
                 return null;
             }
             object panel = Reflection.Instance.CreateObject(plugin.Assembly, component.PanelClass.Substring(dot + 1), new object[0], Type.EmptyTypes);
+            // A screen with an Init (PluginCbMpp's firmware list) has no data until it is called.
+            System.Reflection.MethodInfo init = panel.GetType().GetMethod("Init", Type.EmptyTypes);
+            if (init != null)
+                init.Invoke(panel, null);
             Form form = panel as Form;
             if (form == null)
             {
