@@ -21,11 +21,6 @@ namespace Tests.AdvUIDataManager
             return Activator.CreateInstance(typeof(TextBoxItem).Assembly.GetType(typeName), args);
         }
 
-        private static object Field(object owner, string name)
-        {
-            return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-        }
-
         [Fact]
         public void TextItemCopiesEditsAndRaisesTextChanged()
         {
@@ -116,8 +111,8 @@ namespace Tests.AdvUIDataManager
             new System.Drawing.Bitmap(2, 2).Save("/NAND_Flash/Public/ManagedFramework/Images/Apple.png");
             UIUserPanel tile = (UIUserPanel)NewInternal("AdvUIDataManager.Items.Image.ImageTemplate");
             tile.DataContext = new { Name = "Apple" };
-            Assert.Equal("Apple", ((AdvUILabel)Field(tile, "advUILabel")).Text);
-            Assert.Equal(2, ((UIImage)Field(tile, "uiImage")).Image.Width);
+            Assert.Equal("Apple", Members.Field<AdvUILabel>(tile, "advUILabel").Text);
+            Assert.Equal(2, Members.Field<UIImage>(tile, "uiImage").Image.Width);
         }
     }
 }

@@ -46,7 +46,7 @@ namespace Tests.BelneMex
                 Assert.Equal(new[] { "1", "2", "3" }, checks.Select(c => c.Text));
                 Assert.Equal(new[] { false, true, false }, checks.Select(c => c.Checked));
                 checks[0].Checked = true;
-                Stand.Click(Stand.Field<UIButton>(dialog, "pBtnConfirm"));
+                Stand.Click(Members.Field<UIButton>(dialog, "pBtnConfirm"));
                 setting = Stand.Get("4").SumSetting;
                 return true;
             });
@@ -71,13 +71,13 @@ namespace Tests.BelneMex
             Stand.WithScales("0.LEGAL=1\n", () => WithHost("3", form =>
             {
                 SerialScaleParamPanel panel = Stand.Find<SerialScaleParamPanel>(form);
-                UIComboBox port = Stand.Field<UIComboBox>(panel, "pComboPort");
+                UIComboBox port = Members.Field<UIComboBox>(panel, "pComboPort");
                 Assert.Equal("COM2", port.SelectedItem);
-                Stand.Field<UIComboBox>(panel, "pComboUM").SelectedItem = " g";
+                Members.Field<UIComboBox>(panel, "pComboUM").SelectedItem = " g";
                 Assert.Equal(" g", Stand.Get("3").PARAM_UNITM);
                 Assert.False(port.Enabled);
-                Assert.False(Stand.Field<UIComboBox>(panel, "pComboDD").Enabled);
-                Assert.False(Stand.Field<AdvUITextBox>(panel, "pTxtCapacity").Enabled);
+                Assert.False(Members.Field<UIComboBox>(panel, "pComboDD").Enabled);
+                Assert.False(Members.Field<AdvUITextBox>(panel, "pTxtCapacity").Enabled);
             }));
         }
 
@@ -87,14 +87,14 @@ namespace Tests.BelneMex
             Stand.WithScales("0.LEGAL=1\n0.NTEP=1\n1.PARAM_FILTRD=ADVANCED\n", () => WithHost("1", form =>
             {
                 StabilityPanel panel = Stand.Find<StabilityPanel>(form);
-                AdvUITextBox sum = Stand.Field<AdvUITextBox>(panel, "pTxtFilt_Som");
+                AdvUITextBox sum = Members.Field<AdvUITextBox>(panel, "pTxtFilt_Som");
                 Assert.True(sum.Visible);
-                Stand.Field<UIComboBox>(panel, "pComboFiltrd").SelectedValue = "16";
+                Members.Field<UIComboBox>(panel, "pComboFiltrd").SelectedValue = "16";
                 Assert.Equal("16", Stand.Get("1").PARAM_FILTRD);
                 Assert.False(sum.Visible);
-                Assert.False(Stand.Field<UIComboBox>(panel, "pComboFilt_FIR").Enabled);
-                Assert.False(Stand.Field<UIComboBox>(panel, "pComboNCSTAB").Enabled);
-                Assert.False(Stand.Field<UIComboBox>(panel, "pComboDDStab").Enabled);
+                Assert.False(Members.Field<UIComboBox>(panel, "pComboFilt_FIR").Enabled);
+                Assert.False(Members.Field<UIComboBox>(panel, "pComboNCSTAB").Enabled);
+                Assert.False(Members.Field<UIComboBox>(panel, "pComboDDStab").Enabled);
             }));
         }
 
@@ -104,11 +104,11 @@ namespace Tests.BelneMex
             Stand.WithScales("0.LEGAL=1\n0.NTEP=0\n", () => WithHost("4", form =>
             {
                 SumStabilityPanel panel = Stand.Find<SumStabilityPanel>(form);
-                UIComboBox time = Stand.Field<UIComboBox>(panel, "pComboNCSTAB");
+                UIComboBox time = Members.Field<UIComboBox>(panel, "pComboNCSTAB");
                 Assert.Equal("Quick", time.Text);
                 time.SelectedValue = "40";
                 Assert.Equal("40", Stand.Get("4").PARAM_NCSTAB);
-                Assert.False(Stand.Field<UIComboBox>(panel, "pComboDDStab").Enabled);
+                Assert.False(Members.Field<UIComboBox>(panel, "pComboDDStab").Enabled);
             }));
         }
 
@@ -118,11 +118,11 @@ namespace Tests.BelneMex
             Stand.WithScales("0.LEGAL=1\n", () => WithHost("1", form =>
             {
                 TarePanel panel = Stand.Find<TarePanel>(form);
-                Stand.Field<UISwitchButton>(panel, "pSwitchKeepTare").Checked = true;
+                Members.Field<UISwitchButton>(panel, "pSwitchKeepTare").Checked = true;
                 Assert.True(Stand.Get("1").PARAM_TBLOC_BOOL);
-                Assert.Equal("No", Stand.Field<UIComboBox>(panel, "pComboMultipleTare").Text);
-                Assert.False(Stand.Field<UIComboBox>(panel, "pComboMultipleTare").Enabled);
-                Assert.False(Stand.Field<UIComboBox>(panel, "pComboDistara").Enabled);
+                Assert.Equal("No", Members.Field<UIComboBox>(panel, "pComboMultipleTare").Text);
+                Assert.False(Members.Field<UIComboBox>(panel, "pComboMultipleTare").Enabled);
+                Assert.False(Members.Field<UIComboBox>(panel, "pComboDistara").Enabled);
             }));
         }
 
@@ -131,7 +131,7 @@ namespace Tests.BelneMex
         {
             ScaleTemplate row = new ScaleTemplate();
             row.DataContext = Stand.Get("2");
-            Assert.Equal("2", Stand.Field<UILabel>(row, "pLblName").Text);
+            Assert.Equal("2", Members.Field<UILabel>(row, "pLblName").Text);
         }
 
         [Fact]
@@ -141,7 +141,7 @@ namespace Tests.BelneMex
             Dialogs.Run(() => picked = global::BelneMex.GraphicCommand.ShowScaleSelection("1"), top =>
             {
                 if (!(top is ScaleSelectionForm)) return false;
-                ScaleTemplate row = Stand.All<ScaleTemplate>(top).First(r => Stand.Field<UILabel>(r, "pLblName").Text == "2");
+                ScaleTemplate row = Stand.All<ScaleTemplate>(top).First(r => Members.Field<UILabel>(r, "pLblName").Text == "2");
                 Stand.Click(row.pBtn);
                 return true;
             });

@@ -47,11 +47,6 @@ namespace Tests.BelneMex
             return ScaleManager.Instance.ScaleListByName[name];
         }
 
-        public static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
-        }
-
         public static T Find<T>(Control parent) where T : Control
         {
             List<T> all = All<T>(parent);

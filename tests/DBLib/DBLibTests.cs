@@ -264,11 +264,6 @@ namespace Tests.DBLib
             Tap(list, list.GetItemRectangle(list.Items.IndexOf(type)));
         }
 
-        private static object Field(Form form, string name)
-        {
-            return form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
         [Fact]
         public void WizardFromTheMenuShowsItsPagesSavesAndDiscardsOnNo()
         {

@@ -20,11 +20,6 @@ namespace Tests.Start
         private const string CheckFile = "/nand_flash/Public/Check.crx";
         private const string ToolsLog = "/Windows/tools.log";
 
-        private static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
         private static void Call(object o, string name, params object[] args)
         {
             o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
@@ -113,7 +108,7 @@ namespace Tests.Start
             string[] first = (ip.StandardOutput.ReadLine() ?? "- - - 0.0.0.0/0").Split(new[] { ' ', '/' }, StringSplitOptions.RemoveEmptyEntries);
             ip.WaitForExit();
             using (SplashForm splash = new SplashForm())
-                Assert.Equal("IP: " + first[3], ((Control)Field(splash, "pBtnIP")).Text);
+                Assert.Equal("IP: " + first[3], Members.Field<Control>(splash, "pBtnIP").Text);
             if (first[1] != "-")
                 Assert.Equal(File.ReadAllText("/sys/class/net/" + first[1] + "/address").Trim().ToUpper().Replace(':', '-'), NetworkInfo.GetMACString());
         }
@@ -141,10 +136,10 @@ namespace Tests.Start
             timer.Tick += delegate
             {
                 timer.Stop();
-                ((TextBox)Field(form, "pTxtUser")).Text = "service";
-                ((TextBox)Field(form, "pTxtPw")).Text = "1234";
+                Members.Field<TextBox>(form, "pTxtUser").Text = "service";
+                Members.Field<TextBox>(form, "pTxtPw").Text = "1234";
                 Call(form, "pBtnNext_Click", null, EventArgs.Empty);
-                message = ((Label)Field(form, "pLblMsg")).Text;
+                message = Members.Field<Label>(form, "pLblMsg").Text;
                 Call(form, "pBtnBack_Click", null, EventArgs.Empty);
             };
             timer.Start();
@@ -159,7 +154,7 @@ namespace Tests.Start
             using (MainForm menu = new MainForm())
             {
                 menu.Show();
-                Renvaren.Controls.OutlookControls.OutlookShortcutBar bar = (Renvaren.Controls.OutlookControls.OutlookShortcutBar)Field(menu, "scbMenu");
+                Renvaren.Controls.OutlookControls.OutlookShortcutBar bar = Members.Field<Renvaren.Controls.OutlookControls.OutlookShortcutBar>(menu, "scbMenu");
                 Assert.Equal(6, bar.Groups.Count);
                 Assert.Equal(StartResourceManager.Instance.GetString("TestHW"), bar.Groups[5].Shortcuts[4].Text);
                 menu.Close();
@@ -172,8 +167,8 @@ namespace Tests.Start
         {
             using (InfoForm info = new InfoForm())
             {
-                Assert.Equal("Terminal (1.0.0)", ((Label)Field(info, "txtSWcode")).Text);
-                Assert.Equal(typeof(InfoForm).Assembly.GetName().Version.ToString(), ((Label)Field(info, "txtSTARTcode")).Text);
+                Assert.Equal("Terminal (1.0.0)", Members.Field<Label>(info, "txtSWcode").Text);
+                Assert.Equal(typeof(InfoForm).Assembly.GetName().Version.ToString(), Members.Field<Label>(info, "txtSTARTcode").Text);
             }
         }
     }

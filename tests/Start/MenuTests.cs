@@ -26,17 +26,6 @@ namespace Tests.Start
         private const string Public = "/nand_flash/Public";
         private const string ToolExe = "../../../out/device/Tool.exe";
 
-        private static object Field(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
-                if (f != null)
-                    return f.GetValue(o);
-            }
-            throw new MissingFieldException(name);
-        }
-
         private static void Call(object o, string name, params object[] args)
         {
             o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
@@ -49,17 +38,17 @@ namespace Tests.Start
 
         private static void Yes(object form, string panel)
         {
-            ((RadioButton)Field(Field(form, panel), "pRadioYes")).Checked = true;
+            Members.Field<RadioButton>(Members.Field<object>(form, panel), "pRadioYes").Checked = true;
         }
 
         private static string Message(Form form)
         {
-            return ((Label)Field(Field(form, "pPnlMsg"), "pLblText")).Text;
+            return Members.Field<Label>(Members.Field<object>(form, "pPnlMsg"), "pLblText").Text;
         }
 
         private static void Device(object form, string panel, string device)
         {
-            ((ComboBox)Field(Field(form, panel), "pComboStorageDevice")).SelectedItem = device;
+            Members.Field<ComboBox>(Members.Field<object>(form, panel), "pComboStorageDevice").SelectedItem = device;
         }
 
         private static void Menu(MainForm menu, int group, int shortcut)
@@ -183,8 +172,8 @@ namespace Tests.Start
                 using (ApplicationCfgForm form = new ApplicationCfgForm())
                 {
                     form.Show();
-                    ((ComboBox)Field(form, "pComboMode")).SelectedItem = LaunchManager.ONLINE_UMF;
-                    ((NumericUpDown)Field(form, "pNumTimeout")).Value = 30;
+                    Members.Field<ComboBox>(form, "pComboMode").SelectedItem = LaunchManager.ONLINE_UMF;
+                    Members.Field<NumericUpDown>(form, "pNumTimeout").Value = 30;
                     Next(form);
                 }
                 Assert.Equal(LaunchManager.ONLINE_UMF, File.ReadAllText("/nand_flash/System/launch.txt").Trim());
@@ -193,7 +182,7 @@ namespace Tests.Start
                 using (ApplicationCfgForm form = new ApplicationCfgForm())
                 {
                     form.Show();
-                    ((ComboBox)Field(form, "pComboMode")).SelectedItem = LaunchManager.STANDALONE_UMF;
+                    Members.Field<ComboBox>(form, "pComboMode").SelectedItem = LaunchManager.STANDALONE_UMF;
                     Next(form);
                 }
                 int before = ToolCalls().Length;
@@ -355,11 +344,11 @@ namespace Tests.Start
                         Device(form, "pPnlBkp", Card);
                         Next(form);
                         Assert.Single(Directory.GetFiles(CardDir, "*_bkp.zip"));
-                        ((ListView)Field(Field(form, "pClearCustomizedPanel"), "pListView")).Items[0].Checked = true;
+                        Members.Field<ListView>(Members.Field<object>(form, "pClearCustomizedPanel"), "pListView").Items[0].Checked = true;
                         Next(form);
                         Assert.False(Directory.Exists("/nand_flash/Extern/customized/images"));
                         Device(form, "pPnlUpdate", Card);
-                        ((ComboBox)Field(Field(form, "pPnlUpdate"), "pComboFile")).SelectedItem = "/update.zip";
+                        Members.Field<ComboBox>(Members.Field<object>(form, "pPnlUpdate"), "pComboFile").SelectedItem = "/update.zip";
                         Next(form);
                         Assert.Equal(StartResourceManager.Instance.GetString("Update_ok"), Message(form));
                         Assert.Equal("new", File.ReadAllText(Public + "/ManagedFramework/Config/app.xml"));
@@ -401,7 +390,7 @@ namespace Tests.Start
                         Next(form);
                         Next(form);
                         Device(form, "pPnlUpdate", Card);
-                        ((ComboBox)Field(Field(form, "pPnlUpdate"), "pComboFile")).SelectedItem = "/other.zip";
+                        Members.Field<ComboBox>(Members.Field<object>(form, "pPnlUpdate"), "pComboFile").SelectedItem = "/other.zip";
                         Answers(() => Next(form), StartResourceManager.Instance.GetString("Update_No"));
                     }
                     Assert.Equal("old", File.ReadAllText(Public + "/ManagedFramework/Config/app.xml"));
@@ -433,7 +422,7 @@ namespace Tests.Start
                 Next(form);
                 Device(form, "pPnlRestore", Card);
                 foreach (int item in items)
-                    ((ListView)Field(Field(form, "pPnlRestore"), "pListView")).Items[item].Checked = true;
+                    Members.Field<ListView>(Members.Field<object>(form, "pPnlRestore"), "pListView").Items[item].Checked = true;
                 Next(form);
                 Assert.StartsWith(StartResourceManager.Instance.GetString(expected), Message(form));
             }
@@ -568,8 +557,8 @@ namespace Tests.Start
                 using (OptManagerForm form = new OptManagerForm())
                 {
                     form.Show();
-                    object panel = Field(form, "pPnlOpt");
-                    Assert.Equal(StartResourceManager.Instance.GetString("Opt_4In6Out"), ((Label)Field(panel, "pLblJesp1")).Text);
+                    object panel = Members.Field<object>(form, "pPnlOpt");
+                    Assert.Equal(StartResourceManager.Instance.GetString("Opt_4In6Out"), Members.Field<Label>(panel, "pLblJesp1").Text);
                     Assert.True(OptManager.Instance.RebootRequierd());
                     Assert.True(OptManager.Instance.UpdateRegistry());
                 }
@@ -604,10 +593,10 @@ namespace Tests.Start
             using (KeyForm form = new KeyForm("Unlock Device", 51))
             {
                 form.Show();
-                ((Control)Field(form, "KeyTXT")).Text = "123456";
+                Members.Field<Control>(form, "KeyTXT").Text = "123456";
                 Call(form, "OkBTN_Click", null, EventArgs.Empty);
-                Assert.Equal(StartResourceManager.Instance.GetString("msg_KeyNoValid"), ((Control)Field(form, "MsgTXT")).Text);
-                Assert.False((bool)Field(form, "pKeyStatus"));
+                Assert.Equal(StartResourceManager.Instance.GetString("msg_KeyNoValid"), Members.Field<Control>(form, "MsgTXT").Text);
+                Assert.False(Members.Field<bool>(form, "pKeyStatus"));
             }
             Assert.False(ProcessManager.IsDeviceUnlock());
         }
