@@ -29,11 +29,12 @@ namespace ManagedFramework
                         break;
                 }
 
-            // As on the device, a bare file name ("ManagedFramework.exe", loaded by AdvUIDataManager's card
-            // fields) is found in the application's folder; Start launches it from the root.
-            Environment.CurrentDirectory = System.IO.Path.GetDirectoryName(typeof(Program).Assembly.Location);
             Application.EnableVisualStyles();
             Plugin.List.Instance.Load(Path.EnvironmentInfo.Instance.PluginFolder);
+            // As on the device, a bare file name ("ManagedFramework.exe", loaded by AdvUIDataManager's card
+            // fields) is found in the application's folder; Start launches it from the root, from which the
+            // plugins above are found (their folders, and so their own references, are CE paths).
+            Environment.CurrentDirectory = System.IO.Path.GetDirectoryName(typeof(Program).Assembly.Location);
             // The transmission plugin runs its channels from its load; it is reached by name, as it
             // may not reference this assembly (its ManagedFramework.Exception clashes with System's).
             Plugin.PluginItem transmission = Plugin.List.Instance["PluginTransmissionManager"];

@@ -2,20 +2,21 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using AdvUIControls;
 using AdvUIControls.Messagebox;
 
 namespace SyneRia.Configuration
 {
     /// <summary>
     /// Settings screen of a printer's instances: the list (one button per instance, a new one
-    /// added by name), then the chosen instance's page with Save, Delete and Cancel.
+    /// added by name on the on-screen keyboard), then the chosen instance's page with Save, Delete and Cancel.
     /// </summary>
     public abstract class ConfigInstanceForm : Form
     {
         private Label pLblTitle;
         private FlowLayoutPanel pPnlList;
         private Panel pPnlDetail;
-        private TextBox pTxtInstance;
+        private AdvUITextBox pTxtInstance;
         private Button pBtnAdd;
         private Button pBtnClose;
         private Button pBtnSave;
@@ -37,8 +38,9 @@ namespace SyneRia.Configuration
             pPnlList = new FlowLayoutPanel();
             pPnlList.Bounds = new Rectangle(5, 40, 630, 320);
             pPnlList.AutoScroll = true;
-            pTxtInstance = new TextBox();
+            pTxtInstance = new AdvUITextBox();
             pTxtInstance.Name = "pTxtInstance";
+            pTxtInstance.SetVirtualKeyboard(new AdvKeyboard(this));
             pTxtInstance.Bounds = new Rectangle(5, 370, 400, 40);
             pTxtInstance.MaxLength = 50;
             pBtnAdd = NewButton("pBtnAdd", Resource.Resource.pBtnAdd, new Rectangle(415, 365, 220, 50), pBtnAdd_Click);
