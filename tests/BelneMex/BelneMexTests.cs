@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using AdvUIControls;
 using global::BelneMex.Form.Scale;
@@ -32,7 +31,7 @@ namespace Tests.BelneMex
         private static void SumDialog(string legal, System.Func<SumSettingForm, bool> onDialog)
         {
             Stand.WithScales(legal, () => WithHost("4", host => Dialogs.Run(
-                () => host.GetType().GetMethod("pBtnSum_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(host, new object[] { null, null }),
+                () => Stand.Click(Stand.All<UIButton>(host).First(b => b.Text == "Sum settings")),
                 top => top is SumSettingForm && onDialog((SumSettingForm)top))));
         }
 

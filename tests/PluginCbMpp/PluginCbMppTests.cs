@@ -4,7 +4,9 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using global::PluginCbMpp;
+using Renvaren.UIElements;
 using ScaleDefinition;
+using Tests.BelneMex;
 using Xunit;
 
 namespace Tests.PluginCbMpp
@@ -31,16 +33,11 @@ namespace Tests.PluginCbMpp
             bool confirmed = false, passed = true;
             string texts = Dialogs.Run(() => passed = MPP.GraphicCommand.ShowYearPwdForm(ref user), top =>
             {
-                if (top.GetType().Name != "YearPwdForm") return false;
-                if (!confirmed)
-                {
-                    confirmed = true;
-                    // Pressed from the message loop: the refusal box it opens needs the timer's next tick.
-                    top.BeginInvoke((MethodInvoker)delegate
-                    {
-                        top.GetType().GetMethod("pBtnConfirm_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(top, new object[] { null, null });
-                    });
-                }
+                // Once pressed, the form is closed if it is still there (a failed press).
+                if (top.GetType().Name != "YearPwdForm" || confirmed) return false;
+                confirmed = true;
+                // Pressed from the message loop: the refusal box it opens needs the timer's next tick.
+                top.BeginInvoke((MethodInvoker)(() => Stand.Click((UIButton)top.Controls.Find("pBtnConfirm", true).Single())));
                 return true;
             });
             Assert.True(confirmed);

@@ -20,9 +20,12 @@ namespace Tests.Start
         private const string CheckFile = "/nand_flash/Public/Check.crx";
         private const string ToolsLog = "/Windows/tools.log";
 
-        private static void Call(object o, string name, params object[] args)
+        // Stands for the 5 s wait: the splash's armed timer ticks at once (its Tick, as the timer raises it).
+        private static void Tick(SplashForm splash)
         {
-            o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+            System.Windows.Forms.Timer timer = Members.Field<System.Windows.Forms.Timer>(splash, "WaitTimer");
+            Assert.True(timer.Enabled, "the splash's timer is not armed");
+            typeof(System.Windows.Forms.Timer).GetMethod("OnTick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(timer, new object[] { EventArgs.Empty });
         }
 
         private static string ToolCalls()
@@ -43,7 +46,10 @@ namespace Tests.Start
                 {
                     int before = ToolCalls().Length;
                     form.Show();
-                    Call(form, "startSystem", null, EventArgs.Empty);
+                    if (form is SplashForm)
+                        Tick((SplashForm)form);
+                    else
+                        MenuTests.Press(form, "BtnContinue");
                     Assert.True(form.IsDisposed);
                     for (int i = 0; i < 50 && !ToolCalls().Substring(before).Contains("NativeFramework/Framework.exe"); i++)
                         Thread.Sleep(100);
@@ -86,7 +92,7 @@ namespace Tests.Start
                     using (SplashForm splash = new SplashForm())
                     {
                         splash.Show();
-                        Call(splash, "startSystem", null, EventArgs.Empty);
+                        Tick(splash);
                         Assert.False(splash.IsDisposed);
                         Assert.True(splash.Visible);
                         splash.Close();
@@ -129,21 +135,17 @@ namespace Tests.Start
         [Fact]
         public void PasswordFormRefuses()
         {
-            PwdForm form = new PwdForm();
             string message = null;
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-            timer.Interval = 200;
-            timer.Tick += delegate
+            bool opened = true;
+            Dialogs.Answer(() => opened = new PwdForm().ShowForm(), form =>
             {
-                timer.Stop();
                 Members.Field<TextBox>(form, "pTxtUser").Text = "service";
                 Members.Field<TextBox>(form, "pTxtPw").Text = "1234";
-                Call(form, "pBtnNext_Click", null, EventArgs.Empty);
+                MenuTests.Press(form, "pBtnNext");
                 message = Members.Field<Label>(form, "pLblMsg").Text;
-                Call(form, "pBtnBack_Click", null, EventArgs.Empty);
-            };
-            timer.Start();
-            Assert.False(form.ShowForm());
+                MenuTests.Press(form, "pBtnBack");
+            });
+            Assert.False(opened);
             Assert.Equal(StartResourceManager.Instance.GetString("Wrong_pw"), message);
         }
 

@@ -26,14 +26,27 @@ namespace Tests.Start
         private const string Public = "/nand_flash/Public";
         private const string ToolExe = "../../../out/device/Tool.exe";
 
-        private static void Call(object o, string name, params object[] args)
+        /// <summary>
+        /// The control of the given Name on the form; a control that the user cannot reach fails the test.
+        /// </summary>
+        private static T Shown<T>(Form form, string name) where T : Control
         {
-            o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+            T control = (T)form.Controls.Find(name, true).Single();
+            Assert.True(control.Visible && control.Enabled, name + " is hidden or disabled");
+            return control;
+        }
+
+        /// <summary>
+        /// Presses the image button of the given Name as a tap does (its Click).
+        /// </summary>
+        internal static void Press(Form form, string name)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Shown<Control>(form, name), new object[] { EventArgs.Empty });
         }
 
         private static void Next(Form form)
         {
-            Call(form, "pBtnNext_Click", null, EventArgs.Empty);
+            Press(form, "pBtnNext");
         }
 
         private static void Yes(object form, string panel)
@@ -51,9 +64,10 @@ namespace Tests.Start
             Members.Field<ComboBox>(Members.Field<object>(form, panel), "pComboStorageDevice").SelectedItem = device;
         }
 
+        // Picks the shortcut in the menu's bar, as a tap on it does (the bar raises its SelectedShortcutIndexChanged).
         private static void Menu(MainForm menu, int group, int shortcut)
         {
-            Call(menu, "scbMenu_SelectedShortcutIndexChanged", null, new SelectedIndexChangedEventArgs(group, shortcut));
+            Shown<OutlookShortcutBar>(menu, "scbMenu").Groups[group].SelectedIndex = shortcut;
         }
 
         // Plays the user on each modal box the job opens in turn: presses the button with the given text.
@@ -594,7 +608,7 @@ namespace Tests.Start
             {
                 form.Show();
                 Members.Field<Control>(form, "KeyTXT").Text = "123456";
-                Call(form, "OkBTN_Click", null, EventArgs.Empty);
+                Shown<Button>(form, "OkBTN").PerformClick();
                 Assert.Equal(StartResourceManager.Instance.GetString("msg_KeyNoValid"), Members.Field<Control>(form, "MsgTXT").Text);
                 Assert.False(Members.Field<bool>(form, "pKeyStatus"));
             }
