@@ -34,14 +34,9 @@ namespace Tests.AdvUIControls
         [DllImport("coredll.dll")]
         private static extern uint SetSystemTime(ref SYSTEMTIME st);
 
-        private static void Tap(Control control)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
-        }
-
         private static void Tap(Form form, string name)
         {
-            Tap(form.Controls.Find(name, true).Single());
+            Members.Click(form.Controls.Find(name, true).Single());
         }
 
         /// <summary>

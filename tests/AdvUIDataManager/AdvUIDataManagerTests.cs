@@ -71,7 +71,7 @@ namespace Tests.AdvUIDataManager
                 .Invoke(box, new object[] { null }), form =>
             {
                 Control ok = Assert.IsType<DateTimeForm>(form).Controls.Find("btnOk", true).Single();
-                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ok, new object[] { EventArgs.Empty });
+                Members.Click(ok);
             });
 
             Assert.Equal(DateTime.Now.Date, item.DateTimeValue.Date);

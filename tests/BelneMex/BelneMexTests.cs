@@ -31,7 +31,7 @@ namespace Tests.BelneMex
         private static void SumDialog(string legal, System.Func<SumSettingForm, bool> onDialog)
         {
             Stand.WithScales(legal, () => WithHost("4", host => Dialogs.Run(
-                () => Stand.Click(Stand.All<UIButton>(host).First(b => b.Text == "Sum settings")),
+                () => Members.Click(Stand.All<UIButton>(host).First(b => b.Text == "Sum settings")),
                 top => top is SumSettingForm && onDialog((SumSettingForm)top))));
         }
 
@@ -45,7 +45,7 @@ namespace Tests.BelneMex
                 Assert.Equal(new[] { "1", "2", "3" }, checks.Select(c => c.Text));
                 Assert.Equal(new[] { false, true, false }, checks.Select(c => c.Checked));
                 checks[0].Checked = true;
-                Stand.Click(Members.Field<UIButton>(dialog, "pBtnConfirm"));
+                Members.Click(Members.Field<UIButton>(dialog, "pBtnConfirm"));
                 setting = Stand.Get("4").SumSetting;
                 return true;
             });
@@ -141,7 +141,7 @@ namespace Tests.BelneMex
             {
                 if (!(top is ScaleSelectionForm)) return false;
                 ScaleTemplate row = Stand.All<ScaleTemplate>(top).First(r => Members.Field<UILabel>(r, "pLblName").Text == "2");
-                Stand.Click(row.pBtn);
+                Members.Click(row.pBtn);
                 return true;
             });
             Assert.Equal("2", picked);

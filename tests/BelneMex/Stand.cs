@@ -63,12 +63,5 @@ namespace Tests.BelneMex
             }
             return all;
         }
-
-        public static void Click(Renvaren.UIElements.UIElement element)
-        {
-            Xunit.Assert.True(element.Visible && element.Enabled, element.Text + " is hidden or disabled");
-            typeof(Renvaren.UIElements.UIElement).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance, null,
-                new Type[] { typeof(Renvaren.UIElements.UIMouseEventArgs) }, null).Invoke(element, new object[] { new Renvaren.UIElements.UIMouseEventArgs(1, 1) });
-        }
     }
 }

@@ -85,11 +85,11 @@ namespace Tests.CbScale
                 if (top.Text == "Diagnostic - scale 2" && !picked)
                 {
                     picked = true;
-                    top.BeginInvoke((Action)(() => Stand.Click(Stand.All<Renvaren.UIElements.UIButton>(top).First(b => b.Text == "Scale"))));
+                    top.BeginInvoke((Action)(() => Members.Click(Stand.All<Renvaren.UIElements.UIButton>(top).First(b => b.Text == "Scale"))));
                     return true;
                 }
                 if (top.Text != "Scale selection") return false;
-                Stand.Click(Stand.All<global::BelneMex.Template.ScaleTemplate>(top).First(r => r.DataContext == Stand.Get("1")).pBtn);
+                Members.Click(Stand.All<global::BelneMex.Template.ScaleTemplate>(top).First(r => r.DataContext == Stand.Get("1")).pBtn);
                 return true;
             });
             Assert.Contains("Not a digital scale", texts);

@@ -37,7 +37,7 @@ namespace Tests.PluginCbMpp
                 if (top.GetType().Name != "YearPwdForm" || confirmed) return false;
                 confirmed = true;
                 // Pressed from the message loop: the refusal box it opens needs the timer's next tick.
-                top.BeginInvoke((MethodInvoker)(() => Stand.Click((UIButton)top.Controls.Find("pBtnConfirm", true).Single())));
+                top.BeginInvoke((MethodInvoker)(() => Members.Click((UIButton)top.Controls.Find("pBtnConfirm", true).Single())));
                 return true;
             });
             Assert.True(confirmed);

@@ -41,7 +41,7 @@ namespace Tests.Start
         /// </summary>
         internal static void Press(Form form, string name)
         {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Shown<Control>(form, name), new object[] { EventArgs.Empty });
+            Members.Click(form.Controls.Find(name, true).Single());
         }
 
         private static void Next(Form form)
