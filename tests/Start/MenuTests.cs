@@ -37,7 +37,7 @@ namespace Tests.Start
         }
 
         /// <summary>
-        /// Presses the image button of the given Name as a tap does (its Click).
+        /// Presses the button of the given Name as a tap does (its Click).
         /// </summary>
         internal static void Press(Form form, string name)
         {
@@ -608,7 +608,7 @@ namespace Tests.Start
             {
                 form.Show();
                 Members.Field<Control>(form, "KeyTXT").Text = "123456";
-                Shown<Button>(form, "OkBTN").PerformClick();
+                Press(form, "OkBTN");
                 Assert.Equal(StartResourceManager.Instance.GetString("msg_KeyNoValid"), Members.Field<Control>(form, "MsgTXT").Text);
                 Assert.False(Members.Field<bool>(form, "pKeyStatus"));
             }

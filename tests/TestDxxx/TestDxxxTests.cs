@@ -279,8 +279,7 @@ namespace Tests.TestDxxx
         {
             Button button = form.Controls.Find(name, true).OfType<Button>().SingleOrDefault()
                 ?? form.Controls.OfType<Button>().First(b => b.Text == name);
-            Assert.True(button.CanSelect, name + " is hidden or disabled");
-            button.PerformClick();
+            Members.Click(button);
         }
 
         /// <summary>

@@ -62,18 +62,8 @@ namespace SyneRia.Configuration
             pBoxes[1].MaxValue = 65535;
             pBoxes[3].PasswordChar = '*';
 
-            Button save = new Button();
-            save.Name = "pBtnSave";
-            save.Text = Resource.Resource.pBtnSave;
-            save.Bounds = new Rectangle(5, 420, 200, 55);
-            save.BackColor = Color.White;
-            save.Click += new EventHandler(pBtnSave_Click);
-            Button close = new Button();
-            close.Name = "pBtnClose";
-            close.Text = "Esc";
-            close.Bounds = new Rectangle(535, 420, 100, 55);
-            close.BackColor = Color.White;
-            close.Click += delegate { Close(); };
+            Button save = ConfigInstanceForm.NewButton("pBtnSave", Resource.Resource.pBtnSave, new Rectangle(5, 420, 200, 55), pBtnSave_Click);
+            Button close = ConfigInstanceForm.NewButton("pBtnClose", "Esc", new Rectangle(535, 420, 100, 55), delegate { Close(); });
             Controls.AddRange(new Control[] { title, grid, save, close });
         }
 

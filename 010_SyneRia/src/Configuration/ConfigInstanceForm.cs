@@ -134,7 +134,7 @@ namespace SyneRia.Configuration
             }
         }
 
-        private Button NewButton(string name, string text, Rectangle bounds, EventHandler click)
+        internal static Button NewButton(string name, string text, Rectangle bounds, EventHandler click)
         {
             Button button = new Button();
             button.Name = name;
