@@ -7,15 +7,10 @@ dotnet build WeighingTerminal.slnx -c Debug -v q -nologo || exit 1
 passed=0; failed=0; status=0
 for props in tests/*/part.props; do
   part=$(basename "$(dirname "$props")")
-  # A test host that Mono ends with a crash (no result line) runs its part once more.
-  for try in 1 2; do
-    stubs/device/setup.sh >/dev/null || exit 1
-    out=$(xvfb-run -a -s "-screen 0 640x480x24" timeout 900 dotnet test tests/Tests.csproj --no-build -c Debug -v q --nologo \
-          --filter "FullyQualifiedName~Tests.$part." "$@" 2>&1)
-    rc=$?
-    echo "$out" | grep -qE "^(Passed|Failed)!" && break
-    echo "$part: the test host crashed (try $try)"
-  done
+  stubs/device/setup.sh >/dev/null || exit 1
+  out=$(xvfb-run -a -s "-screen 0 640x480x24" timeout 900 dotnet test tests/Tests.csproj --no-build -c Debug -v q --nologo \
+        --filter "FullyQualifiedName~Tests.$part." "$@" 2>&1)
+  rc=$?
   echo "$out" | grep -vE "^\s*$|Gtk-WARNING|Using the fallback|^Test run for|A total of 1 test"
   line=$(echo "$out" | grep -E "^(Passed|Failed)!" | tail -1)
   p=$(echo "$line" | sed -nE 's/.*Passed: *([0-9]+).*/\1/p'); f=$(echo "$line" | sed -nE 's/.*Failed: *([0-9]+),.*/\1/p')

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using CbScale;
-using CbScale.Printing;
 
 namespace Examples
 {
@@ -29,7 +28,6 @@ namespace Examples
             string user = null;
             Console.WriteLine("year password passed: " + MPP.GraphicCommand.ShowYearPwdForm(ref user));
 
-            Console.WriteLine("weighing record " + Print.GetWeightData("1").ID + " on scale 1");
             Mpp.ShowAll();
             Mpp.Delete();
             Console.WriteLine("MPP day files but the latest deleted");

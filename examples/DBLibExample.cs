@@ -84,8 +84,14 @@ namespace Examples
             manager.Rollback(true, command);
 
             repository.Update(new Tare { Code = "BOX", Weight = 300 });
-            foreach (Tare tare in repository.ToList(0, 10, "Code", true, "WHERE Weight > 100"))
+            IDbCommand heavy = manager.CreateCommand();
+            IDbDataParameter weight = heavy.CreateParameter();
+            weight.ParameterName = "@Weight";
+            weight.Value = 100;
+            heavy.Parameters.Add(weight);
+            foreach (Tare tare in repository.ToList(0, 10, "Code", true, "WHERE Weight > @Weight", heavy))
                 Console.WriteLine(tare.Code + " " + tare.Weight);
+            manager.Close(heavy);
             Console.WriteLine("count: " + repository.Count("") + ", position of CRATE: " + repository.GetPosition(new Tare { Code = "CRATE" }, "Code", true, ""));
         }
     }

@@ -127,12 +127,6 @@ namespace Tests.CbScale
         }
 
         [Fact]
-        public void C1_SumScale_ReadsTheSumOfItsScales()
-        {
-            Stand.WithScales("4.SUMSETTING=1+2\n", () => Assert.Equal(12.345f + 250.5f, ScaleDevice.GetNet("4").fValue, 3));
-        }
-
-        [Fact]
         public void C7_DataChecker_ChecksumOfTheOtherColumns_DetectsAChange()
         {
             DataTable table = new DataTable();

@@ -10,16 +10,28 @@ namespace Tests
     /// </summary>
     public static class Taps
     {
-        public static void Tap(Control control, int times = 1)
+        /// <summary>
+        /// Taps the middle of the control, or of the given rectangle of it.
+        /// </summary>
+        public static void Tap(Control control, int times = 1, Rectangle? area = null)
         {
             Application.DoEvents();
-            Point p = control.PointToScreen(new Point(control.Width / 2, control.Height / 2));
+            Rectangle rect = area ?? control.ClientRectangle;
+            Point p = control.PointToScreen(new Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2));
             using (Process xdotool = Process.Start("xdotool", string.Format("mousemove {0} {1} click --repeat {2} --delay 150 1", p.X, p.Y, times)))
             {
                 while (!xdotool.HasExited) Application.DoEvents();
             }
+            Wait(500);
+        }
+
+        /// <summary>
+        /// Lets the screen work for the given time.
+        /// </summary>
+        public static void Wait(int milliseconds)
+        {
             Stopwatch watch = Stopwatch.StartNew();
-            while (watch.ElapsedMilliseconds < 500)
+            while (watch.ElapsedMilliseconds < milliseconds)
             {
                 Application.DoEvents();
                 Thread.Sleep(20);

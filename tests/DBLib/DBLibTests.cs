@@ -79,7 +79,7 @@ namespace Tests.DBLib
             return new Product { Code = (string)reader["Code"], Weight = (int)reader["Weight"] };
         }
 
-        private static void Add(IDbCommand command, string name, object value)
+        internal static void Add(IDbCommand command, string name, object value)
         {
             IDbDataParameter parameter = command.CreateParameter();
             parameter.ParameterName = name;
@@ -138,7 +138,9 @@ namespace Tests.DBLib
             Assert.Equal("B", Assert.Single(page).Code);
             Assert.Equal(2, repository.GetPosition(new Product { Code = "C" }, "Code", true, ""));
             repository.Delete(new Product { Code = "A" });
-            Assert.Equal(1, repository.Count("WHERE Weight > 66"));
+            IDbCommand heavy = new ConnectionManger("crud.sdf", false).CreateCommand();
+            ProductRepository.Add(heavy, "@Weight", 66);
+            Assert.Equal(1, repository.Count("WHERE Weight > @Weight", heavy));
             repository.Purge();
             Assert.Null(repository.ToList());
         }
@@ -199,7 +201,9 @@ namespace Tests.DBLib
                 command = manager.BeginTransaction();
                 repository.Create(new Product { Code = "R3", Weight = 7 }, command);
                 Assert.True(manager.CommitHandle(true, command));
-                Assert.Equal(3, repository.Count("WHERE Weight > 4"));
+                IDbCommand heavy = manager.CreateCommand();
+                ProductRepository.Add(heavy, "@Weight", 4);
+                Assert.Equal(3, repository.Count("WHERE Weight > @Weight", heavy));
 
                 Assert.Throws<DataException>(() => repository.Create(new Product { Code = "R1", Weight = 1 }));
                 Assert.Equal(3, repository.Count(""));
@@ -230,25 +234,8 @@ namespace Tests.DBLib
             menu.Show();
             Form host = menu.OpenComponent(ConfigurationManager.Instance.GetConfigComponent("Database"));
             host.FormClosed += delegate { menu.Close(); };
-            Wait(1000);
+            Taps.Wait(1000);
             return host;
-        }
-
-        private static void Wait(int milliseconds)
-        {
-            for (DateTime end = DateTime.Now.AddMilliseconds(milliseconds); DateTime.Now < end; System.Threading.Thread.Sleep(20))
-                Application.DoEvents();
-        }
-
-        /// <summary>
-        /// A tap of the user on the screen, in the middle of the control or of the given rectangle of it.
-        /// </summary>
-        private static void Tap(Control control, Rectangle? area = null)
-        {
-            Rectangle rect = area ?? control.ClientRectangle;
-            Point point = control.PointToScreen(new Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2));
-            System.Diagnostics.Process.Start("xdotool", "mousemove " + point.X + " " + point.Y + " click 1").WaitForExit();
-            Wait(700);
         }
 
         private static Control Find(Form host, string name)
@@ -259,9 +246,9 @@ namespace Tests.DBLib
         private static void Choose(Form host, string type)
         {
             Control combo = Find(host, "uiComboBoxDBType");
-            Tap(combo);
+            Taps.Tap(combo);
             ListBox list = combo.FindForm().Controls.OfType<ListBox>().Single();
-            Tap(list, list.GetItemRectangle(list.Items.IndexOf(type)));
+            Taps.Tap(list, 1, list.GetItemRectangle(list.Items.IndexOf(type)));
         }
 
         [Fact]
@@ -270,9 +257,9 @@ namespace Tests.DBLib
             Form host = OpenWizard();
             Choose(host, "PC");
             Assert.EndsWith("3/4", Find(host, "uiLabelCaption").Text);
-            Assert.Contains("Parameters changed", Dialogs.Answer("Cancel", () => Tap(Find(host, "uiButtonExit"))));
+            Assert.Contains("Parameters changed", Dialogs.Answer("Cancel", () => Taps.Tap(Find(host, "uiButtonExit"))));
             Assert.True(host.Visible);
-            Dialogs.Answer("No", () => Tap(Find(host, "uiButtonExit")));
+            Dialogs.Answer("No", () => Taps.Tap(Find(host, "uiButtonExit")));
             Assert.True(host.IsDisposed);
             Assert.Equal(0, DBCfgDbMgr.Configuration.param_Remote);
             Assert.Equal(ConnectionManger.ConnectionTypeEnum.LOCAL, new ConnectionManger("x.sdf", false).ConnectionType);
@@ -283,7 +270,7 @@ namespace Tests.DBLib
                 Assert.Equal("Local", Find(host, "uiComboBoxDBType").Text);
                 Choose(host, "Remote");
                 Assert.EndsWith("4/4", Find(host, "uiLabelCaption").Text);
-                Tap(Find(host, "uiButtonSave"));
+                Taps.Tap(Find(host, "uiButtonSave"));
                 Assert.True(host.IsDisposed);
                 Assert.Equal(1, DBCfgDbMgr.Configuration.param_Remote);
                 string saved = File.ReadAllText("/NAND_Flash/Public/ManagedFramework/Config/DBCfg.xml");
@@ -304,7 +291,7 @@ namespace Tests.DBLib
             {
                 Choose(host, "PC");
                 Find(host, "uiTextBoxDataSource").Text = "127.0.0.1,1";
-                string shown = Dialogs.Answer("OK", () => Tap(Find(host, "btnTest")));
+                string shown = Dialogs.Answer("OK", () => Taps.Tap(Find(host, "btnTest")));
                 Assert.False(string.IsNullOrEmpty(shown));
                 Assert.DoesNotContain("Connection successful", shown);
             }

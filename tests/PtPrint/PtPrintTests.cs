@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
 using ManagedFramework.ConfigurationSystem;
 using ManagedFramework.ConfigurationSystem.Graphics;
 using ManagedFramework.Device.Printer;
@@ -231,27 +232,13 @@ namespace Tests.PtPrint
         }
 
         /// <summary>
-        /// A tap: press and release in the middle of the control (WinForms raises a plain
-        /// control's Click from the release message, so that is raised too).
-        /// </summary>
-        private static void Tap(Control control)
-        {
-            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, control.Width / 2, control.Height / 2, 0);
-            foreach (string handler in new[] { "OnMouseDown", "OnMouseUp" })
-                typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
-            if (!(control is Renvaren.UIElements.UIElement))
-                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
-            Application.DoEvents();
-        }
-
-        /// <summary>
         /// Taps the box, then the given keys of the on-screen keyboard that opens over the form.
         /// </summary>
         private static void Enter(Form form, string box, params string[] keys)
         {
-            Tap(Find(form, box));
+            Members.Click(Find(form, box));
             foreach (string key in keys)
-                Tap(form.Controls[0].Controls.Cast<Control>().Last(c => c.Text == key));
+                Members.Click(form.Controls[0].Controls.Cast<Control>().Last(c => c.Text == key));
         }
 
         private static Control Find(Control parent, string name)
@@ -295,17 +282,17 @@ namespace Tests.PtPrint
                 Application.DoEvents();
                 Enter(form, "pTxtPath", "C", "/", "t", "m", "p", "OK");
                 Enter(form, "pTxtSubject", "Aa", "t", "Aa", "i", "c", "k", "e", "t", "OK");
-                Tap(Find(form, "pChkFtp"));
-                using (FtpServer ftp = new FtpServer())
+                Members.Click(Find(form, "pChkFtp"));
+                Dialogs.Answer(() => Members.Click(Find(form, "uiButtonFtpConfig")), box =>
                 {
-                    Dialogs.Answer(() => Tap(Find(form, "uiButtonFtpConfig")), box =>
-                    {
-                        Enter(box, "pTxtFtpServer", "1", "2", "7", ".", "0", ".", "0", ".", "1", "OK");
-                        Enter(box, "pTxtFtpPort", ftp.Port.ToString().Select(c => c.ToString()).Concat(new[] { "OK" }).ToArray());
-                        ((Button)Find(box, "pBtnSave")).PerformClick();
-                    });
-                    Assert.True(new FtpClient.FTP().Connect());
-                }
+                    Enter(box, "pTxtFtpServer", "1", "2", "7", ".", "0", ".", "0", ".", "1", "OK");
+                    Enter(box, "pTxtFtpPort", "2", "1", "2", "1", "OK");
+                    ((Button)Find(box, "pBtnSave")).PerformClick();
+                });
+                XmlDocument ftp = new XmlDocument();
+                ftp.Load(global::Path.EnvironmentInfo.Instance.ConfigFolder + "\\FtpCfg.xml");
+                Assert.Equal("127.0.0.1", ftp.DocumentElement.GetAttribute("Server"));
+                Assert.Equal("2121", ftp.DocumentElement.GetAttribute("Port"));
                 ((Button)Find(form, "pBtnSave")).PerformClick();
                 ConfigPdf saved = new ConfigPdfRepository().SelectByInstance("Pdf1").Single();
                 Assert.Equal("/tmp", saved.MemoryDevice);

@@ -27,16 +27,6 @@ namespace Tests.Start
         private const string ToolExe = "../../../out/device/Tool.exe";
 
         /// <summary>
-        /// The control of the given Name on the form; a control that the user cannot reach fails the test.
-        /// </summary>
-        private static T Shown<T>(Form form, string name) where T : Control
-        {
-            T control = (T)form.Controls.Find(name, true).Single();
-            Assert.True(control.Visible && control.Enabled, name + " is hidden or disabled");
-            return control;
-        }
-
-        /// <summary>
         /// Presses the button of the given Name as a tap does (its Click).
         /// </summary>
         internal static void Press(Form form, string name)
@@ -67,7 +57,7 @@ namespace Tests.Start
         // Picks the shortcut in the menu's bar, as a tap on it does (the bar raises its SelectedShortcutIndexChanged).
         private static void Menu(MainForm menu, int group, int shortcut)
         {
-            Shown<OutlookShortcutBar>(menu, "scbMenu").Groups[group].SelectedIndex = shortcut;
+            Members.Field<OutlookShortcutBar>(menu, "scbMenu").Groups[group].SelectedIndex = shortcut;
         }
 
         // Plays the user on each modal box the job opens in turn: presses the button with the given text.

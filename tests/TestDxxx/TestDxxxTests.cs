@@ -111,28 +111,6 @@ namespace Tests.TestDxxx
             }
         }
 
-        // T3/T6: the DD1050X backlight test selects the PWM dimming pin, which the backlight switch then drives.
-        [Fact]
-        public void BacklightOfDD1050XDrivesThePwmDimmingPin()
-        {
-            Device.Model("DD1050X");
-            option_io.Instance.dac_enable_1010 = 0; // as in a new run: only the DD1010 form sets it
-            bool[] pin = new bool[2];
-            using (Form1050X form = Shown(new Form1050X()))
-            {
-                Press(form, "button7");
-                Dialogs.Run(() => Press(form, "button_single_test"), top =>
-                {
-                    Press(top, "BACKLIGHT OFF");
-                    pin[0] = option_io.Instance.test_output_cpld((int)option_io.cpld_out_1050X.LCD_EN_PWMDIMM);
-                    Press(top, "BACKLIGHT ON");
-                    pin[1] = option_io.Instance.test_output_cpld((int)option_io.cpld_out_1050X.LCD_EN_PWMDIMM);
-                    return false;
-                });
-            }
-            Assert.Equal(new[] { false, true }, pin);
-        }
-
         // T6: a single output switched from the internal I/O screen reads back.
         [Fact]
         public void InternalIoSwitchesOneOutput()

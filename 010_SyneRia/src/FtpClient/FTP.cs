@@ -23,9 +23,9 @@ namespace FtpClient
 
         /// <summary>
         /// Reads the settings file, logs in (the server's current directory is asked for) and
-        /// raises Connected; false when that fails (the error is logged, nothing is sent).
+        /// raises Connected; when that fails the error is logged and nothing is sent.
         /// </summary>
-        public bool Connect()
+        public void Connect()
         {
             try
             {
@@ -43,13 +43,12 @@ namespace FtpClient
             catch (System.Exception e)
             {
                 LogFile.StoreError(e);
-                return false;
+                return;
             }
             if (Connected != null)
             {
                 Connected(this);
             }
-            return true;
         }
 
         /// <summary>

@@ -90,7 +90,7 @@ namespace TestDxxx
 
     /// <summary>
     /// Single pin test: switches one CPLD output at a time and reads it back, reads the CPLD inputs
-    /// (and the GPIO lines where the model has them) and the backlight enable.
+    /// (and the GPIO lines where the model has them).
     /// </summary>
     public class internal_io_test : TestDialog
     {
@@ -99,7 +99,6 @@ namespace TestDxxx
         private ComboBox pOutput;
         private Label pOutputState;
         private Label pInputState;
-        private Label pBacklight;
 
         public internal_io_test(Type outputs, Type inputs, Type gpio)
             : base("INTERNAL I/O TEST")
@@ -121,9 +120,6 @@ namespace TestDxxx
             AddButton("READ INPUTS", 20, 130, delegate { ReadInputs(); });
             pInputState = AddLabel("", 20, 185, 600);
             pInputState.Size = new Size(600, 120);
-            AddButton("BACKLIGHT OFF", 20, 320, delegate { option_io.Instance.backlight_off(); ShowBacklight(); });
-            AddButton("BACKLIGHT ON", 210, 320, delegate { option_io.Instance.backlight_on(); ShowBacklight(); });
-            pBacklight = AddLabel("", 400, 330, 220);
         }
 
         public bool SetOutput(byte level)
@@ -147,11 +143,6 @@ namespace TestDxxx
                     text.AppendFormat("{0}={1}  ", line, option_io.Instance.test_input_gpio(line) ? 1 : 0);
             }
             pInputState.Text = text.ToString();
-        }
-
-        private void ShowBacklight()
-        {
-            pBacklight.Text = option_io.Instance.test_backlight() ? "backlight on" : "backlight off";
         }
     }
 
