@@ -15,6 +15,7 @@ namespace DBLib.DB
         {
             pForm = new DBCfgForm();
             pForm.TopLevel = false;
+            pForm.Dock = DockStyle.Fill;
             pForm.FormClosed += delegate
             {
                 Form owner = FindForm();

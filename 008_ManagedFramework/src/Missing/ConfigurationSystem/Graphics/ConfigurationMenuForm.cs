@@ -143,7 +143,7 @@ namespace ManagedFramework.ConfigurationSystem.Graphics
 
         /// <summary>
         /// Creates the panel class ("Plugin.Class") from its plugin; a panel that is no form is
-        /// shown in a form of its own with an Esc button.
+        /// shown in a form of its own, above an Esc button.
         /// </summary>
         public Form OpenPanel(ConfigComponent component)
         {
@@ -182,6 +182,8 @@ namespace ManagedFramework.ConfigurationSystem.Graphics
                 Control control = (Control)panel;
                 control.Dock = DockStyle.Fill;
                 host.ClientSize = ClientSize;
+                // The panel fills the screen above the Esc button's strip.
+                host.Padding = new Padding(0, 0, 0, host.ClientSize.Height - esc.Top);
                 host.Controls.Add(esc);
                 host.Controls.Add(control);
                 form = host;
