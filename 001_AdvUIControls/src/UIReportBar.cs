@@ -273,6 +273,7 @@ namespace AdvUIControls
             // cardTimer
             // 
             this.cardTimer.Interval = 5000;
+            this.cardTimer.Tick += new System.EventHandler(this.cardTimer_Tick);
             // 
             // uiLabelScaleD
             // 
