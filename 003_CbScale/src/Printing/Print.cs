@@ -33,7 +33,7 @@ namespace CbScale.Printing
 
         /// <summary>
         /// Locks the named scale for up to 10000 passed as the wait, reads one or more scales, then
-        /// unlocks. If storeWeight throws, the unlock below is skipped.
+        /// unlocks. If storeWeight throws, the scale is unlocked before the exception propagates.
         /// </summary>
         private static WeightData initData(string ScaleName)
         {
@@ -44,30 +44,38 @@ namespace CbScale.Printing
                 throw new Exception.LockException("Valid lock error");
             }
 
-            // A summable scale fills one slot per scale in the summable list, in list order.
-            if (MPP.Scale.GetScaleType(ScaleName) == ScaleType.SUMMABLE)
+            try
             {
-                List<string> list = ScaleDevice.GetSummableScale();
-                // The list is copied to an array first; only indexes 0 to 3 land in a slot.
-                string[] array = new string[list.Count];
-                int num = 0;
-                foreach (string item in list)
+                // A summable scale fills one slot per scale in the summable list, in list order.
+                if (MPP.Scale.GetScaleType(ScaleName) == ScaleType.SUMMABLE)
                 {
-                    array[num] = item;
-                    num++;
+                    List<string> list = ScaleDevice.GetSummableScale();
+                    // The list is copied to an array first; only indexes 0 to 3 land in a slot.
+                    string[] array = new string[list.Count];
+                    int num = 0;
+                    foreach (string item in list)
+                    {
+                        array[num] = item;
+                        num++;
+                    }
+                    for (int i = 0; i < array.Length; i++)
+                    {
+                        storeWeight(i, array[i], ref Value);
+                    }
+                    // Counter is the summable list length, even past four entries or when a name was
+                    // skipped as invalid.
+                    Value.Counter = array.Length;
                 }
-                for (int i = 0; i < array.Length; i++)
+                else
                 {
-                    storeWeight(i, array[i], ref Value);
+                    storeWeight(0, ScaleName, ref Value);
+                    Value.Counter = 1;
                 }
-                // Counter is the summable list length, even past four entries or when a name was
-                // skipped as invalid.
-                Value.Counter = array.Length;
             }
-            else
+            catch
             {
-                storeWeight(0, ScaleName, ref Value);
-                Value.Counter = 1;
+                MPP.Scale.Unlock(ScaleName);
+                throw;
             }
 
             if (!MPP.Scale.Unlock(ScaleName))
