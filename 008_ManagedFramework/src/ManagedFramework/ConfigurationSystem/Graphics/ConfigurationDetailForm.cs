@@ -70,13 +70,20 @@ namespace ManagedFramework.ConfigurationSystem.Graphics
 
         /// <summary>
         /// The click handler is unhooked and the button disposed even when disposing is false; pDV
-        /// is only dropped, never disposed here, since the caller owns it.
+        /// is only detached from the panel and dropped, never disposed here, since the caller owns it.
         /// </summary>
         protected override void Dispose(Boolean disposing)
         {
-            this.pBtnEsc.Click -= new System.EventHandler(this.btnEsc_Click);
-            this.pBtnEsc.Dispose();
-            this.pBtnEsc = null;
+            if (this.pBtnEsc != null)
+            {
+                this.pBtnEsc.Click -= new System.EventHandler(this.btnEsc_Click);
+                this.pBtnEsc.Dispose();
+                this.pBtnEsc = null;
+            }
+            if (this.pDV != null)
+            {
+                this.pPnlDv.Controls.Remove(this.pDV);
+            }
             this.pDV = null;
 
             if (disposing && (components != null))
