@@ -220,7 +220,7 @@ namespace ManagedFramework.ConfigurationSystem
                 if (reader.LocalName != "Configuration") reader.ReadToFollowing("Configuration");
                 reader.Read();
 
-                while (reader.LocalName != "Configuration")
+                while (reader.LocalName != "Configuration" && !reader.EOF)
                 {
                     // Set position to open instance tag
                     if (reader.LocalName != InstanceName) reader.ReadToFollowing(InstanceName);
@@ -264,9 +264,8 @@ namespace ManagedFramework.ConfigurationSystem
                                         else
                                         {		
                                             reader.Read(); // Skip open tag of Param 
-                                            while (reader.NodeType != XmlNodeType.EndElement && reader.LocalName != InstanceName)
+                                            while (!(reader.NodeType == XmlNodeType.EndElement && reader.LocalName == InstanceName))
                                                 reader.Read(); 
-                                            reader.Read();
                                             continue;
                                         }
                                     }
@@ -280,7 +279,7 @@ namespace ManagedFramework.ConfigurationSystem
                                         // Error 10032 is a value the column rejects; the column
                                         // default is used so one bad value does not drop the row.
                                         // Any other error goes to the outer catch, which logs it
-                                        // and returns the current row.
+                                        // and returns null.
                                         if (e.DetailsIndex == 10032)
                                         {
                                             LogFile.ReportError(e);
@@ -305,6 +304,7 @@ namespace ManagedFramework.ConfigurationSystem
             catch (System.Exception e)
             {
                 LogFile.StoreError(e);
+                temp = null;
             }
             finally
             {
