@@ -193,6 +193,7 @@ namespace PluginCbMpp.Graphic
             this.pTxtPwd.Layout = new Renvaren.UIElements.ElementLayout(Renvaren.UIElements.HAlignment.Center, Renvaren.UIElements.VAlignment.Center, 5, 5, 5, 5, 301, 70);
             this.pTxtPwd.Name = "pTxtPwd";
             this.pTxtPwd.Padding = new Renvaren.UIElements.Thickness(5, 3, 5, 3);
+            this.pTxtPwd.PasswordChar = '*';
             this.pTxtPwd.RoundedCornerRadius = 10;
             this.pTxtPwd.ShowKeyboardOnFocus = true;
             this.pTxtPwd.TabIndex = 1;
