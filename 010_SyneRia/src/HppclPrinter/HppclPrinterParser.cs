@@ -322,10 +322,11 @@ namespace SyneRia.HppclPrinter
                     if (value.Append[i].GetType() == typeof(AppendResource))
                     {
                         AppendResource app = (AppendResource)value.Append[i];
-                        // The row column is cast straight to string. A DBNull or non-string column
-                        // throws here. valueLoad and the other row-based loaders catch that and
-                        // return an empty field, but textLoad does not catch it.
-                        valueBuffer = (string)row[app.Value];
+                        // The row column is converted with ToString, so a DBNull column gives an
+                        // empty string. A missing column still throws here. valueLoad and the other
+                        // row-based loaders catch that and return an empty field, but textLoad does
+                        // not catch it.
+                        valueBuffer = row[app.Value].ToString();
                         valueBuffer = adjustField(valueBuffer, app.Justify, app.Len, app.Character);
                         position = app.Position;
                     }
@@ -557,7 +558,7 @@ namespace SyneRia.HppclPrinter
                 }
             }
             // Trimming and padding follow the same rules as adjustField. The difference is that
-            // the field's character is used as the pad as it is, with no fallback to a space.
+            // there is no fallback to a space: with no fill character the value is not padded.
             if (len != 0)
             {
                 if (len < buffer.Length)
@@ -571,7 +572,7 @@ namespace SyneRia.HppclPrinter
                         buffer = buffer.Remove(len, buffer.Length - len);
                     }
                 }
-                else if (character.ToString()!=null)
+                else if (character != '\0')
                 {
                     if (justify == JustifySimpleType.Right)
                     {
@@ -645,7 +646,7 @@ namespace SyneRia.HppclPrinter
         {
             string finalBuffer = string.Empty;
             DirectValueBarcode value = (DirectValueBarcode)val;
-            if (value.Name != null)
+            if (value.Value != null)
             {
                 try
                 {
@@ -830,9 +831,9 @@ namespace SyneRia.HppclPrinter
                         pos = (field.Len - buffer.Length) / 2;
                         for (int i = 0; i <= pos - 1; i++)
                         {
-                            buffer.Insert(0, " ");
+                            buffer = buffer.Insert(0, " ");
                         }
-                        pos = field.Len - buffer.Length - pos;
+                        pos = field.Len - buffer.Length;
                         for (int i = 0; i <= pos - 1; i++)
                         {
                             buffer += " ";
@@ -848,13 +849,13 @@ namespace SyneRia.HppclPrinter
                             }
                             else if (field.Justify == JustifyType.Right)
                             {
-                                buffer.Insert(0, " ");
+                                buffer = buffer.PadLeft(field.Len);
                             }
                         }
                     }
                 }
-                // Unlike the single and double fields, the mobile field text is placed into the
-                // XML as it is, without ConvertSpecialXmlChar.
+                // As with the single and double fields, the mobile field text is escaped with
+                // ConvertSpecialXmlChar before it is placed into the XML.
                 string xml = "<Item CommandName=\"{0}\"><MobileField Font=\"{1}\" TypeFont=\"{2}\" Height=\"{3}\" Width=\"{4}\" Rotation=\"{5}\" Margin=\"{6}\" OffsetX=\"{7}\" OffsetY=\"{8}\"><Field>{9}</Field></MobileField></Item>";
                 returnValue = string.Format(xml, GetCommand(CommandType.NewPrint)
                                             , getFont(((AttributesFontField)field).Font)
@@ -865,7 +866,7 @@ namespace SyneRia.HppclPrinter
                                             , field.Margin
                                             , field.PositionX
                                             , field.PositionY
-                                            , buffer);
+                                            , Xml.ConvertSpecialXmlChar(buffer));
             }
             return returnValue;
         }
