@@ -303,8 +303,8 @@ namespace SyneRia.PdfPrinter
             try
             {
                 source.ChangeDirectory(pHostFolder);
-                // This uploads every record not yet sent by FTP. The full local path is passed as
-                // the remote name.
+                // This uploads every record not yet sent by FTP. The local file name, without its
+                // folder, is passed as the remote name.
                 var w_txPdfNotSent = pRepository.SelectBySentFtp(false);
                 if (w_txPdfNotSent != null)
                 {
@@ -313,7 +313,7 @@ namespace SyneRia.PdfPrinter
                         try
                         {
                             System.IO.FileStream w_file = System.IO.File.OpenRead(w_pdf.PdfFileName);
-                            source.SendFile(w_file, w_pdf.PdfFileName);
+                            source.SendFile(w_file, System.IO.Path.GetFileName(w_pdf.PdfFileName));
                             w_file.Close();
                             w_pdf.SentByFtp = true;
                             if (w_pdf.SentByMail == true)
