@@ -259,10 +259,9 @@ namespace SyneRia.PdfPrinter
                     if (value.Append[i].GetType() == typeof(AppendResource))
                     {
                         AppendResource append = (AppendResource)value.Append[i];
-                        // The row value is cast straight to string. A DBNull or non-string column
-                        // throws InvalidCastException. Callers that wrap this in try/catch turn
-                        // that into an empty field. textLoad does not catch it.
-                        bufferToAppend = ((string)row[append.Value]);
+                        // The row value is converted to string. A DBNull column gives an empty
+                        // string.
+                        bufferToAppend = Convert.ToString(row[append.Value]);
                         bufferToAppend = adjustField(bufferToAppend, append.Justify, append.Len, append.Character);
                         pos = append.Position;
                     }
@@ -473,7 +472,7 @@ namespace SyneRia.PdfPrinter
                         buffer = buffer.Remove(len, buffer.Length - len);
                     }
                 }
-                else if (character.ToString() != null)
+                else if (character != '\0')
                 {
                     if (justify == JustifySimpleType.Right)
                     {
@@ -533,14 +532,13 @@ namespace SyneRia.PdfPrinter
         }
 
         /// <summary>
-        /// The guard tests Name, but the value itself comes from the DirectValue's Value resource
-        /// key.
+        /// The value comes from the DirectValue's Value resource key, and the guard tests that key.
         /// </summary>
         private string valueLoadBarcodeDirect(AField val, DataRow row, BarcodeType type)
         {
             string str = string.Empty;
             DirectValueBarcode bowk = (DirectValueBarcode)val;
-            if (((AField)bowk).Name != null)
+            if (((DirectValue)bowk).Value != null)
             {
                 try
                 {
@@ -709,9 +707,9 @@ namespace SyneRia.PdfPrinter
                         num = (field.Len - buffer.Length) / 2;
                         for (num3 = 0; num3 <= (num - 1); num3++)
                         {
-                            buffer.Insert(0, " ");
+                            buffer = buffer.Insert(0, " ");
                         }
-                        num = (field.Len - buffer.Length) - num;
+                        num = field.Len - buffer.Length;
                         for (num4 = 0; num4 <= (num - 1); num4++)
                         {
                             buffer = buffer + " ";
@@ -727,7 +725,7 @@ namespace SyneRia.PdfPrinter
                             }
                             else if (field.Justify == JustifyType.Right)
                             {
-                                buffer.Insert(0, " ");
+                                buffer = buffer.PadLeft(field.Len);
                             }
                         }
                     }
@@ -744,7 +742,7 @@ namespace SyneRia.PdfPrinter
                     field.Margin,
                     field.PositionX,
                     field.PositionY,
-                    buffer
+                    Xml.ConvertSpecialXmlChar(buffer)
                 }); 
             }
             return command;
@@ -763,7 +761,7 @@ namespace SyneRia.PdfPrinter
 				field.PositionX, 						
 				field.PositionY,  						
 				getRotation(field.Rotaz),
-				buffer
+				Xml.ConvertSpecialXmlChar(buffer)
 			};
             string command =string.Format(msg, param); 
 			return command;
