@@ -1220,9 +1220,9 @@ namespace Renvaren.Controls.CommonControls
 			bool invalidated = false;
 			foreach (TouchTextBoxButton button in m_buttons)
 			{
-				if (button.VisibleMode == TouchTextBoxButtonVisibleMode.Always
-						|| (button.VisibleMode == TouchTextBoxButtonVisibleMode.WhileEditing && isTextEmpty != false)
-						|| (button.VisibleMode == TouchTextBoxButtonVisibleMode.UnlessEditing && !isTextEmpty)
+				if (button.VisibleMode != TouchTextBoxButtonVisibleMode.Always
+						&& ((button.VisibleMode == TouchTextBoxButtonVisibleMode.WhileEditing && isTextEmpty != false)
+						|| (button.VisibleMode == TouchTextBoxButtonVisibleMode.UnlessEditing && !isTextEmpty))
 					)
 				{
 					invalidated |= button.Visible;
