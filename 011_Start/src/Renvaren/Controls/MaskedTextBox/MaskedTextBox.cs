@@ -948,6 +948,7 @@ namespace Renvaren.Controls.MaskedTextBox
                 // we don't want to select non edit positions
                 int end = startPos + len - (len > 0 ? 1 : 0);
                 if (end < 0) end = 0;
+                if (end >= m_provider.Format.Length) end = m_provider.Format.Length - 1;
                 // With a mask, an empty selection becomes one character wide, so the caret always
                 // covers the position being edited.
                 if (len == 0)
@@ -1838,6 +1839,7 @@ namespace Renvaren.Controls.MaskedTextBox
                 if (start >= 0)
                 {
                     m_provider.RemoveAt(start, m_selLength);
+                    Select(start, 0);
                 }
             }
             else
