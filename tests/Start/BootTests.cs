@@ -62,8 +62,8 @@ namespace Tests.Start
             }
         }
 
-        // S1: a Check.crx that lists a missing module, or one that is corrupt, fails the check (its messages
-        // are closed) and keeps the splash open.
+        // S1: a Check.crx that lists a missing module or a changed one, or one that is corrupt, fails the check
+        // (its messages are closed) and keeps the splash open.
         [Fact]
         public void FailingCheckFileKeepsSplash()
         {
@@ -84,11 +84,12 @@ namespace Tests.Start
             try
             {
                 timer.Start();
-                Cryptography.EncryptTextToFile("<Modules><Module Path=\"\\nand_flash\\Public\\missing.exe\" Checksum=\"0\"/></Modules>", CheckFile);
-                foreach (byte[] corrupt in new byte[][] { null, new byte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17 } })
+                foreach (string module in new string[] { "\\nand_flash\\Public\\missing.exe", "\\nand_flash\\System\\launch.txt", null })
                 {
-                    if (corrupt != null)
-                        File.WriteAllBytes(CheckFile, corrupt);
+                    if (module != null)
+                        Cryptography.EncryptTextToFile("<Modules><Module Path=\"" + module + "\" Checksum=\"0\"/></Modules>", CheckFile);
+                    else
+                        File.WriteAllBytes(CheckFile, new byte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17 });
                     using (SplashForm splash = new SplashForm())
                     {
                         splash.Show();

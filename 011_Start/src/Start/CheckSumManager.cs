@@ -113,7 +113,10 @@ namespace Start
                 {
                     try
                     {
-                        EncryptFile(s);
+                        if (!string.Equals(EncryptFile(s), pCheckList[s], StringComparison.OrdinalIgnoreCase))
+                        {
+                            throw new Exception(s + " checksum mismatch!");
+                        }
                     }
                     catch (Exception exp)
                     {
