@@ -353,25 +353,31 @@ namespace Start.GUI
 					break;
 				case(Actions.NETWORK):
 					this.Visible = false;
-					Microsoft.WindowsCE.Forms.InputPanel inputPanel = new Microsoft.WindowsCE.Forms.InputPanel();
-					// The second input method is preferred when one exists. With an empty list the
-					// index throws, and the menu handler logs it.
-					if(inputPanel.InputMethods.Count > 1)
-					    inputPanel.CurrentInputMethod = inputPanel.InputMethods[1];
-					else
-						inputPanel.CurrentInputMethod = inputPanel.InputMethods[0];
+					try
+					{
+						Microsoft.WindowsCE.Forms.InputPanel inputPanel = new Microsoft.WindowsCE.Forms.InputPanel();
+						// The second input method is preferred when one exists. With an empty list the
+						// index throws, and the menu handler logs it.
+						if(inputPanel.InputMethods.Count > 1)
+						    inputPanel.CurrentInputMethod = inputPanel.InputMethods[1];
+						else
+							inputPanel.CurrentInputMethod = inputPanel.InputMethods[0];
 
-					// The input panel is enabled only while the network tool runs and is disabled
-					// again when it returns.
-					inputPanel.Enabled = true;
-					ApplicationLogger.WriteLog("Network");
-					ProcessManager.startNetwork();
-					inputPanel.Enabled = false;
-					Program.RegistryFlush();
-					// The IP label is refreshed because the network tool may have changed the
-					// address.
-					pBtnIP.Text = "IP: " + NetworkInfo.LocalIpAddress;
-					this.Visible = true;
+						// The input panel is enabled only while the network tool runs and is disabled
+						// again when it returns.
+						inputPanel.Enabled = true;
+						ApplicationLogger.WriteLog("Network");
+						ProcessManager.startNetwork();
+						inputPanel.Enabled = false;
+						Program.RegistryFlush();
+						// The IP label is refreshed because the network tool may have changed the
+						// address.
+						pBtnIP.Text = "IP: " + NetworkInfo.LocalIpAddress;
+					}
+					finally
+					{
+						this.Visible = true;
+					}
 					break;
 				case(Actions.EXP_LOG):
 					Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
