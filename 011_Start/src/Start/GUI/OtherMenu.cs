@@ -195,7 +195,7 @@ namespace Start.GUI
                     pBtnBack.Visible = false;
                     pPnlRestore.Visible = false;
                     pPnlMsg.Visible = true;
-                    pPnlMsg.ProgressBarVisible = false;
+                    pPnlMsg.ProgressBarVisible = true;
                     pPnlMsg.LabelText = StartResourceManager.Instance.GetString("Restore_progress");
                     pBtnNext.Visible = false;
                     // Refresh before the blocking restore call so the progress label is painted
@@ -313,10 +313,12 @@ namespace Start.GUI
                     }
                     catch (Exception ex)
                     {
-                        // On failure the Yes/No panel stays shown and the message panel is not
-                        // made visible, so this error text appears only if that panel is already
-                        // visible.
+                        // On failure the Yes/No panel is hidden and the message panel shows the
+                        // error text.
                         pPnlMsg.LabelText = StartResourceManager.Instance.GetString("Close_err") + ex.Message;
+                        pPnlYesNo.Visible = false;
+                        pPnlMsg.Visible = true;
+                        pPnlMsg.ProgressBarVisible = false;
                         ApplicationLogger.WriteLog("System lock error: " + ex.Message);
                     }
                     finally
