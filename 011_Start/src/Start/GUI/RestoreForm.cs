@@ -170,6 +170,7 @@ namespace Start.GUI
                         }
                     }
                     pBtnNext.Visible = true;
+                    pBtnBack.Visible = true;
                     Cursor.Current = Cursors.Default;
                     // Reached whether the user chose yes or no, so the restore step always
                     // follows.
