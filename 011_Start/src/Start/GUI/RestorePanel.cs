@@ -325,7 +325,7 @@ namespace Start.GUI
                         }
                         else
                         {
-                            txtMsg.Visible = false;
+                            txtMsg.Visible = pListView.Items[2].Checked;
                         }
                     }
                     else
