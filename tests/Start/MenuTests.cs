@@ -348,6 +348,9 @@ namespace Tests.Start
                         Device(form, "pPnlBkp", Card);
                         Next(form);
                         Assert.Single(Directory.GetFiles(CardDir, "*_bkp.zip"));
+                        Assert.True(Members.Field<Control>(form, "pPnlMsg").Visible);
+                        Assert.EndsWith(StartResourceManager.Instance.GetString("Bkp_ok"), Message(form));
+                        Next(form);
                         Members.Field<ListView>(Members.Field<object>(form, "pClearCustomizedPanel"), "pListView").Items[0].Checked = true;
                         Next(form);
                         Assert.False(Directory.Exists("/nand_flash/Extern/customized/images"));

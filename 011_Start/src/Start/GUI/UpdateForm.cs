@@ -276,6 +276,11 @@ namespace Start.GUI
                 // ToUpdate runs even if some folders failed to delete, because ClearCustomized
                 // logs each failure and carries on.
                 case ProcedureStatus.ClearCustomized:
+                    if (!pClearCustomizedPanel.Visible)
+                    {
+                        showPnlClearCustomized();
+                        break;
+                    }
                     ClearCustomized();
                     ToUpdate();
                     break;
@@ -559,10 +564,8 @@ namespace Start.GUI
             }
             finally
             {
-                // Whether the backup succeeded or failed, the wizard moves on to the
+                // Whether the backup succeeded or failed, the next Next shows the
                 // clear-customized step, so a failed backup does not block the update.
-                showPnlClearCustomized();
-
                 pStatusUpdate = ProcedureStatus.ClearCustomized;
 
                 Cursor.Current = Cursors.Default;
