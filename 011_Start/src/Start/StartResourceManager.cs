@@ -27,9 +27,10 @@ namespace Start
             pResources = new System.Collections.Generic.Dictionary<string, string>();
 
             // Keeps the two-letter language part of the culture name, e.g. "it-IT" gives "it" and
-            // "en-US" gives "en". The name must have at least two characters for Substring to
-            // succeed.
-            string language = System.Globalization.CultureInfo.CurrentCulture.Name.Substring(0, 2);
+            // "en-US" gives "en". A name shorter than two characters, such as the invariant
+            // culture's empty name, is kept whole.
+            string cultureName = System.Globalization.CultureInfo.CurrentCulture.Name;
+            string language = cultureName.Length >= 2 ? cultureName.Substring(0, 2) : cultureName;
 
             // Only an exact "it" selects Italian; all other prefixes, including other
             // Italian-speaking regions' non-"it" codes, fall to the English branch.
