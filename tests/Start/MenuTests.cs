@@ -532,6 +532,39 @@ namespace Tests.Start
             }
         }
 
+        // S9: a backup or image that is no archive, chosen for a restore, fails and leaves the flash and the
+        // card as they were.
+        [Fact]
+        public void CorruptBackupAndImageLeaveTheFolders()
+        {
+            Clean("*.zip");
+            File.WriteAllText(CardDir + "/corrupt_bkp.zip", "no archive");
+            File.WriteAllText(CardDir + "/corrupt_img.zip", "no archive");
+            try
+            {
+                using (RestoreForm form = new RestoreForm())
+                {
+                    form.Show();
+                    Next(form);
+                    Device(form, "pPnlRestore", Card);
+                }
+                Assert.True(Directory.Exists(Public));
+                using (GhostRestoreForm form = new GhostRestoreForm())
+                {
+                    form.Show();
+                    Next(form);
+                    Device(form, "pPnlRestore", Card);
+                    Next(form);
+                    Assert.StartsWith(StartResourceManager.Instance.GetString("Restore_err"), Message(form));
+                }
+                Assert.True(File.Exists(CardDir + "/corrupt_bkp.zip"));
+            }
+            finally
+            {
+                Clean("*.zip");
+            }
+        }
+
         // S9: the factory reset deletes the configuration and database folders after its two questions.
         [Fact]
         public void FactoryResetDeletesTheConfiguration()

@@ -1295,7 +1295,7 @@ Exception: {1}",
             }
             finally
             {
-                FileSystemManager.DeleteDirectory(dirname + dirnameZip);
+                if (!string.IsNullOrEmpty(dirnameZip)) FileSystemManager.DeleteDirectory(dirname + dirnameZip);
                 FileSystemManager.DeleteDirectory(newdestDir1);
                 FileSystemManager.DeleteDirectory(destDir1);
                 FileSystemManager.DeleteDirectory(destDir2);
@@ -1415,7 +1415,7 @@ Exception: {2}",
                 finally
                 {
                     FileSystemManager.DeleteDirectory(TMP_ZIP_DIR);
-                    FileSystemManager.DeleteDirectory("\\nand_flash\\" + tmpdir);
+                    if (!string.IsNullOrEmpty(tmpdir)) FileSystemManager.DeleteDirectory("\\nand_flash\\" + tmpdir);
                 }
             }
             return null;
