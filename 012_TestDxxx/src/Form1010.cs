@@ -762,10 +762,13 @@ namespace TestDxxx
                     // Gives the looped-back bytes 1 ms to arrive. Read then waits up to the port's
                     // ReadTimeout for the first data.
                     Thread.Sleep(1);//tempo per ricezione
-                    // Read can return fewer bytes than were sent if they arrive in pieces. Any
-                    // count other than 19 counts as a receive error, even when the rest was simply
-                    // late.
-                    sz = sp.Read(buf_in, 0, 30);//lettura stringa di test
+                    // Read can return fewer bytes than were sent if they arrive in pieces, so it is
+                    // repeated until at least 19 have arrived. Any total other than 19 counts as a
+                    // receive error.
+                    int n = 0;
+                    while (n < 19)
+                        n += sp.Read(buf_in, n, 30 - n);//lettura stringa di test
+                    sz = n;
                     if (sz != 19)
                         return SER_ERRORE_RX;
                     for (int j = 0; j < sz; j++)
@@ -778,9 +781,9 @@ namespace TestDxxx
             catch (Exception e)
             {
                 e.ToString();
-                // sz stays -1 until the first Read returns. A throw before then (the first Write,
-                // or the first Read timing out) is reported as a TX error. A throw in a later
-                // round, after sz was set, is reported as a timeout.
+                // sz stays -1 until the first round's reads complete. A throw before then (the
+                // first Write, or a first-round Read timing out) is reported as a TX error. A throw
+                // in a later round, after sz was set, is reported as a timeout.
                 if (sz == -1)
                     return SER_ERRORE_TX;
                 else
