@@ -1120,8 +1120,7 @@ namespace TestDxxx
 
       /// <summary>
       /// Deletes the values and then the key trees of Slot{n} and Slot{n}b. It returns false if
-      /// either key is missing, so a card with no "b" part reports failure even after Slot{n} has
-      /// been removed.
+      /// Slot{n} is missing. A card with no "b" part succeeds once Slot{n} has been removed.
       /// </summary>
       private bool remove_exp(int slot)
       {
@@ -1155,9 +1154,8 @@ namespace TestDxxx
 
             Key = Registry.LocalMachine;
             Key = Key.OpenSubKey(path, true);
-            // By this point Slot{n} has already been deleted. A false result therefore does not
-            // mean nothing was removed.
-            if (Key == null) return false;
+            // By this point Slot{n} has already been deleted, so a card with no "b" part is done.
+            if (Key == null) return true;
 
             list = Key.GetValueNames();
             for (int i = 0; i < list.Length; i++)
