@@ -157,9 +157,16 @@ namespace TestDxxx
             // to it.
             serialPort.ReadTimeout = 1000;
             serialPort.WriteTimeout = 1000;
-            // Open can throw if the port is busy or missing; nothing here catches it, so the
-            // exception reaches the click handler.
-            serialPort.Open();
+            // Open can throw if the port is busy or missing; that case marks the panel red.
+            try
+            {
+                serialPort.Open();
+            }
+            catch
+            {
+                selpan.BackColor = Color.Red;
+                return;
+            }
             
             // Only the three error codes turn the panel red. SER_OK and any other return value
             // fall through to green.
