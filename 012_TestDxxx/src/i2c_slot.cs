@@ -356,10 +356,10 @@ namespace TestDxxx
             byte[] b = BitConverter.GetBytes(f);
             // The float's bits are taken as an int and split low byte first into wr_buf[0..3].
             int i = BitConverter.ToInt32( b, 0);
-            wr_buf[0] = (byte)(i % 256);
-            wr_buf[1] = (byte)(i / 256);
-            wr_buf[2] = (byte)(i / 65536);
-            wr_buf[3] = (byte)(i / (256*65536));
+            wr_buf[0] = (byte)(i & 0xFF);
+            wr_buf[1] = (byte)((i >> 8) & 0xFF);
+            wr_buf[2] = (byte)((i >> 16) & 0xFF);
+            wr_buf[3] = (byte)((i >> 24) & 0xFF);
             if (i2c_slot.Instance.I2CWriteMultipleByte(i2c_slot.Instance.addr_exp(n_slot), adr, wr_buf, 4) == 1) {
                 return true;
             }
