@@ -235,6 +235,7 @@ namespace TestDxxx
                     {
                         i = j;
                         this.serialnumber.Text = Encoding.ASCII.GetString(sn_scale, 0, len);
+                        this.serialnumber.Enabled = true;
        
                         // A reply longer than 4 bytes is treated as a serial that is already
                         // written, so the field is locked. Shorter replies leave it editable so
@@ -288,6 +289,11 @@ namespace TestDxxx
                     if (this.ver_rel.Text.Contains("491040") || this.ver_rel.Text.Contains("491059"))
                         this.buttonDigitalCells.Show();
                     else this.buttonDigitalCells.Hide();
+                }
+                else
+                {
+                    this.ver_rel.Text = "";
+                    this.buttonDigitalCells.Hide();
                 }
             }
             else
