@@ -608,9 +608,9 @@ namespace TestDxxx {
                     // because the register write used there has no XX50 code.
                     set_output_cpld((uint)dac_enable_XX50, 1);
                     // The second pin is driven only when it has been configured (non-zero). It is
-                    // set low here as well as in backlight_off.
+                    // set high here and low in backlight_off.
                     if (dac_enable2_XX50 != (cpld_out_XX50)0)
-                        set_output_cpld((uint)dac_enable2_XX50, 0);
+                        set_output_cpld((uint)dac_enable2_XX50, 1);
                     break;
 
                 case DeviceType.DeviceTypeEnum.DD1050X:
