@@ -821,8 +821,8 @@ namespace TestDxxx
         /// <summary>
         /// Loopback test for an open port. It sends the 19-character pattern "1234567890987654321"
         /// ten times and expects each one back in full. Return codes match the SER_ constants: 0 =
-        /// all ten rounds matched, 2 = short read or wrong byte, 1 = exception after at least one
-        /// Read had returned, 3 = exception before any Read returned (for example on the first
+        /// all ten rounds matched, 2 = wrong count or wrong byte, 1 = exception after the first
+        /// round's reads had completed, 3 = exception before then (for example on the first
         /// Write).
         /// </summary>
         public uint test_seriale(SerialPort sp)
@@ -840,13 +840,16 @@ namespace TestDxxx
                     for (int x = 0; x < 19; x++)
                         text_read[x] = '\0';
                     sp.Write(text_send, 0, 19);
-                    // The 1 ms pause plus the port's ReadTimeout give the echo time to arrive. A
-                    // single Read may return fewer than 19 characters, and that is scored as an RX
-                    // error (2), not retried.
+                    // The 1 ms pause plus the port's ReadTimeout give the echo time to arrive. Read
+                    // can return fewer than 19 characters if they arrive in pieces, so it is
+                    // repeated until at least 19 have arrived.
                     Thread.Sleep(1);
-                    // The buffer holds 30 characters, so a reply longer than 19 still reads in one
-                    // call and then fails the rx != 19 check.
-                    rx = sp.Read(text_read, 0, 30);
+                    // The buffer holds 30 characters, so a reply longer than 19 still fits and then
+                    // fails the rx != 19 check.
+                    int n = 0;
+                    while (n < 19)
+                        n += sp.Read(text_read, n, 30 - n);
+                    rx = n;
                     if (rx != 19)
                     {
                         return 2;
@@ -865,9 +868,9 @@ namespace TestDxxx
             }
             catch (Exception)
             {
-                // rx stays -1 until a Read returns, so -1 here means the exception came from the
-                // first Write or the first Read. Any later failure, usually a read timeout, is
-                // reported as 1.
+                // rx stays -1 until the first round's reads complete, so -1 here means the exception
+                // came from the first Write or a first-round Read. Any later failure, usually a
+                // read timeout, is reported as 1.
                 if (rx == -1)
                     return 3;
                 else
