@@ -794,15 +794,23 @@ namespace TestDxxx
        
 
         /// <summary>
-        /// Tests COM1 with the same loopback pattern and turns panelSer2 green or red. Open throws
-        /// if the port is missing or busy, and nothing here catches that.
+        /// Tests COM1 with the same loopback pattern and turns panelSer2 green or red. A port that
+        /// is missing or busy can't be opened and turns it red.
         /// </summary>
         private void button5_Click(object sender, System.EventArgs e)
         {
             serialPort1.PortName = "COM1";
             serialPort1.ReadTimeout = 100;
             serialPort1.WriteTimeout = 1000;            //test porta seriale sulla scheda main
-            serialPort1.Open();
+            try
+            {
+                serialPort1.Open();
+            }
+            catch
+            {
+                panelSer2.BackColor = Color.Red;
+                return;
+            }
 
             switch (test_seriale(serialPort1))
             {
@@ -829,7 +837,15 @@ namespace TestDxxx
             serialPort1.PortName = "COM2";
             serialPort1.ReadTimeout = 100;
             serialPort1.WriteTimeout = 1000;
-            serialPort1.Open();
+            try
+            {
+                serialPort1.Open();
+            }
+            catch
+            {
+                panelSer3.BackColor = Color.Red;
+                return;
+            }
 
             // The port is opened before the outputs are switched, so both passes share one open
             // port.

@@ -891,9 +891,16 @@ namespace TestDxxx
             serialPort1.PortName = "COM2";
             serialPort1.ReadTimeout = 100;
             serialPort1.WriteTimeout = 1000;
-            // Open throws if the port is missing or busy. Nothing here catches it, so the panel
-            // colour stays unchanged in that case.
-            serialPort1.Open();
+            // Open throws if the port is missing or busy, and the panel turns red.
+            try
+            {
+                serialPort1.Open();
+            }
+            catch
+            {
+                panelSer2.BackColor = System.Drawing.Color.Red;
+                return;
+            }
 
             option_io.Instance.set_output_cpld((uint)option_io.cpld_out_1050X.RS485_DE, 1);
             option_io.Instance.set_output_cpld((uint)option_io.cpld_out_1050X.RS485_nRE, 0);
@@ -927,7 +934,15 @@ namespace TestDxxx
             serialPort1.PortName = "COM3";
             serialPort1.ReadTimeout = 100;
             serialPort1.WriteTimeout = 1000;
-            serialPort1.Open();
+            try
+            {
+                serialPort1.Open();
+            }
+            catch
+            {
+                panelSer3.BackColor = System.Drawing.Color.Red;
+                return;
+            }
 
             option_io.Instance.set_output_cpld((uint)option_io.cpld_out_1050X.RS232_M0, 0);
             option_io.Instance.set_output_cpld((uint)option_io.cpld_out_1050X.RS232_M1, 1);

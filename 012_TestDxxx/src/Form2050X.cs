@@ -955,15 +955,23 @@ namespace TestDxxx
 
 		/// <summary>
 		/// Opens the shared serialPort1; it is closed on every result path of the switch below, so
-		/// another COM button can reuse it. If Open throws, the exception leaves the handler and
-		/// the port stays closed.
+		/// another COM button can reuse it. If Open throws, the panel turns red and the port stays
+		/// closed.
 		/// </summary>
 		private void btnCOM2_Click(object sender, System.EventArgs e)
 		{
 			serialPort1.PortName = "COM2";
 			serialPort1.ReadTimeout = 100;
 			serialPort1.WriteTimeout = 1000;
-			serialPort1.Open();			
+			try
+			{
+				serialPort1.Open();
+			}
+			catch
+			{
+				panelSer2.BackColor = System.Drawing.Color.Red;
+				return;
+			}
 
 			//set DTR; reset RTS 
 			option_io.Instance.set_output_cpld ((int)option_io.cpld_out.CPLD_SER1_DTR, 1);
@@ -999,7 +1007,15 @@ namespace TestDxxx
 			serialPort1.PortName = "COM3";
 			serialPort1.ReadTimeout = 100;
 			serialPort1.WriteTimeout = 1000;
-			serialPort1.Open();
+			try
+			{
+				serialPort1.Open();
+			}
+			catch
+			{
+				panelSer3.BackColor = System.Drawing.Color.Red;
+				return;
+			}
 			
 			//step 1
 			//set RS422 to RX;   reset DTR, RTS
@@ -1782,7 +1798,15 @@ namespace TestDxxx
             serialPort1.PortName = "COM1";
             serialPort1.ReadTimeout = 100;
             serialPort1.WriteTimeout = 1000;
-            serialPort1.Open();
+            try
+            {
+                serialPort1.Open();
+            }
+            catch
+            {
+                panelSer1.BackColor = System.Drawing.Color.Red;
+                return;
+            }
 
             switch (test_seriale())
             {

@@ -596,7 +596,15 @@ namespace TestDxxx
             serialPort1.PortName = "COM2";
             serialPort1.ReadTimeout = 100;
             serialPort1.WriteTimeout = 1000;
-            serialPort1.Open();
+            try
+            {
+                serialPort1.Open();
+            }
+            catch
+            {
+                panelSer2.BackColor = Color.Red;
+                return;
+            }
 			switch(test_seriale(serialPort1))
             {
 				case SER_ERRORE_TIMEOUT:
@@ -617,7 +625,15 @@ namespace TestDxxx
             serialPort1.PortName = "COM3";
             serialPort1.ReadTimeout = 100;
             serialPort1.WriteTimeout = 1000;
-            serialPort1.Open();
+            try
+            {
+                serialPort1.Open();
+            }
+            catch
+            {
+                panelSer3.BackColor = Color.Red;
+                return;
+            }
 
 			option_io.Instance.set_output_gpio(option_io.gpio_line.UART4_TTL_BIL_EN_L, 1);
 			option_io.Instance.set_output_gpio(option_io.gpio_line.UART4_RS232_EN_L, 0);
