@@ -36,7 +36,7 @@ namespace Tests.BelneMex
         }
 
         [Fact]
-        public void B1_SumSetting_ConfirmWritesTheCheckedScalesInListOrder()
+        public void SumSetting_ConfirmWritesTheCheckedScalesInListOrder()
         {
             string setting = null;
             SumDialog("0.LEGAL=0\n", dialog =>
@@ -53,7 +53,7 @@ namespace Tests.BelneMex
         }
 
         [Fact]
-        public void B1_SumSetting_IsReadOnlyOnALegalInstrument()
+        public void SumSetting_IsReadOnlyOnALegalInstrument()
         {
             bool? enabled = null;
             SumDialog("0.LEGAL=1\n", dialog =>
@@ -65,7 +65,7 @@ namespace Tests.BelneMex
         }
 
         [Fact]
-        public void B2_SerialParameters_EditReachesTheScale_LegalLocksStay()
+        public void SerialParameters_EditReachesTheScale_LegalLocksStay()
         {
             Stand.WithScales("0.LEGAL=1\n", () => WithHost("3", form =>
             {
@@ -81,7 +81,7 @@ namespace Tests.BelneMex
         }
 
         [Fact]
-        public void B3_Stability_FilterChangeReachesTheScaleAndHidesTheAdvancedFields_NtepLocksStay()
+        public void Stability_FilterChangeReachesTheScaleAndHidesTheAdvancedFields_NtepLocksStay()
         {
             Stand.WithScales("0.LEGAL=1\n0.NTEP=1\n1.PARAM_FILTRD=ADVANCED\n", () => WithHost("1", form =>
             {
@@ -98,7 +98,7 @@ namespace Tests.BelneMex
         }
 
         [Fact]
-        public void B4_SumStability_EditReachesTheScale_DivisionLockedOnALegalInstrument()
+        public void SumStability_EditReachesTheScale_DivisionLockedOnALegalInstrument()
         {
             Stand.WithScales("0.LEGAL=1\n0.NTEP=0\n", () => WithHost("4", form =>
             {
@@ -112,7 +112,7 @@ namespace Tests.BelneMex
         }
 
         [Fact]
-        public void B5_Tare_KeepTareReachesTheScale_TareCombosLockedOnALegalInstrument()
+        public void Tare_KeepTareReachesTheScale_TareCombosLockedOnALegalInstrument()
         {
             Stand.WithScales("0.LEGAL=1\n", () => WithHost("1", form =>
             {
@@ -126,7 +126,7 @@ namespace Tests.BelneMex
         }
 
         [Fact]
-        public void B6_ScaleRow_ShowsTheScalesName()
+        public void ScaleRow_ShowsTheScalesName()
         {
             ScaleTemplate row = new ScaleTemplate();
             row.DataContext = Stand.Get("2");
@@ -134,7 +134,7 @@ namespace Tests.BelneMex
         }
 
         [Fact]
-        public void B7_ScaleSelectionReturnsThePickedScale_AndDiagnosticShowsTheCells()
+        public void ScaleSelectionReturnsThePickedScale_AndDiagnosticShowsTheCells()
         {
             string picked = null;
             Dialogs.Run(() => picked = global::BelneMex.GraphicCommand.ShowScaleSelection("1"), top =>

@@ -19,7 +19,7 @@ namespace Tests.CbScale
         private static readonly string TodayFile = "/nand_flash/MPP/" + DateTime.Now.ToString("yyyy_MM_dd") + ".mpp";
 
         [Fact]
-        public void C1_ScaleDevice_ReturnsTheScalesValues_UnknownNameThrows()
+        public void ScaleDevice_ReturnsTheScalesValues_UnknownNameThrows()
         {
             Stand.WithScales("", () =>
             {
@@ -37,7 +37,7 @@ namespace Tests.CbScale
         }
 
         [Fact]
-        public void C2_WeightData_SimpleAndSumScale_AndTheLegalRecordOnALegalInstrument()
+        public void WeightData_SimpleAndSumScale_AndTheLegalRecordOnALegalInstrument()
         {
             Stand.WithScales("0.LEGAL=0\n", () =>
             {
@@ -66,7 +66,7 @@ namespace Tests.CbScale
         }
 
         [Fact]
-        public void C3_DigitalScaleDevice_ReturnsTheCells()
+        public void DigitalScaleDevice_ReturnsTheCells()
         {
             Assert.Equal(DigitalScaleStaus.Ok, DigitalScaleDevice.GetDigitalScaleStatus("2"));
             Assert.Equal(DigitalScaleStaus.NotDigital, DigitalScaleDevice.GetDigitalScaleStatus("1"));
@@ -76,7 +76,7 @@ namespace Tests.CbScale
         }
 
         [Fact]
-        public void C4_GraphicCommand_OpensDiagnosticWithScaleChoice_EventsAndMetroMenu()
+        public void GraphicCommand_OpensDiagnosticWithScaleChoice_EventsAndMetroMenu()
         {
             bool picked = false;
             // The Scale button opens the selection; choosing scale 1 shows its diagnostic.
@@ -98,7 +98,7 @@ namespace Tests.CbScale
         }
 
         [Fact]
-        public void C5_Info_ReportsTheInstrument()
+        public void Info_ReportsTheInstrument()
         {
             Stand.WithScales("0.LEGAL=1\n0.NTEP=0\n", () =>
             {
@@ -115,7 +115,7 @@ namespace Tests.CbScale
         }
 
         [Fact]
-        public void C1_InTheSecondUnit_MaxAndEStayInTheMainUnit()
+        public void ScaleDevice_InTheSecondUnit_MaxAndEStayInTheMainUnit()
         {
             Stand.WithScales("0.LEGAL=1\n", () =>
             {
@@ -127,7 +127,7 @@ namespace Tests.CbScale
         }
 
         [Fact]
-        public void C7_DataChecker_ChecksumOfTheOtherColumns_DetectsAChange()
+        public void DataChecker_ChecksumOfTheOtherColumns_DetectsAChange()
         {
             DataTable table = new DataTable();
             table.Columns.Add("A");

@@ -99,7 +99,7 @@ namespace Tests.Log
         }
 
         [Fact]
-        public void L1_ExceptionAndMessageLandInTheConfiguredFolder()
+        public void ExceptionAndMessageLandInTheConfiguredFolder()
         {
             UseCfg("", "WARNING", "\\tmp\\logtest");
 
@@ -116,7 +116,7 @@ namespace Tests.Log
         }
 
         [Fact]
-        public void L2_LevelAtDisplayLevelShowsMessageBox()
+        public void LevelAtDisplayLevelShowsMessageBox()
         {
             UseCfg("WARNING", "ERROR", "\\tmp\\logtest");
             List<string> shown = new List<string>();
@@ -146,7 +146,7 @@ namespace Tests.Log
         }
 
         [Fact]
-        public void L4_FirstRunMigratesOldDatabaseAndDropsLogTable()
+        public void FirstRunMigratesOldDatabaseAndDropsLogTable()
         {
             string sdf = ConfigFolder + "/MF_DB.sdf";
             string connection = "Data Source=" + sdf;
@@ -204,7 +204,7 @@ namespace Tests.Log
         }
 
         [Fact]
-        public void L5_LogCfgFormEditsAndSaves()
+        public void LogCfgFormEditsAndSaves()
         {
             UseCfg("ERROR", "ERROR", "\\NAND_Flash\\Extern");
 
@@ -223,7 +223,7 @@ namespace Tests.Log
         }
 
         [Fact]
-        public void L3_RunningProgramMailsAtTheMailLevelOnlyWhenEnabled()
+        public void RunningProgramMailsAtTheMailLevelOnlyWhenEnabled()
         {
             using (global::Tests.PtPrint.SmtpServer smtp = new global::Tests.PtPrint.SmtpServer())
             {

@@ -56,7 +56,7 @@ namespace Tests.ManagedFramework
         }
 
         [Fact]
-        public void M2_MenuOpensCategoriesComponentsPanelAndDetailFormWithAccessLevels()
+        public void MenuOpensCategoriesComponentsPanelAndDetailFormWithAccessLevels()
         {
             ConfigurationManager manager = Manager();
             ConfigurationMenuForm menu = new ConfigurationMenuForm();
@@ -87,7 +87,7 @@ namespace Tests.ManagedFramework
         }
 
         [Fact]
-        public void M3_AliasSaveWritesFrameAndMetroLog()
+        public void AliasSaveWritesFrameAndMetroLog()
         {
             ConfigComponent alias = Manager().GetConfigComponent("ScaleAlias");
             DataRow scale = alias.Rows.Find("Scale1");
@@ -110,7 +110,7 @@ namespace Tests.ManagedFramework
         }
 
         [Fact]
-        public void M3_ServiceComponentKeepsDriverInstances()
+        public void ServiceComponentKeepsDriverInstances()
         {
             ConfigurationManager manager = Manager();
             ((ConfigComponentMultiInstance)manager.GetConfigComponent("CardReader")).AddInstance("Reader2");

@@ -27,7 +27,7 @@ namespace Tests.PluginCbMpp
         }
 
         [Fact]
-        public void P1_YearPasswordForm_RefusesThePassword()
+        public void YearPasswordForm_RefusesThePassword()
         {
             string user = "previous";
             bool confirmed = false, passed = true;
@@ -47,7 +47,7 @@ namespace Tests.PluginCbMpp
         }
 
         [Fact]
-        public void P2_MetrologyScreens_ShowTheScalesData()
+        public void MetrologyScreens_ShowTheScalesData()
         {
             global::PluginCbMpp.MetroLog.ConfigurationLogger.WriteLog("P2 metrology event", true);
             string info = Dialogs.Run(MPP.GraphicCommand.ShowMetroInfo);
@@ -63,7 +63,7 @@ namespace Tests.PluginCbMpp
         }
 
         [Fact]
-        public void P3_CellDiagnostics_ReturnTheBoardsCells()
+        public void CellDiagnostics_ReturnTheBoardsCells()
         {
             Screens.WithScaleState("2.CELLS=3\n2.CELLW=10.1;10.2;10.3\n2.CELLC=101;102;103\n2.CELLST=0;4;0\n", () =>
             {
@@ -78,7 +78,7 @@ namespace Tests.PluginCbMpp
         }
 
         [Fact]
-        public void P4_NewRecord_WritesOneChecksummedLineAndTheIndex_AndShowAllShowsIt()
+        public void NewRecord_WritesOneChecksummedLineAndTheIndex_AndShowAllShowsIt()
         {
             int before = File.Exists(TodayFile) ? File.ReadAllLines(TodayFile).Length : 0;
             IMPPWeight weight = MPP.MPP.NewMPP("1");
@@ -94,7 +94,7 @@ namespace Tests.PluginCbMpp
         }
 
         [Fact]
-        public void P4_ShowAll_ReportsATamperedLine()
+        public void ShowAll_ReportsATamperedLine()
         {
             IMPPWeight weight = MPP.MPP.NewMPP("1");
             string original = File.ReadAllText(TodayFile);
@@ -111,7 +111,7 @@ namespace Tests.PluginCbMpp
         }
 
         [Fact]
-        public void P4_Delete_RemovesAnOlderDayFileAndLogsIt()
+        public void Delete_RemovesAnOlderDayFileAndLogsIt()
         {
             MPP.MPP.NewMPP("1");
             DateTime yesterday = DateTime.Now.AddDays(-1);
@@ -131,7 +131,7 @@ namespace Tests.PluginCbMpp
         }
 
         [Fact]
-        public void P4_NewRecord_OfAnUnstableScale_IsUnvalidatedAndNotStored()
+        public void NewRecord_OfAnUnstableScale_IsUnvalidatedAndNotStored()
         {
             int before = File.Exists(TodayFile) ? File.ReadAllLines(TodayFile).Length : 0;
             Screens.WithScaleState("1.STABLE=0\n", () => Assert.Equal(MPPWeightStatus.Unvalidated, MPP.MPP.NewMPP("1").Status));
@@ -139,7 +139,7 @@ namespace Tests.PluginCbMpp
         }
 
         [Fact]
-        public void P5_ReplyWithAWrongCrc_IsRefused()
+        public void ReplyWithAWrongCrc_IsRefused()
         {
             CbScaleCommunication.Scale scale = ScaleManager.Instance.ScaleListByName["2"];
             Screens.WithScaleState("2.CRC=BAD\n", () =>

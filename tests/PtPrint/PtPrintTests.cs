@@ -127,7 +127,7 @@ namespace Tests.PtPrint
         }
 
         [Fact]
-        public void Y1_PdfPrinterWritesMailsUploadsAndPurges()
+        public void PdfPrinterWritesMailsUploadsAndPurges()
         {
             using (SmtpServer smtp = new SmtpServer())
             using (FtpServer ftp = new FtpServer())
@@ -169,7 +169,7 @@ namespace Tests.PtPrint
         }
 
         [Fact]
-        public void Y1_FtpServerDownKeepsThePdfForTheNextJob()
+        public void FtpServerDownKeepsThePdfForTheNextJob()
         {
             FtpServer down = new FtpServer();
             down.Dispose();
@@ -193,7 +193,7 @@ namespace Tests.PtPrint
         }
 
         [Fact]
-        public void Y1_MissingFolderAsksAndNoAborts()
+        public void MissingFolderAsksAndNoAborts()
         {
             new ConfigPdfRepository().Create(Pdf("Y1b", Folder + "/missing"));
             PdfPrinterDriver driver = new PdfPrinterDriver("PtPrint", "Y1b");
@@ -203,7 +203,7 @@ namespace Tests.PtPrint
         }
 
         [Fact]
-        public void Y2_HpPclParserBuildsTheSameXml()
+        public void HpPclParserBuildsTheSameXml()
         {
             PdfPrinterDriver driver = new PdfPrinterDriver("PtPrint", "Y2");
             Type hpType = typeof(PdfPrinterDriver).Assembly.GetType("SyneRia.HppclPrinter.HppclPrinterParser");
@@ -247,7 +247,7 @@ namespace Tests.PtPrint
         }
 
         [Fact]
-        public void Y3_NetPrinterPanelLoadsEditsAndSaves()
+        public void NetPrinterPanelLoadsEditsAndSaves()
         {
             Form form = OpenFromMenu("NetPrinter");
             try
@@ -272,7 +272,7 @@ namespace Tests.PtPrint
         }
 
         [Fact]
-        public void Y1_PdfPanelTypesAndKeepsTheSettingsAndTheFtpServer()
+        public void PdfPanelTypesAndKeepsTheSettingsAndTheFtpServer()
         {
             Form form = OpenFromMenu("PdfPrinter");
             try
@@ -306,7 +306,7 @@ namespace Tests.PtPrint
         }
 
         [Fact]
-        public void Y4_DeletePdfListsAndDeletes()
+        public void DeletePdfListsAndDeletes()
         {
             Directory.CreateDirectory(Folder + "/pdf");
             File.WriteAllText(Folder + "/pdf/a.pdf", "a");

@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests.Start
 {
     /// <summary>
-    /// Boot jobs of Start.exe (S1-S3, S14) on the device tree laid by stubs/device/setup.sh.
+    /// Boot jobs of Start.exe on the device tree laid by stubs/device/setup.sh.
     /// </summary>
     public class BootTests
     {
@@ -33,7 +33,7 @@ namespace Tests.Start
             return File.Exists(ToolsLog) ? File.ReadAllText(ToolsLog) : "";
         }
 
-        // S1, S15: after the splash, and on the menu's Continue, a valid Check.crx lets LaunchManager start the
+        // After the splash, and on the menu's Continue, a valid Check.crx lets LaunchManager start the
         // program of launch.txt's mode (STANDALONE_UMF: the native framework) and the form closes.
         [Fact]
         public void SplashAndContinueLaunchTheModeOfLaunchFile()
@@ -62,7 +62,7 @@ namespace Tests.Start
             }
         }
 
-        // S1: a Check.crx that lists a missing module or a changed one, or one that is corrupt, fails the check
+        // A Check.crx that lists a missing module or a changed one, or one that is corrupt, fails the check
         // (its messages are closed) and keeps the splash open.
         [Fact]
         public void FailingCheckFileKeepsSplash()
@@ -107,7 +107,7 @@ namespace Tests.Start
             }
         }
 
-        // S1: the splash shows the IPv4 address of the adapter that is up, and the MAC is that adapter's.
+        // The splash shows the IPv4 address of the adapter that is up, and the MAC is that adapter's.
         [Fact]
         public void SplashShowsTheAdapterThatIsUp()
         {
@@ -120,7 +120,7 @@ namespace Tests.Start
                 Assert.Equal(File.ReadAllText("/sys/class/net/" + first[1] + "/address").Trim().ToUpper().Replace(':', '-'), NetworkInfo.GetMACString());
         }
 
-        // S2: the VNC password file goes to the RealVNC registry value and is deleted.
+        // The VNC password file goes to the RealVNC registry value and is deleted.
         [Fact]
         public void VncPasswordFileGoesToRegistry()
         {
@@ -132,7 +132,7 @@ namespace Tests.Start
                 Assert.Equal(pwd, (byte[])key.GetValue("Password"));
         }
 
-        // S3: the maintenance password form refuses the entered password and never opens the menu.
+        // The maintenance password form refuses the entered password and never opens the menu.
         [Fact]
         public void PasswordFormRefuses()
         {
@@ -150,7 +150,7 @@ namespace Tests.Start
             Assert.Equal(StartResourceManager.Instance.GetString("Wrong_pw"), message);
         }
 
-        // S3: behind the password, the maintenance menu opens with its six groups.
+        // Behind the password, the maintenance menu opens with its six groups.
         [Fact]
         public void MainFormShowsTheMenu()
         {
@@ -164,7 +164,7 @@ namespace Tests.Start
             }
         }
 
-        // S14: the info form shows the application code of build.xml and Start's version.
+        // The info form shows the application code of build.xml and Start's version.
         [Fact]
         public void InfoFormShowsVersions()
         {

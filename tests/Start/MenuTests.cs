@@ -15,7 +15,7 @@ using Xunit;
 namespace Tests.Start
 {
     /// <summary>
-    /// Jobs of Start's maintenance menu (S4-S13), behind the password form: each opens MainForm or the
+    /// Jobs of Start's maintenance menu, behind the password form: each opens MainForm or the
     /// job's form directly and plays the user on its buttons, on the device tree laid by stubs/device/setup.sh.
     /// </summary>
     public class MenuTests
@@ -142,7 +142,7 @@ namespace Tests.Start
             return Cryptography.Encrypt(File.ReadAllBytes(file));
         }
 
-        // S4: network (input panel, then the applet), calibration, capacitive calibration and rotation run
+        // Network (input panel, then the applet), calibration, capacitive calibration and rotation run
         // their OS tools, and the menu comes back.
         [Fact]
         public void SettingsRunTheirToolsAndTheMenuComesBack()
@@ -165,7 +165,7 @@ namespace Tests.Start
             }
         }
 
-        // S4: the application settings write the mode to launch.txt and, for an online mode, the timeout to
+        // The application settings write the mode to launch.txt and, for an online mode, the timeout to
         // timeout.txt; the boot then launches with the chosen mode.
         [Fact]
         public void ApplicationSettingsChooseTheLaunchedMode()
@@ -201,7 +201,7 @@ namespace Tests.Start
             }
         }
 
-        // S5: the log export writes <MAC>_<ts>_Log with Start's log and the network configuration.
+        // The log export writes <MAC>_<ts>_Log with Start's log and the network configuration.
         [Fact]
         public void ExportLogWritesTheLogFolder()
         {
@@ -219,7 +219,7 @@ namespace Tests.Start
             Clean("*_Log");
         }
 
-        // S5: the MPP export zips the alibi memory files under Mpp\.
+        // The MPP export zips the alibi memory files under Mpp\.
         [Fact]
         public void ExportMppZipsTheMppFiles()
         {
@@ -244,7 +244,7 @@ namespace Tests.Start
             }
         }
 
-        // S6: the BSP patch of a zip whose checksum matches its DeviceStartUp.exe is started through the
+        // The BSP patch of a zip whose checksum matches its DeviceStartUp.exe is started through the
         // process manager.
         [Fact]
         public void BspPatchStartsItsProgram()
@@ -269,7 +269,7 @@ namespace Tests.Start
             }
         }
 
-        // S6: a start update whose Start.exe does not match its checksum is refused and starts nothing.
+        // A start update whose Start.exe does not match its checksum is refused and starts nothing.
         [Fact]
         public void TamperedStartUpdateIsRefused()
         {
@@ -295,7 +295,7 @@ namespace Tests.Start
             }
         }
 
-        // S6: from the menu, a start update whose checksums match starts the package's startupdater.exe and
+        // From the menu, a start update whose checksums match starts the package's startupdater.exe and
         // ends Start (every form closes).
         [Fact]
         public void StartUpdateRunsTheUpdaterAndEndsStart()
@@ -328,7 +328,7 @@ namespace Tests.Start
             }
         }
 
-        // S7: software update: backup, clear a customized folder, update Public from the zip, restore the
+        // Software update: backup, clear a customized folder, update Public from the zip, restore the
         // configuration kept before the update.
         [Fact]
         public void SoftwareUpdateKeepsTheConfiguration()
@@ -376,7 +376,7 @@ namespace Tests.Start
             }
         }
 
-        // S7: a package of another program asks before it goes in (build.xml by the code's path relative to the
+        // A package of another program asks before it goes in (build.xml by the code's path relative to the
         // root, from / as the device runs), and a No keeps Public.
         [Fact]
         public void UpdateOfAnotherProgramAsksFirst()
@@ -435,7 +435,7 @@ namespace Tests.Start
             }
         }
 
-        // S8, S9: a backup holds the checked folders with checksum.txt, and restoring it brings the
+        // A backup holds the checked folders with checksum.txt, and restoring it brings the
         // configuration back, and the system folder when it is checked.
         [Fact]
         public void BackupAndRestore()
@@ -463,7 +463,7 @@ namespace Tests.Start
             }
         }
 
-        // S9: on a sealed device a backup that is not in the device's list of backups is refused.
+        // On a sealed device a backup that is not in the device's list of backups is refused.
         [Fact]
         public void SealedDeviceRefusesAForeignBackup()
         {
@@ -492,7 +492,7 @@ namespace Tests.Start
             }
         }
 
-        // S8, S9: a ghost image of the terminal, restored, brings the customized resources and Public back.
+        // A ghost image of the terminal, restored, brings the customized resources and Public back.
         [Fact]
         public void GhostImageAndRestore()
         {
@@ -532,7 +532,7 @@ namespace Tests.Start
             }
         }
 
-        // S9: a backup or image that is no archive, chosen for a restore, fails and leaves the flash and the
+        // A backup or image that is no archive, chosen for a restore, fails and leaves the flash and the
         // card as they were.
         [Fact]
         public void CorruptBackupAndImageLeaveTheFolders()
@@ -565,7 +565,7 @@ namespace Tests.Start
             }
         }
 
-        // S9: the factory reset deletes the configuration and database folders after its two questions.
+        // The factory reset deletes the configuration and database folders after its two questions.
         [Fact]
         public void FactoryResetDeletesTheConfiguration()
         {
@@ -586,7 +586,7 @@ namespace Tests.Start
             });
         }
 
-        // S10: an I/O card in slot 1 is detected, not registered, and the registry update installs its driver.
+        // An I/O card in slot 1 is detected, not registered, and the registry update installs its driver.
         [Fact]
         public void OptionCardIsInstalled()
         {
@@ -613,7 +613,7 @@ namespace Tests.Start
             }
         }
 
-        // S11: from the menu, lock asks for confirmation, locks and restarts (every form closes); unlock refuses
+        // From the menu, lock asks for confirmation, locks and restarts (every form closes); unlock refuses
         // a wrong key and leaves the device locked.
         [Fact]
         public void LockRestartsAndRefusedUnlock()
@@ -641,7 +641,7 @@ namespace Tests.Start
             Assert.False(ProcessManager.IsDeviceUnlock());
         }
 
-        // S12: the database and access levels are deleted after their confirmation, the application after two.
+        // The database and access levels are deleted after their confirmation, the application after two.
         [Fact]
         public void DeletesAfterConfirmation()
         {
@@ -665,7 +665,7 @@ namespace Tests.Start
             });
         }
 
-        // S13: Test HW starts TestDxxx.exe from the device's Utility folder.
+        // Test HW starts TestDxxx.exe from the device's Utility folder.
         [Fact]
         public void TestHwLaunchesTestDxxx()
         {

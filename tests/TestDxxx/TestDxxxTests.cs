@@ -13,7 +13,7 @@ namespace Tests.TestDxxx
 {
     public class TestDxxxTests
     {
-        // T1: the model that the CPLD names opens its test form.
+        // The model that the CPLD names opens its test form.
         [Fact]
         public void StartOpensTheFormOfTheDetectedModel()
         {
@@ -34,7 +34,7 @@ namespace Tests.TestDxxx
                 Assert.IsType<Form2050>(form);
         }
 
-        // T7: the serial card's port of the DD2050X form loops back through the test plug.
+        // The serial card's port of the DD2050X form loops back through the test plug.
         [Fact]
         public void SerialCardTestOfTheDD2050XPasses()
         {
@@ -50,7 +50,7 @@ namespace Tests.TestDxxx
             Assert.Equal(Color.Green, result);
         }
 
-        // T2: COM1 of the main board echoes the test pattern through the loopback plug.
+        // COM1 of the main board echoes the test pattern through the loopback plug.
         [Fact]
         public void MainBoardComLoopbackPasses()
         {
@@ -74,7 +74,7 @@ namespace Tests.TestDxxx
             }
         }
 
-        // T3: the backlight test ends with the backlight on at full brightness.
+        // The backlight test ends with the backlight on at full brightness.
         [Fact]
         public void BacklightTestLeavesBacklightOn()
         {
@@ -87,7 +87,7 @@ namespace Tests.TestDxxx
             }
         }
 
-        // T4: the beeper sounds and is switched off again.
+        // The beeper sounds and is switched off again.
         [Fact]
         public void BeeperIsOffAfterTheBeep()
         {
@@ -99,7 +99,7 @@ namespace Tests.TestDxxx
             }
         }
 
-        // T5: outputs looped back to the inputs pass the AUTOTEST.
+        // Outputs looped back to the inputs pass the AUTOTEST.
         [Fact]
         public void AutotestIoPasses()
         {
@@ -111,7 +111,7 @@ namespace Tests.TestDxxx
             }
         }
 
-        // T6: a single output switched from the internal I/O screen reads back.
+        // A single output switched from the internal I/O screen reads back.
         [Fact]
         public void InternalIoSwitchesOneOutput()
         {
@@ -130,7 +130,7 @@ namespace Tests.TestDxxx
             Assert.EndsWith(" = 0", state[1]);
         }
 
-        // T7: a card is installed into its slot key, then removed once the slot is empty.
+        // A card is installed into its slot key, then removed once the slot is empty.
         [Fact]
         public void OptionCardInstallAndRemove()
         {
@@ -174,7 +174,7 @@ namespace Tests.TestDxxx
             Assert.Equal(new[] { Color.Green, Color.Red }, result);
         }
 
-        // T8: a serial number entered on the scales screen reads back; a new scale number moves the board.
+        // A serial number entered on the scales screen reads back; a new scale number moves the board.
         [Fact]
         public void ScaleSerialAndNumber()
         {
@@ -185,7 +185,7 @@ namespace Tests.TestDxxx
             Assert.Equal("1", ScaleScreen(null, null)[1]);
         }
 
-        // T8, T9: the firmware upgrade of scale 1 and the restart run their tools through cmd.
+        // The firmware upgrade of scale 1 and the restart run their tools through cmd.
         [Fact]
         public void FirmwareUpgradeAndRestartRunTheirTools()
         {
@@ -214,7 +214,7 @@ namespace Tests.TestDxxx
             Assert.Contains("/Windows/SetPowerState.exe reboot", calls);
         }
 
-        // T9: the CPLD dump shows the model register and a written register; RS485 loops back.
+        // The CPLD dump shows the model register and a written register; RS485 loops back.
         [Fact]
         public void CpldDumpAndRs485()
         {
