@@ -350,10 +350,10 @@ namespace SyneRia.PdfPrinter
         {
             string str = string.Empty;
             Text text = (Text)txt;
-            if (((AField)text).Name != null)
+            if (text.Name != null)
             {
-                str = RetrieveResource.Instance.ValidRetrivePublicObject(((AField)text).Name).ToString();
-                str = this.adjustField(str, ((AField)text).Justify, ((AField)text).Len, ((AField)text).Character);
+                str = RetrieveResource.Instance.ValidRetrivePublicObject(text.Name).ToString();
+                str = this.adjustField(str, text.Justify, text.Len, text.Character);
                 str = this.appendLoad(txt, row, str);
             }
             return str;
@@ -367,12 +367,12 @@ namespace SyneRia.PdfPrinter
         {
             string str = string.Empty;
             Value value = (Value)val;
-            if (((AField)value).Name != null)
+            if (value.Name != null)
             {
                 try
                 {
-                    str = row[((AField)value).Name].ToString();
-                    str = this.adjustField(str, ((AField)value).Justify, ((AField)value).Len, ((AField)value).Character);
+                    str = row[value.Name].ToString();
+                    str = this.adjustField(str, value.Justify, value.Len, value.Character);
                     str = this.appendLoad(val, row, str);
                 }
                 catch
@@ -396,7 +396,7 @@ namespace SyneRia.PdfPrinter
                 try
                 {
                     str = RetrieveResource.Instance.ValidRetriveObject(value.Value).ToString();
-                    str = this.adjustField(str, ((AField)value).Justify, ((AField)value).Len, ((AField)value).Character);
+                    str = this.adjustField(str, value.Justify, value.Len, value.Character);
                     str = this.appendLoad(val, row, str);
                 }
                 catch
@@ -494,15 +494,15 @@ namespace SyneRia.PdfPrinter
         private string textLoadBarcode(AField txt, DataRow row, BarcodeType type)
         {
             string str = string.Empty;
-            TextBarcode bowk = (TextBarcode)txt;
-            if (((AField)bowk).Name != null)
+            TextBarcode barcode = (TextBarcode)txt;
+            if (barcode.Name != null)
             {
-                str = RetrieveResource.Instance.ValidRetrivePublicObject(((AField)bowk).Name).ToString();
+                str = RetrieveResource.Instance.ValidRetrivePublicObject(barcode.Name).ToString();
                 if (str == null)
                 {
-                    str = ((AField)bowk).Name;
+                    str = barcode.Name;
                 }
-                str = this.AdjustBarcodeField(str, ((AField)bowk).Justify, ((AField)bowk).Len, ((AField)bowk).Character, bowk.DecimalSeparator, type);
+                str = this.AdjustBarcodeField(str, barcode.Justify, barcode.Len, barcode.Character, barcode.DecimalSeparator, type);
                 str = this.appendLoad(txt, row, str);
             }
             return str;
@@ -515,12 +515,12 @@ namespace SyneRia.PdfPrinter
         private string valueLoadBarcode(AField val, DataRow row, BarcodeType type)
         {
             string str = string.Empty;
-            ValueBarcode bowk = (ValueBarcode)val;
-            if (((AField)bowk).Name != null)
+            ValueBarcode barcode = (ValueBarcode)val;
+            if (barcode.Name != null)
             {
                 try
                 {
-                    str = this.AdjustBarcodeField(row[((AField)bowk).Name].ToString(), ((AField)bowk).Justify, ((AField)bowk).Len, ((AField)bowk).Character, bowk.DecimalSeparator, type);
+                    str = this.AdjustBarcodeField(row[barcode.Name].ToString(), barcode.Justify, barcode.Len, barcode.Character, barcode.DecimalSeparator, type);
                     str = this.appendLoad(val, row, str);
                 }
                 catch
@@ -537,13 +537,13 @@ namespace SyneRia.PdfPrinter
         private string valueLoadBarcodeDirect(AField val, DataRow row, BarcodeType type)
         {
             string str = string.Empty;
-            DirectValueBarcode bowk = (DirectValueBarcode)val;
-            if (((DirectValue)bowk).Value != null)
+            DirectValueBarcode barcode = (DirectValueBarcode)val;
+            if (barcode.Value != null)
             {
                 try
                 {
-                    str = RetrieveResource.Instance.ValidRetriveObject(((DirectValue)bowk).Value).ToString();
-                    str = this.AdjustBarcodeField(str, ((AField)bowk).Justify, ((AField)bowk).Len, ((AField)bowk).Character, bowk.DecimalSeparator, type);
+                    str = RetrieveResource.Instance.ValidRetriveObject(barcode.Value).ToString();
+                    str = this.AdjustBarcodeField(str, barcode.Justify, barcode.Len, barcode.Character, barcode.DecimalSeparator, type);
                     str = this.appendLoad(val, row, str);
                 }
                 catch
@@ -828,7 +828,7 @@ namespace SyneRia.PdfPrinter
                 buffer = command.Character;
             }
             string msg = @"<Item CommandName=""{0}""><Line FontColor=""{1}"" FontSize=""{2}"" FontFormat=""{3}"" PositionX=""{4}"" PositionY=""{5}"" Font=""{6}"" TypeFont=""{7}"" Margin=""{8}"" Char=""{9}"" /></Item>";
-            string str2 = string.Format(msg, new object[] 
+            string result = string.Format(msg, new object[] 
             {
                 PdfPrinterParser.GetCommand(PdfPrinterParser.CommandType.NewPrint),  
                 getFontColor(command.FontColor),  
@@ -841,7 +841,7 @@ namespace SyneRia.PdfPrinter
                 command.Margin,
                 Xml.ConvertSpecialXmlChar(buffer)
             }); 
-            return str2;
+            return result;
         }
 
         public string printMobileField(ICommand item, DataRow row)
@@ -870,7 +870,7 @@ namespace SyneRia.PdfPrinter
         {
             Logo command = (Logo)item;
 			 string msg = @"<Item CommandName=""{0}""><Logo FileName=""{1}"" RatioX=""{2}"" RatioY=""{3}"" PositionX=""{4}"" PositionY=""{5}"" /></Item>";
-				string str2 = string.Format(msg, new object[] 
+				string result = string.Format(msg, new object[] 
 				{
 					PdfPrinterParser.GetCommand(PdfPrinterParser.CommandType.NewPrint),
 					command.File,
@@ -879,7 +879,7 @@ namespace SyneRia.PdfPrinter
 					command.PositionX,
 					command.PositionY
 					}); 
-            return str2;
+            return result;
         }
 
         public string printFeed(ICommand item)

@@ -33,9 +33,9 @@ namespace BelneMex.Form.Scale
         {
             InitializeComponent();
             List<string> summableScaleNameList = PluginCbMpp.ScaleManager.Instance.SummableScaleNameList;
-            foreach (string str3 in summableScaleNameList)
+            foreach (string scaleName in summableScaleNameList)
             {
-                ScaleCheck item = new ScaleCheck(str3);
+                ScaleCheck item = new ScaleCheck(scaleName);
                 this.pList.Add(item);
             }
             this.checkScalePanel1.ScaleList.DataSource = this.pList;
@@ -57,15 +57,15 @@ namespace BelneMex.Form.Scale
             };
             // An empty setting splits to one empty entry, which matches no name, so nothing is
             // preselected.
-            string[] strArray = sumSetting.Split(separator);
-            foreach (string str3 in summableScaleNameList)
+            string[] settingNames = sumSetting.Split(separator);
+            foreach (string scaleName in summableScaleNameList)
             {
-                ScaleCheck item = new ScaleCheck(str3);
-                foreach (string str4 in strArray)
+                ScaleCheck item = new ScaleCheck(scaleName);
+                foreach (string settingName in settingNames)
                 {
                     // Matching is exact and case-sensitive. Names in the setting that are not in
                     // the summable list are not shown, so they are dropped on the next save.
-                    if (str3 == str4)
+                    if (scaleName == settingName)
                     {
                         item.Checked = true;
                     }
