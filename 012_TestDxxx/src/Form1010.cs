@@ -802,15 +802,7 @@ namespace TestDxxx
             serialPort1.PortName = "COM1";
             serialPort1.ReadTimeout = 100;
             serialPort1.WriteTimeout = 1000;            //test porta seriale sulla scheda main
-            try
-            {
-                serialPort1.Open();
-            }
-            catch
-            {
-                panelSer2.BackColor = Color.Red;
-                return;
-            }
+            if (!form_test_serial.OpenPort(serialPort1, panelSer2)) return;
 
             switch (test_seriale(serialPort1))
             {
@@ -837,15 +829,7 @@ namespace TestDxxx
             serialPort1.PortName = "COM2";
             serialPort1.ReadTimeout = 100;
             serialPort1.WriteTimeout = 1000;
-            try
-            {
-                serialPort1.Open();
-            }
-            catch
-            {
-                panelSer3.BackColor = Color.Red;
-                return;
-            }
+            if (!form_test_serial.OpenPort(serialPort1, panelSer3)) return;
 
             // The port is opened before the outputs are switched, so both passes share one open
             // port.

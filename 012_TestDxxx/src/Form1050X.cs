@@ -892,15 +892,7 @@ namespace TestDxxx
             serialPort1.ReadTimeout = 100;
             serialPort1.WriteTimeout = 1000;
             // Open throws if the port is missing or busy, and the panel turns red.
-            try
-            {
-                serialPort1.Open();
-            }
-            catch
-            {
-                panelSer2.BackColor = System.Drawing.Color.Red;
-                return;
-            }
+            if (!form_test_serial.OpenPort(serialPort1, panelSer2)) return;
 
             option_io.Instance.set_output_cpld((uint)option_io.cpld_out_1050X.RS485_DE, 1);
             option_io.Instance.set_output_cpld((uint)option_io.cpld_out_1050X.RS485_nRE, 0);
@@ -934,15 +926,7 @@ namespace TestDxxx
             serialPort1.PortName = "COM3";
             serialPort1.ReadTimeout = 100;
             serialPort1.WriteTimeout = 1000;
-            try
-            {
-                serialPort1.Open();
-            }
-            catch
-            {
-                panelSer3.BackColor = System.Drawing.Color.Red;
-                return;
-            }
+            if (!form_test_serial.OpenPort(serialPort1, panelSer3)) return;
 
             option_io.Instance.set_output_cpld((uint)option_io.cpld_out_1050X.RS232_M0, 0);
             option_io.Instance.set_output_cpld((uint)option_io.cpld_out_1050X.RS232_M1, 1);

@@ -705,15 +705,7 @@ namespace TestDxxx
          serialPort1.PortName = "COM2";
          serialPort1.ReadTimeout = 100;
          serialPort1.WriteTimeout = 1000;
-         try
-         {
-            serialPort1.Open();
-         }
-         catch
-         {
-            panelSer2.BackColor = Color.Red;
-            return;
-         }
+         if (!form_test_serial.OpenPort(serialPort1, panelSer2)) return;
          // Results 1 to 3 count as failures, and any other value passes. The port is closed on
          // both paths. A port that can't be opened turns the panel red; an exception from the test
          // leaves the port open and the panel unchanged.
@@ -737,15 +729,7 @@ namespace TestDxxx
          serialPort1.PortName = "COM3";
          serialPort1.ReadTimeout = 100;
          serialPort1.WriteTimeout = 1000;
-         try
-         {
-            serialPort1.Open();
-         }
-         catch
-         {
-            panelSer3.BackColor = Color.Red;
-            return;
-         }
+         if (!form_test_serial.OpenPort(serialPort1, panelSer3)) return;
          // COM3 is tested three times with different transceiver enable lines. The first two runs
          // must return a result outside 1 to 3.
          option_io.Instance.set_output_gpio(option_io.gpio_line.UART4_TTL_BIL_EN_L,1);
@@ -1324,15 +1308,7 @@ namespace TestDxxx
          serialPort1.PortName = "COM1";
          serialPort1.ReadTimeout = 100;
          serialPort1.WriteTimeout = 1000;
-         try
-         {
-            serialPort1.Open();
-         }
-         catch
-         {
-            panelSer1.BackColor = Color.Red;
-            return;
-         }
+         if (!form_test_serial.OpenPort(serialPort1, panelSer1)) return;
          switch (test_seriale(serialPort1))
          {
             case 1:

@@ -963,15 +963,7 @@ namespace TestDxxx
 			serialPort1.PortName = "COM2";
 			serialPort1.ReadTimeout = 100;
 			serialPort1.WriteTimeout = 1000;
-			try
-			{
-				serialPort1.Open();
-			}
-			catch
-			{
-				panelSer2.BackColor = System.Drawing.Color.Red;
-				return;
-			}
+			if (!form_test_serial.OpenPort(serialPort1, panelSer2)) return;
 
 			//set DTR; reset RTS 
 			option_io.Instance.set_output_cpld ((int)option_io.cpld_out.CPLD_SER1_DTR, 1);
@@ -1007,15 +999,7 @@ namespace TestDxxx
 			serialPort1.PortName = "COM3";
 			serialPort1.ReadTimeout = 100;
 			serialPort1.WriteTimeout = 1000;
-			try
-			{
-				serialPort1.Open();
-			}
-			catch
-			{
-				panelSer3.BackColor = System.Drawing.Color.Red;
-				return;
-			}
+			if (!form_test_serial.OpenPort(serialPort1, panelSer3)) return;
 			
 			//step 1
 			//set RS422 to RX;   reset DTR, RTS
@@ -1798,15 +1782,7 @@ namespace TestDxxx
             serialPort1.PortName = "COM1";
             serialPort1.ReadTimeout = 100;
             serialPort1.WriteTimeout = 1000;
-            try
-            {
-                serialPort1.Open();
-            }
-            catch
-            {
-                panelSer1.BackColor = System.Drawing.Color.Red;
-                return;
-            }
+            if (!form_test_serial.OpenPort(serialPort1, panelSer1)) return;
 
             switch (test_seriale())
             {

@@ -596,15 +596,7 @@ namespace TestDxxx
             serialPort1.PortName = "COM2";
             serialPort1.ReadTimeout = 100;
             serialPort1.WriteTimeout = 1000;
-            try
-            {
-                serialPort1.Open();
-            }
-            catch
-            {
-                panelSer2.BackColor = Color.Red;
-                return;
-            }
+            if (!form_test_serial.OpenPort(serialPort1, panelSer2)) return;
 			switch(test_seriale(serialPort1))
             {
 				case SER_ERRORE_TIMEOUT:
@@ -625,15 +617,7 @@ namespace TestDxxx
             serialPort1.PortName = "COM3";
             serialPort1.ReadTimeout = 100;
             serialPort1.WriteTimeout = 1000;
-            try
-            {
-                serialPort1.Open();
-            }
-            catch
-            {
-                panelSer3.BackColor = Color.Red;
-                return;
-            }
+            if (!form_test_serial.OpenPort(serialPort1, panelSer3)) return;
 
 			option_io.Instance.set_output_gpio(option_io.gpio_line.UART4_TTL_BIL_EN_L, 1);
 			option_io.Instance.set_output_gpio(option_io.gpio_line.UART4_RS232_EN_L, 0);

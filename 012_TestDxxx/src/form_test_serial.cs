@@ -158,15 +158,7 @@ namespace TestDxxx
             serialPort.ReadTimeout = 1000;
             serialPort.WriteTimeout = 1000;
             // Open can throw if the port is busy or missing; that case marks the panel red.
-            try
-            {
-                serialPort.Open();
-            }
-            catch
-            {
-                selpan.BackColor = Color.Red;
-                return;
-            }
+            if (!OpenPort(serialPort, selpan)) return;
             
             // Only the three error codes turn the panel red. SER_OK and any other return value
             // fall through to green.
@@ -207,6 +199,24 @@ namespace TestDxxx
                 }
             selpan.BackColor = Color.Green;
             serialPort.Close();
+        }
+
+        /// <summary>
+        /// Opens the port of a serial test. A port that is missing or busy can't be opened: the
+        /// panel turns red and false is returned.
+        /// </summary>
+        internal static bool OpenPort(SerialPort port, Panel panel)
+        {
+            try
+            {
+                port.Open();
+                return true;
+            }
+            catch
+            {
+                panel.BackColor = Color.Red;
+                return false;
+            }
         }
 
         /// <summary>
