@@ -81,6 +81,7 @@ namespace Tests.PtPrint
             barcode.FieldsList.Add(new ValueBarcode { Name = "Code" });
             MobileBarcode mobileBarcode = new MobileBarcode { Type = BarcodeType.Code39, HRI = HRIType.down, PositionY = 55, Height = 2, Width = 1 };
             mobileBarcode.FieldsList.Add(new TextBarcode { Name = "ABC123" });
+            mobileBarcode.FieldsList.Add(new DirectValueBarcode { Value = "XYZ" });
             Text total = new Text { Name = "Total" };
             total.Append.Add(new AppendResource { Value = "Price", Separator = ": ", Position = PositionType.Right });
             return new ICommand[]
@@ -155,7 +156,7 @@ namespace Tests.PtPrint
                 Assert.Equal(PrinterCheckType.OK, driver.Execute(command, null));
                 string file = Directory.GetFiles(Folder, "*_ticket.pdf").Single();
                 string text = PdfText(file);
-                foreach (string expected in new[] { "Receipt", "Apples & pears", "2,50", "Thank you", "--------------------", "4006381333931", "ABC123", "Total: 2,50" })
+                foreach (string expected in new[] { "Receipt", "Apples & pears", "2,50", "Thank you", "--------------------", "4006381333931", "ABC123XYZ", "Total: 2,50" })
                     Assert.Contains(expected, text);
 
                 Assert.Equal(PrinterCheckType.OK, driver.ToEndPrint());

@@ -49,9 +49,7 @@ namespace BelneMex.Panel.SerialScale
 
         public void Init()
         {
-            // The designer already adds this same PARAM_PORT binding, so each call to Init adds
-            // another one; Init is meant to be called once.
-            pComboPort.DataBindings.Add(new ElementBinding("SelectedItem", "PARAM_PORT", System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged, false));
+            // The designer already binds PARAM_PORT; Init gives it the ports of the hardware.
             pComboPort.DataSource = CbHardwareConfiguration.Command.GetCOMList().ToArray();
 
             // Division, port and capacity are locked on legal instruments; unit, tare release mode
